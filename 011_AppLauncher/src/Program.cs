@@ -1,0 +1,95 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Diagnostics;
+
+namespace AppLauncher
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main(string[] o)
+        {
+            OCR3_4.Form1 form;
+            EmbeddedResources.ResourceLoader.EnsureInitialized();
+            try
+            {
+                Process currentProcess = Process.GetCurrentProcess();
+                // Runs before settings load and before the window opens, so any other copy is
+                // closed first.
+                handlerProcess(currentProcess);
+                GlobalParams.GlobalStatic.AppStartFile = System.Windows.Forms.Application.ExecutablePath;
+                GlobalParams.GlobalStatic.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                GlobalParams.ConfigInfo.IsSave = false;
+                GlobalParams.ConfigInfo.InitalParm();
+                System.Windows.Forms.Application.EnableVisualStyles();
+                // Must run before any window is created, or Windows Forms throws.
+                System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+                Runtime.Bootstrapper.WarmUp();
+                form = new OCR3_4.Form1();
+                OCR340Library.LogFile.WriteLog("OCR應用程式開始執行!");
+                System.Windows.Forms.Application.Run(form);
+            }
+            catch (Exception ex)
+            {
+                // Any exception, including one from the message loop, is only logged, and the
+                // program then exits.
+                OCR340Library.LogFile.WriteLog("應用程式啟動失敗", ex);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void handlerProcess(object o)
+        {
+            Process current = (Process)o;
+            // Lower-cased so the name match ignores case.
+            string text = current.ProcessName.ToLower();
+            if (text.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+            {
+                text = text.Substring(0, text.Length - 4);
+            }
+            if (text.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
+            {
+                text = text.Substring(0, text.Length - 7);
+            }
+            Process[] processes = Process.GetProcesses();
+            for (int num = 0; num < processes.Length; num++)
+            {
+                Process process = processes[num];
+                if (process.StartInfo != null)
+                {
+                    string text2 = process.ProcessName.ToLower();
+                    if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+                    {
+                        text2 = text2.Substring(0, text2.Length - 4);
+                    }
+                    if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
+                    {
+                        text2 = text2.Substring(0, text2.Length - 7);
+                    }
+                    // Both names were normalised the same way, so only another copy of this
+                    // program matches; the Id check keeps the running copy alive.
+                    if (text2 == text && process.Id != current.Id)
+                    {
+                        // A failed kill is ignored so startup still goes on while the other copy
+                        // runs.
+                        try
+                        {
+                            process.Kill();
+                        }
+                        catch
+                        {
+                        }
+                    }
+                }
+                // Disposed on every path, killed or not, so no process handle stays open.
+                process.Dispose();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static Program()
+        {
+            EmbeddedResources.ResourceLoader.EnsureInitialized();
+        }
+    }
+}
