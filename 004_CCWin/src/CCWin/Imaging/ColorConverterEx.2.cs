@@ -273,10 +273,10 @@ namespace CCWin.Imaging
         }
 
         //RGB转灰度
-        private static readonly int[] BT907_COFFICIENT;
+        private static readonly int[] BT907_COFFICIENT = { 2125, 7154, 721, 10000 };
 
-        private static readonly int[] RMY_COFFICIENT;
-        private static readonly int[] Y_COFFICIENT;
+        private static readonly int[] RMY_COFFICIENT = { 5000, 4190, 810, 10000 };
+        private static readonly int[] Y_COFFICIENT = { 299, 587, 114, 1000 };
 
         /// <summary>
         /// 根据色相分量计算RGB通道值。

@@ -51,7 +51,7 @@ namespace CCWin.SkinControl
             }
             else
             {
-                using (SmoothingModeGraphics smoothGraphic = new SmoothingModeGraphics(g))
+                using (AntiAliasGraphics smoothGraphic = new AntiAliasGraphics(g))
                 using (GraphicsPath gp = GraphicsPathHelper.CreatePath(rect, this.Radius, this.RoundStyle, true))
                 using (Pen borderPen = new Pen(this.ColorTable.Border))
                 {

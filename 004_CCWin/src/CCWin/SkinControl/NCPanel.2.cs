@@ -338,7 +338,7 @@ namespace CCWin.SkinControl
                             GraphicsPath path = GraphicsPathHelper.CreatePath(bounds, this.m_Radius, this.m_style, true);
                             try
                             {
-                                SmoothingModeGraphics graphics2 = new SmoothingModeGraphics(graphics);
+                                AntiAliasGraphics graphics2 = new AntiAliasGraphics(graphics);
                                 try
                                 {
                                     graphics.DrawPath(Pens.Black, path);

@@ -713,10 +713,10 @@ namespace CCWin.SkinControl
                         // Hover and pressed colours are derived from baseColor. The pressed
                         // offsets are larger than the hover ones, so the two states differ
                         // visibly.
-                        e = RenderHelper.GetColor(baseColor, 0, -33, -22, -13);
+                        e = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -33, -22, -13);
                         break;
                     case ControlState.Pressed:
-                        e = RenderHelper.GetColor(baseColor, 0, -65, -47, -25);
+                        e = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -65, -47, -25);
                         break;
                     default:
                         e = baseColor;
@@ -734,7 +734,7 @@ namespace CCWin.SkinControl
         internal void DrawRoundedButton(Graphics a, Rectangle b, Color c, Color e, Color f, Color g, RoundStyle h, bool i, bool m, ArrowDirection n, LinearGradientMode o)
         {
             SolidBrush p;
-            RenderHelper.RenderBackgroundInternal(a, b, c, e, f, h, 0, 0.45f, i, m, o);
+            SkinRendering.SkinPaintHelper.RenderGradientLayers(a, b, c, e, f, h, 0, 0.45f, i, m, o);
             p = new SolidBrush(g);
 
             try

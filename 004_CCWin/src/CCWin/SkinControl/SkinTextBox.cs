@@ -268,7 +268,7 @@ namespace CCWin.SkinControl
         [Category("TextBox")]
         [Description("透明水印文本框。")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]//指示组件序列化的方式
-        public SkinWaterTextBox SkinTxt { get; set; }
+        public SkinAlphaWaterTextBox SkinTxt { get; set; }
 
         /// <summary>
         /// 悬浮时的背景图片
@@ -422,7 +422,7 @@ namespace CCWin.SkinControl
         /// </summary>
         private void InitializeComponent()
         {
-            this.SkinTxt = new SkinWaterTextBox();
+            this.SkinTxt = new SkinAlphaWaterTextBox();
             this.SuspendLayout();
             this.SkinTxt.BorderStyle = BorderStyle.None;
             this.SkinTxt.Dock = DockStyle.Fill;

@@ -1,0 +1,8 @@
+// Stand-ins for the obfuscator start-up hooks that the control library's controls call on
+// themselves (PLAN decision 1): they do nothing.
+namespace CCWin.SkinControl
+{
+    partial class SkinGroupBox { static void PrepareControl(object control) { } }
+
+    partial class SkinComboBox { static void InitializeControl(object control) { } }
+}

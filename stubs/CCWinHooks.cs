@@ -1,0 +1,19 @@
+// Stand-ins for the control library's obfuscator start-up hooks (PLAN decision 1): they do nothing.
+namespace DesignTimeSupport
+{
+    internal static partial class DependencyBootstrapper
+    {
+        internal static void Initialize() { }
+        internal static void Run() { }
+    }
+}
+
+namespace ComponentRegistry
+{
+    internal static partial class Initializer
+    {
+        internal static void Initialize() { }
+        internal static void Run() { }
+        internal static void Setup() { }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the control library's hidden-string holders (PLAN decision 1): each returns the
+// marker "#" + id; nothing is decoded.
+namespace ResourceStore
+{
+    internal static partial class ResourceLookup
+    {
+        internal static string LookupResourceValue(int id) => "#" + id;
+    }
+}
+
+namespace CCWin.SkinControl
+{
+    internal static partial class Res_strings
+    {
+        internal static string useColorDlg0004 => "#useColorDlg0004";
+    }
+}
