@@ -526,7 +526,7 @@ namespace SkinRendering
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DrawGlassEffect(object graphics, RectangleF glassRect, int alphaCenter, int alphaSurround)
         {
-            CCWin.SkinClass.ControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
+            CCWin.SkinControl.CmbControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -185,7 +185,7 @@ namespace CCWin.SkinControl
                             Graphics graphics2 = Graphics.FromHdc(d.Hdc);
                             try
                             {
-                                ControlPaintEx.DrawBackgroundImage(graphics2, base.BackgroundImage, base.BackColor, base.BackgroundImageLayout, bounds, bounds);
+                                CmbControlPaintEx.DrawBackgroundImage(graphics2, base.BackgroundImage, base.BackColor, base.BackgroundImageLayout, bounds, bounds);
                             }
                             finally
                             {
@@ -317,7 +317,7 @@ namespace CCWin.SkinControl
                             graphics.ExcludeClip(rect3);
                             if (this.BackgroundImage != null)
                             {
-                                ControlPaintEx.DrawBackgroundImage(graphics, this.BackgroundImage, this.BackColor, this.BackgroundImageLayout, bounds, bounds);
+                                CmbControlPaintEx.DrawBackgroundImage(graphics, this.BackgroundImage, this.BackColor, this.BackgroundImageLayout, bounds, bounds);
                             }
                             else if (this.BackColor != Color.Transparent)
                             {
