@@ -1,0 +1,12 @@
+namespace M_Model
+{
+    /// <summary>
+    /// 支付类型
+    /// </summary>
+    public enum PayType
+    {
+        Zhifubao,
+        WeChat,
+        Yunshanfu
+    }
+}
