@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using System.Drawing.Design;
+using CCWin.SkinClass;
 namespace CCWin.SkinControl
 {
     [ToolboxBitmap(typeof(MonthCalendar))]
@@ -111,9 +112,35 @@ namespace CCWin.SkinControl
                     // 137 and ends at 151, just above label_Today at y = 157.
                     AlLabels[i * 7 + j].Location = new Point(1 + j * 25, 47 + i * 18);
                     AlLabels[i * 7 + j].TextAlign = ContentAlignment.MiddleRight;
+                    AlLabels[i * 7 + j].MouseClick += label_MouseClick;
+                    AlLabels[i * 7 + j].MouseEnter += label_MouseEnter;
+                    AlLabels[i * 7 + j].MouseLeave += label_MouseLeave;
                 }
             }
             this.Controls.AddRange(AlLabels);
+        }
+
+        /// <summary>
+        /// Shows year/month in the title and its days in the grid, Sunday first as the headings:
+        /// day 1 sits in the column of its weekday, the cells before it and after the last day
+        /// stay empty, hold no date and take no clicks.
+        /// </summary>
+        void SetTimeLabel(int year, int month)
+        {
+            label_Title.Text = year + "年" + month + "月";
+            BeginDate = new DateTime(year, month, 1);
+            EndDate = BeginDate.AddMonths(1).AddDays(-1);
+            DateTime first = BeginDate.AddDays(-(int)BeginDate.DayOfWeek);
+            for (int i = 0; i < Dates.Length; i++)
+            {
+                Dates[i] = first.AddDays(i);
+                bool inMonth = Dates[i].Month == month;
+                Control cell = GetChildControl("Label" + i);
+                cell.Text = inMonth ? Dates[i].Day.ToString() : "";
+                cell.Tag = inMonth ? (object)Dates[i] : null;
+                cell.Enabled = inMonth;
+                cell.ForeColor = (i % 7 == 0 || i % 7 == 6) ? Color.FromArgb(255, 128, 128) : Color.FromArgb(44, 74, 137);
+            }
         }
 
         #endregion
@@ -163,7 +190,7 @@ namespace CCWin.SkinControl
                 // The date text is built from NowDate's year and month plus the label's text, so
                 // the label's Tag is not read here. The picker's text is set before the drop-down
                 // is closed.
-                SkinTimerPicker.text = NowDate.Year + "-" + NowDate.Month + "-" + lb.Text;
+                SkinTimerPicker.Text = NowDate.Year + "-" + NowDate.Month + "-" + lb.Text;
                 SkinTimerPicker.SkinDropDownClose();
             }
         }
