@@ -23,7 +23,7 @@ namespace Controls
         }
     }
 
-    internal class ExampleForm : Form
+    internal partial class ExampleForm : Form
     {
         private readonly FlowLayoutPanel flow = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, Padding = new Padding(6) };
 
@@ -60,6 +60,7 @@ namespace Controls
             var showImage = new Button { Text = "ImageForm", AutoSize = true };
             showImage.Click += (s, e) => Try("ImageForm", () => { var f = new ImageForm(new Bitmap(200, 120)); f.Show(); return f; });
             flow.Controls.Add(showImage);
+            AddIssue9Controls();
         }
 
         private static readonly bool OnWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;

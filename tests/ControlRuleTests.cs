@@ -1,0 +1,42 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using CCWin.SkinControl;
+using Xunit;
+
+// The rules of the library's calendar, soft keyboard, push panel and scroll bar (issue 9).
+public class ControlRuleTests
+{
+    private static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+    }
+
+    [Fact]
+    public void CalendarGridStartsOnTheFirstWeekdayAndAPickedDayReachesThePicker()
+    {
+        using (var calendar = new SkinMonthCalendar())
+        {
+            // February 2010 (the control's first month) starts on a Monday and has 28 days.
+            Assert.Equal("", calendar.Controls["Label0"].Text);
+            Assert.Equal("1", calendar.Controls["Label1"].Text);
+            Assert.Equal("28", calendar.Controls["Label28"].Text);
+            Assert.Equal("", calendar.Controls["Label29"].Text);
+            Call(calendar, "nextYearButton_Click", null, EventArgs.Empty);
+            Call(calendar, "nextYearButton_Click", null, EventArgs.Empty);
+            // February 2012 is a leap month starting on a Wednesday.
+            Assert.Equal("1", calendar.Controls["Label3"].Text);
+            Assert.Equal("29", calendar.Controls["Label31"].Text);
+            Assert.Equal("", calendar.Controls["Label32"].Text);
+            Assert.Equal(new DateTime(2012, 2, 29), calendar.Controls["Label31"].Tag);
+        }
+        using (var picker = new SkinDateTimePicker())
+        using (var calendar = new SkinMonthCalendar(picker))
+        {
+            DateTime today = DateTime.Today;
+            int cell = (int)new DateTime(today.Year, today.Month, 1).DayOfWeek + 14;
+            Call(calendar, "label_MouseClick", calendar.Controls["Label" + cell], new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+            Assert.Equal(today.Year + "-" + today.Month + "-15", picker.Text);
+        }
+    }
+}
