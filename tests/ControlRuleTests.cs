@@ -39,4 +39,42 @@ public class ControlRuleTests
             Assert.Equal(today.Year + "-" + today.Month + "-15", picker.Text);
         }
     }
+
+    // SkinButton raises its Click on the left mouse press.
+    private static void Press(Form form, string text)
+    {
+        foreach (Control c in form.Controls)
+        {
+            if (c.Text == text)
+            {
+                Call(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+                return;
+            }
+        }
+        throw new ArgumentException(text);
+    }
+
+    [Fact]
+    public void PassKeyTypesIntoItsTextBoxWithShiftCapsAndBackspace()
+    {
+        var box = new TextBox();
+        using (var keys = new PassKey(10, 20, box))
+        {
+            keys.Show();
+            Assert.Equal(new System.Drawing.Point(10, 20), keys.Location);
+            Press(keys, "a");
+            Press(keys, "1");
+            Press(keys, "Shift");
+            Press(keys, "!");   // shift shows the sign on the digit key
+            Press(keys, "B");   // and the capital on a letter
+            Press(keys, "Shift");
+            Press(keys, "Caps");
+            Press(keys, "C");
+            Press(keys, "Backspace");
+            Press(keys, "D");
+            Assert.Equal("a1!BD", box.Text);
+            Press(keys, "Cancel");
+            Assert.False(keys.Visible);
+        }
+    }
 }

@@ -11,7 +11,6 @@ namespace Controls
         private void AddIssue9Controls()
         {
             Add("SkinDateTimePicker", () => new SkinDateTimePicker { Text = "click for the calendar", Width = 150 });
-            Add("SkinMonthCalendar", () => new SkinMonthCalendar());
             var openCalendar = new Button { Text = "Calendar", AutoSize = true };
             openCalendar.Click += (s, e) => Try("Calendar", () =>
             {
@@ -21,6 +20,17 @@ namespace Controls
                 return f;
             });
             flow.Controls.Add(openCalendar);
+            var typed = new TextBox { Width = 160 };
+            flow.Controls.Add(typed);
+            var openKeys = new Button { Text = "PassKey", AutoSize = true };
+            openKeys.Click += (s, e) => Try("PassKey", () =>
+            {
+                Point at = typed.PointToScreen(new Point(0, typed.Height));
+                var f = new PassKey(at.X, at.Y, typed);
+                f.Show(this);
+                return f;
+            });
+            flow.Controls.Add(openKeys);
         }
     }
 }
