@@ -77,4 +77,28 @@ public class ControlRuleTests
             Assert.False(keys.Visible);
         }
     }
+
+    [Fact]
+    public void PushPanelCaptionClickExpandsOneItemAndCollapsesIt()
+    {
+        using (var panel = new SkinPushPanel { Size = new System.Drawing.Size(200, 300) })
+        {
+            var items = new[] { new PushPanelItem { Text = "A" }, new PushPanelItem { Text = "B" }, new PushPanelItem { Text = "C" } };
+            panel.Controls.AddRange(items);
+            var click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+            Call(items[1], "OnMouseClick", click);
+            Assert.True(items[1].IsExpanded);
+            Assert.Equal(300 - 2 * 24, items[1].Height);
+            Assert.Equal(300 - 24, items[2].Top);
+            Call(items[0], "OnMouseClick", click);
+            Assert.True(items[0].IsExpanded);
+            Assert.False(items[1].IsExpanded);
+            Assert.Equal(24, items[1].Height);
+            Call(items[0], "OnMouseClick", click);
+            Assert.False(items[0].IsExpanded);
+            Assert.Equal(24, items[0].Height);
+            Call(items[2], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 40, 0));   // under the caption
+            Assert.False(items[2].IsExpanded);
+        }
+    }
 }

@@ -31,6 +31,19 @@ namespace Controls
                 return f;
             });
             flow.Controls.Add(openKeys);
+            Add("SkinPushPanel", () =>
+            {
+                var panel = new SkinPushPanel { Size = new Size(170, 150), BorderStyle = BorderStyle.FixedSingle };
+                foreach (string name in new[] { "PushPanelItem 1", "PushPanelItem 2", "PushPanelItem 3" })
+                {
+                    var item = new PushPanelItem { Text = name };
+                    item.Controls.Add(new Label { Text = name + " content", Dock = DockStyle.Fill });
+                    panel.Controls.Add(item);
+                }
+                ((PushPanelItem)panel.Controls[0]).Expand();
+                return panel;
+            });
+            Add("SkinCaptionPanel", () => new SkinCaptionPanel { Text = "SkinCaptionPanel", Size = new Size(150, 80) });
         }
     }
 }

@@ -32,8 +32,8 @@ namespace PushPanelDesign {
                     if (captionRect.Contains(point)) {
                         // The owner may be absent, for example before the item is added to a
                         // panel; the event is raised only when it exists.
-                        if ((item.WgO1CkO2WM() != null)) {
-                            item.WgO1CkO2WM().OnItemCaptionClick(new CCWin.SkinControl.PushPanelItemCaptionClickEventArgs(item));
+                        if ((item.GetOwner() != null)) {
+                            item.GetOwner().OnItemCaptionClick(new CCWin.SkinControl.PushPanelItemCaptionClickEventArgs(item));
                         }
                         System.ComponentModel.Design.ISelectionService selectionService = ((System.ComponentModel.Design.ISelectionService)(this.GetService(typeof(System.ComponentModel.Design.ISelectionService))));
                         System.Collections.ArrayList selection = new System.Collections.ArrayList();

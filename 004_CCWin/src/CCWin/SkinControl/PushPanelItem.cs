@@ -9,7 +9,7 @@ using CCWin.SkinClass;
 namespace CCWin.SkinControl
 {
     [ToolboxItem(false)]
-    [System.ComponentModel.Designer(typeof(PushPanelItemDesigner))]
+    [System.ComponentModel.Designer(typeof(PushPanelDesign.PushPanelItemDesigner))]
     [DefaultProperty("Text")]
     [DefaultEvent("CaptionClick")]
     [DesignTimeVisible(false)]
@@ -238,7 +238,7 @@ namespace CCWin.SkinControl
             }
             // The smoothing wrapper covers only the background and is disposed before the content
             // is drawn; the arrow takes its own wrapper below.
-            SmoothingModeGraphics smoothing = new SmoothingModeGraphics(graphics);
+            AntiAliasGraphics smoothing = new AntiAliasGraphics(graphics);
             try
             {
                 RenderBackground(graphics, captionRect, backColor, GetBorderColor(ColorTable), GetWhiteColor(), roundStyle, Radius, true, true, mode);
@@ -249,7 +249,7 @@ namespace CCWin.SkinControl
                     DisposeObject(smoothing);
             }
             DrawCaptionContent(graphics, captionRect);
-            wbN08xgIUu(graphics, GetClientRectangle(this));
+            DrawBorder(graphics, GetClientRectangle(this));
         }
 
         private void DrawCaptionContent(Graphics graphics, Rectangle captionRect)
@@ -347,7 +347,7 @@ namespace CCWin.SkinControl
             {
                 // The arrow points up while expanded and down while collapsed.
                 ArrowDirection direction = (_isExpanded ? ArrowDirection.Up : ArrowDirection.Down);
-                SmoothingModeGraphics smoothing = new SmoothingModeGraphics(graphics);
+                AntiAliasGraphics smoothing = new AntiAliasGraphics(graphics);
                 try
                 {
                     Brush arrowBrush = new SolidBrush(GetCaptionFore(ColorTable));
@@ -402,12 +402,12 @@ namespace CCWin.SkinControl
 
         internal static void ExpandPanelItem(object panel, object item)
         {
-            ((SkinPushPanel)panel).zkw0S5buqO((PushPanelItem)item);
+            ((SkinPushPanel)panel).ExpandItem((PushPanelItem)item);
         }
 
         internal static void CollapsePanelItem(object panel, object item)
         {
-            ((SkinPushPanel)panel).HAv06IURbT((PushPanelItem)item);
+            ((SkinPushPanel)panel).CollapseItem((PushPanelItem)item);
         }
 
         internal static MouseButtons GetMouseButton(object args)
@@ -434,7 +434,7 @@ namespace CCWin.SkinControl
 
         internal static ControlState GetCaptionState(object panel)
         {
-            return ((SkinCaptionPanel)panel).CaptionState;
+            return ((PushPanelItem)panel).CaptionState;
         }
 
         internal static Color GetCaptionBackHover(object colorTable)
@@ -464,7 +464,7 @@ namespace CCWin.SkinControl
 
         internal static void RenderBackground(object graphics, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
-            RenderHelper.RenderBackgroundInternal((Graphics)graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
+            SkinRendering.SkinPaintHelper.PaintGradientPanelFull((Graphics)graphics, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, drawBorder, drawGlass, mode);
         }
 
         /// <summary>
@@ -578,7 +578,7 @@ namespace CCWin.SkinControl
 
         internal static void RenderArrow(object graphics, Rectangle dropDownRect, ArrowDirection direction, object brush)
         {
-            RenderHelper.RenderArrowInternal((Graphics)graphics, dropDownRect, direction, (Brush)brush);
+            SkinRendering.SkinPaintHelper.PaintArrowShape((Graphics)graphics, dropDownRect, direction, (Brush)brush);
         }
 
         #endregion
