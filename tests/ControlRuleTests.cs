@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using CCWin.SkinControl;
@@ -61,7 +62,7 @@ public class ControlRuleTests
         using (var keys = new PassKey(10, 20, box))
         {
             keys.Show();
-            Assert.Equal(new System.Drawing.Point(10, 20), keys.Location);
+            Assert.Equal(new Point(10, 20), keys.Location);
             Press(keys, "a");
             Press(keys, "1");
             Press(keys, "Shift");
@@ -81,7 +82,7 @@ public class ControlRuleTests
     [Fact]
     public void PushPanelCaptionClickExpandsOneItemAndCollapsesIt()
     {
-        using (var panel = new SkinPushPanel { Size = new System.Drawing.Size(200, 300) })
+        using (var panel = new SkinPushPanel { Size = new Size(200, 300) })
         {
             var items = new[] { new PushPanelItem { Text = "A" }, new PushPanelItem { Text = "B" }, new PushPanelItem { Text = "C" } };
             panel.Controls.AddRange(items);
@@ -99,6 +100,40 @@ public class ControlRuleTests
             Assert.Equal(24, items[0].Height);
             Call(items[2], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 40, 0));   // under the caption
             Assert.False(items[2].IsExpanded);
+        }
+    }
+
+    [Fact]
+    public void ScrollBarArrowsTrackAndThumbDragChangeValueWithinItsRange()
+    {
+        using (var bar = new SkinHScrollBar { Size = new Size(200, 17) })
+        {
+            Func<int, MouseEventArgs> at = x => new MouseEventArgs(MouseButtons.Left, 1, x, 8, 0);
+            Action<int> click = x => { Call(bar, "OnMouseDown", at(x)); Call(bar, "OnMouseUp", at(x)); };
+            bar.Value = 500;
+            Assert.Equal(100, bar.Value);
+            bar.Maximum = 50;
+            Assert.Equal(50, bar.Value);
+            bar.Value = -5;
+            Assert.Equal(0, bar.Value);
+            click(195);                       // the right arrow
+            Assert.Equal(1, bar.Value);
+            click(150);                       // the track after the thumb
+            Assert.Equal(11, bar.Value);
+            click(5);                         // the left arrow
+            Assert.Equal(10, bar.Value);
+            click(5);
+            click(5);
+            Assert.Equal(8, bar.Value);
+            Rectangle thumb = bar.ScrollBar.WLControls[2].Bounds;
+            int x0 = thumb.X + thumb.Width / 2;
+            Call(bar, "OnMouseDown", at(x0));
+            Call(bar, "OnMouseMove", at(x0 + 40));
+            Assert.InRange(bar.Value, 9, 49);
+            Call(bar, "OnMouseMove", at(x0 + 400));   // past the track: ignored
+            Call(bar, "OnMouseMove", at(bar.Width - 20));
+            Call(bar, "OnMouseUp", at(bar.Width - 20));
+            Assert.Equal(50, bar.Value);
         }
     }
 }

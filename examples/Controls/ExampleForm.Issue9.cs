@@ -44,6 +44,14 @@ namespace Controls
                 return panel;
             });
             Add("SkinCaptionPanel", () => new SkinCaptionPanel { Text = "SkinCaptionPanel", Size = new Size(150, 80) });
+            var value = new Label { Text = "SkinHScrollBar: 30", AutoSize = true, Margin = new Padding(6) };
+            Add("SkinHScrollBar", () =>
+            {
+                var bar = new SkinHScrollBar { Width = 200, Value = 30 };
+                bar.ValueChanged += (s, e) => value.Text = "SkinHScrollBar: " + bar.Value;
+                return bar;
+            });
+            flow.Controls.Add(value);
         }
     }
 }

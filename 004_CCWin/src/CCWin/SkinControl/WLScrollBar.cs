@@ -789,6 +789,25 @@ namespace CCWin.SkinControl
         }
 
         /// <summary>
+        /// 创建滚动条
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public WLScrollBar(Control owner, Orientation orientation)
+            : base(owner)
+        {
+            this.barOrientation = orientation;
+            this.maximum = 100;
+            this.smallChange = 1;
+            this.largeChange = 10;
+            this.middleButtonLengthPercentage = 25;
+            this.presenter = new CutePointAndValuePresenter();
+            this.repeatTimer = new Timer();
+            this.repeatTimer.Interval = 400;
+            this.repeatTimer.Tick += new EventHandler(this.RepeatTimer_Tick);
+            this.InitializeButtons();
+        }
+
+        /// <summary>
         /// 创建垂直滚动条
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
