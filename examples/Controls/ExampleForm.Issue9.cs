@@ -52,6 +52,14 @@ namespace Controls
                 return bar;
             });
             flow.Controls.Add(value);
+            Add("SkinTabControl", () =>
+            {
+                var tabs = new SkinTabControl { Size = new Size(200, 90) };
+                tabs.TabPages.Add(new SkinTabPage { Text = "SkinTabPage 1" });
+                tabs.TabPages.Add(new SkinTabPage { Text = "SkinTabPage 2" });
+                tabs.TabPages[0].Controls.Add(new Label { Text = "SkinTabControl", AutoSize = true, Location = new Point(6, 6) });
+                return tabs;
+            });
         }
     }
 }

@@ -111,7 +111,7 @@ namespace CCWin
                             glassRect.Width = (rectangle.Width - rectangle.Width * smallSize) * 2;
                         }
                         // The glass highlight here uses 170; the square branch uses 200.
-                        ControlPaintEx.DrawGlass((Graphics)panel, glassRect, 170, 0);
+                        CCWin.SkinControl.CmbControlPaintEx.DrawGlass((Graphics)panel, glassRect, 170, 0);
                         // The white band is skipped for fully transparent base colours. The square
                         // branch below uses a threshold of 80 instead.
                         if (baseColor.A > 0)//如果颜色或者控件本身支持透明效果，则不画这一部分渐变色
@@ -175,7 +175,7 @@ namespace CCWin
                             glassRect.X = rectangle.X + rectangle.Width * smallSize;
                             glassRect.Width = (rectangle.Width - rectangle.Width * smallSize) * 2;
                         }
-                        ControlPaintEx.DrawGlass((Graphics)panel, glassRect, 200, 0);
+                        CCWin.SkinControl.CmbControlPaintEx.DrawGlass((Graphics)panel, glassRect, 200, 0);
                         if (baseColor.A > 80)//如果颜色或者控件本身支持透明效果，则不画这一部分渐变色
                         {
                             Rectangle upRect = rectangle;

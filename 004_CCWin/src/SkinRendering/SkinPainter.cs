@@ -458,7 +458,7 @@ namespace SkinRendering {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void DrawGlassEffect(object graphics, RectangleF glassRect, int alphaCenter, int alphaSurround)
 		{
-			ControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
+			CCWin.SkinControl.CmbControlPaintEx.DrawGlass((Graphics)graphics, glassRect, alphaCenter, alphaSurround);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -536,7 +536,7 @@ namespace SkinRendering2
 
         internal static void DrawGlassEffect(object g, RectangleF glassRect, int alphaCenter, int alphaSurround)
         {
-            ControlPaintEx.DrawGlass((Graphics)g, glassRect, alphaCenter, alphaSurround);
+            CCWin.SkinControl.CmbControlPaintEx.DrawGlass((Graphics)g, glassRect, alphaCenter, alphaSurround);
         }
 
         internal static void DrawPathWithPen(object g, object pen, object path)

@@ -1,0 +1,21 @@
+// Stand-ins for the obfuscator start-up hooks that the control library's designers and
+// FileTransferItemText call (PLAN decision 1): they do nothing.
+namespace DesignTimeSupport
+{
+    internal static partial class DependencyBootstrapper { internal static void DupM09pzb1B7E() { } }
+}
+
+namespace ComponentRegistry
+{
+    internal static partial class Initializer { internal static void kLjw4iIsCLsZtxc4lksN0j() { } }
+}
+
+namespace App.Designers
+{
+    partial class ResizableControlDesigner { static void InitializeDesigner(object designer) { } }
+}
+
+namespace FileTransferText
+{
+    partial class FileTransferItemText { static void InitializeInstance(object instance) { } }
+}
