@@ -14,10 +14,9 @@ namespace Controls
             var openCalendar = new Button { Text = "Calendar", AutoSize = true };
             openCalendar.Click += (s, e) => Try("Calendar", () =>
             {
-                var f = new Form { Text = "SkinMonthCalendar", ClientSize = new Size(180, 180), StartPosition = FormStartPosition.CenterParent };
-                f.Controls.Add(new SkinMonthCalendar());
-                f.Show(this);
-                return f;
+                var dropDown = new SkinDropDown(new SkinMonthCalendar());
+                dropDown.Show(openCalendar, new Point(0, openCalendar.Height));
+                return dropDown;
             });
             flow.Controls.Add(openCalendar);
             var typed = new TextBox { Width = 160 };
