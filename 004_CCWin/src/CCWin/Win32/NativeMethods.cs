@@ -23,8 +23,6 @@ namespace CCWin.Win32
 
         public enum ComboBoxButtonState
         {
-            STATE_SYSTEM_NONE = 0,
-            STATE_SYSTEM_INVISIBLE = 0x00008000,
             STATE_SYSTEM_PRESSED = 0x00000008,
         }
 

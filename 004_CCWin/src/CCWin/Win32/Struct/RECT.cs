@@ -14,19 +14,6 @@ namespace CCWin.Win32.Struct
         public int Right;
         public int Bottom;
 
-        public RECT(int left, int top, int right, int bottom)
-        {
-            Left = left;
-            Top = top;
-            Right = right;
-            Bottom = bottom;
-        }
-
-        public RECT(Rectangle rect)
-            : this(rect.Left, rect.Top, rect.Right, rect.Bottom)
-        {
-        }
-
         public int Width
         {
             get { return Right - Left; }
