@@ -19,7 +19,7 @@ public class CCWinTests
         var rect = new Rectangle(0, 0, 100, 50);
         using (GraphicsPath top = GraphicsPathHelper.CreatePath(rect, 20, RoundStyle.Top, false))
         {
-            Assert.False(top.IsVisible(1, 1));    // top-left cut off
+            Assert.False(top.IsVisible(5, 5));    // top-left: a quarter circle of radius 20
             Assert.False(top.IsVisible(98, 1));   // top-right cut off
             Assert.True(top.IsVisible(1, 48));    // bottom corners square
             Assert.True(top.IsVisible(98, 48));
