@@ -62,7 +62,7 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetSetUpIni(string nodeName, int _default)
         {
-            string strOutPut = SetUpIni.iniINIConfig(nodeName);
+            string strOutPut = GetSetUpIni(nodeName);
             int ii = 0;
             if (strOutPut != "")
             {
@@ -129,28 +129,28 @@ namespace GlobalParams
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InitalLogin()
         {
-            if (GlobalStatic._LoginInfo != "")
+            if (GlobalStatic.Instance.LoginInfo != "")
             {
-                string loginStr = GlobalStatic._LoginInfo.Trim();
+                string loginStr = GlobalStatic.Instance.LoginInfo.Trim();
                 string[] userInfo = loginStr.Split(',');
                 // Only exactly one comma is accepted; otherwise the INI values below fill the name
                 // and password.
                 if (userInfo.Length == 2)
                 {
-                    GlobalStatic._UserName = userInfo[0];
-                    GlobalStatic._UserPwd = userInfo[1];
+                    GlobalStatic.Instance.UserName = userInfo[0];
+                    GlobalStatic.Instance.UserPwd = userInfo[1];
                 }
             }
 
             // INI values are used only for fields still empty after parsing _LoginInfo.
-            if (string.IsNullOrEmpty(GlobalStatic._UserName))
+            if (string.IsNullOrEmpty(GlobalStatic.Instance.UserName))
             {
-                GlobalStatic._UserName = SetUpIni.iniINIConfig("UserName");
+                GlobalStatic.Instance.UserName = GetSetUpIni("UserName");
             }
 
-            if (string.IsNullOrEmpty(GlobalStatic._UserPwd))
+            if (string.IsNullOrEmpty(GlobalStatic.Instance.UserPwd))
             {
-                GlobalStatic._UserPwd = SetUpIni.iniINIConfig("UserPwd");
+                GlobalStatic.Instance.UserPwd = GetSetUpIni("UserPwd");
             }
         }
         #endregion

@@ -44,7 +44,7 @@ namespace GlobalParams
            _ParamsFile = paramsFile;
            // This is checked after migration and before any default is written back below. It is
            // true only when neither source folder had a config file to copy.
-           GlobalStatic.IsFirstRun = !File.Exists(_ConfigFile);
+           GlobalStatic.Instance.IsFirstRun = !File.Exists(_ConfigFile);
 
            #region 界面设置参数
            _FloatFormPoint = GlobalStatic.Split2Point(XMLOperate.GetConfigValue("FloatFormPoint"));
@@ -67,16 +67,16 @@ namespace GlobalParams
            #endregion
 
            #region 代理设置
-           GlobalStatic._ProxyIP = XMLOperate.GetConfigValue("ProxyIP");
+           GlobalStatic.Instance.ProxyIP = XMLOperate.GetConfigValue("ProxyIP");
            // When the port is missing or not a number, 9600 is the fallback passed to the parser.
-           GlobalStatic._ProxyPort = XMLOperate.GetConfigValue("ProxyPort").ToIntGlobal(9600);
+           GlobalStatic.Instance.ProxyPort = XMLOperate.GetConfigValue("ProxyPort").ToIntGlobal(9600);
            #endregion
 
-           GlobalStatic._IsAutoLogin = XMLOperate.GetConfigValue("IsAutoLogin") == "true";
-           GlobalStatic._IsRecordPWD = XMLOperate.GetConfigValue("IsRecordPWD") == "true";
+           GlobalStatic.Instance.IsAutoLogin = XMLOperate.GetConfigValue("IsAutoLogin") == "true";
+           GlobalStatic.Instance.IsRecordPWD = XMLOperate.GetConfigValue("IsRecordPWD") == "true";
            // Surrounding whitespace is removed from the login info. The flags above only turn on
            // for the exact text "true".
-           GlobalStatic._LoginInfo = XMLOperate.GetConfigValue("LoginInfo").Trim();
+           GlobalStatic.Instance.LoginInfo = XMLOperate.GetConfigValue("LoginInfo").Trim();
 
            string loginType = XMLOperate.GetConfigValue("LoginType");
            if (string.IsNullOrEmpty(loginType))
@@ -84,23 +84,23 @@ namespace GlobalParams
                loginType = "false";
                XMLOperate.SetConfigValue("LoginType", loginType);
            }
-           GlobalStatic._LoginType = loginType.ToIntGlobal(0);
+           GlobalStatic.Instance.LoginType = loginType.ToIntGlobal(0);
 
            string scanCodeAutoMoneyPage = XMLOperate.GetConfigValue("ScanCodeAutoMoneyPage");
            // A missing value counts as enabled here. Only a stored value other than "true" turns
            // it off.
-           GlobalStatic._ScanCodeAutoMoneyPage = string.IsNullOrEmpty(scanCodeAutoMoneyPage) || scanCodeAutoMoneyPage == "true";
+           GlobalStatic.Instance.ScanCodeAutoMoneyPage = string.IsNullOrEmpty(scanCodeAutoMoneyPage) || scanCodeAutoMoneyPage == "true";
 
            string enableUsbScanCode = XMLOperate.GetConfigValue("EnableUsbScanCode");
-           GlobalStatic._EnableUsbScanCode = string.IsNullOrEmpty(enableUsbScanCode) || enableUsbScanCode == "true";
+           GlobalStatic.Instance.EnableUsbScanCode = string.IsNullOrEmpty(enableUsbScanCode) || enableUsbScanCode == "true";
 
-           GlobalStatic._ReceiveMoneyPageScanCodeAutoReceive = XMLOperate.GetConfigValue("ReceiveMoneyPageScanCodeAutoReceive") == "true";
+           GlobalStatic.Instance.ReceiveMoneyPageScanCodeAutoReceive = XMLOperate.GetConfigValue("ReceiveMoneyPageScanCodeAutoReceive") == "true";
 
            string scanCodeTimeOut = XMLOperate.GetConfigValue("ScanCodeTimeOut");
            // The default is written to the file, but the local value stays empty. The current run
            // gets 50 from the parser fallback, so keep the two 50s equal.
            if (string.IsNullOrEmpty(scanCodeTimeOut)) XMLOperate.SetConfigValue("ScanCodeTimeOut", "50");
-           GlobalStatic._ScanCodeTimeOut = scanCodeTimeOut.ToIntGlobal(50);
+           GlobalStatic.Instance.ScanCodeTimeOut = scanCodeTimeOut.ToIntGlobal(50);
 
            string keyBoardDebug = XMLOperate.GetConfigValue("KeyBoardDebug");
            if (string.IsNullOrEmpty(keyBoardDebug))
@@ -108,7 +108,7 @@ namespace GlobalParams
                keyBoardDebug = "false";
                XMLOperate.SetConfigValue("KeyBoardDebug", "false");
            }
-           GlobalStatic._KeyBoardDebug = keyBoardDebug == "true";
+           GlobalStatic.Instance.KeyBoardDebug = keyBoardDebug == "true";
 
            string payEnable = XMLOperate.GetConfigValue("PayEnable");
            if (string.IsNullOrEmpty(payEnable))
@@ -116,32 +116,32 @@ namespace GlobalParams
                payEnable = "true";
                XMLOperate.SetConfigValue("PayEnable", "true");
            }
-           GlobalStatic._isPayEnable = payEnable == "true";
+           GlobalStatic.Instance.IsPayEnable = payEnable == "true";
 
-           GlobalStatic._EnabelSerialPortScanCode = XMLOperate.GetConfigValue("EnableSerialPortScanCode") == "true";
-           GlobalStatic._SerialPortScanCodeName = XMLOperate.GetConfigValue("SerialPortScanCodeName");
-           GlobalStatic._ScanCodeAutoPay = XMLOperate.GetConfigValue("ScanCodeAutoPay") == "true";
+           GlobalStatic.Instance.EnabelSerialPortScanCode = XMLOperate.GetConfigValue("EnableSerialPortScanCode") == "true";
+           GlobalStatic.Instance.SerialPortScanCodeName = XMLOperate.GetConfigValue("SerialPortScanCodeName");
+           GlobalStatic.Instance.ScanCodeAutoPay = XMLOperate.GetConfigValue("ScanCodeAutoPay") == "true";
 
            #region 快捷键
-           GlobalStatic._KeysReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoneyGlobal").KeyMapStringToHotkey();
-           GlobalStatic._KeysOrderDetail = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOrderDetailGlobal").KeyMapStringToHotkey();
-           GlobalStatic._KeyHideShowKeyBoard = (M_HotKey)XMLOperate.GetConfigValue("KeyMapShowKeyGlobal").KeyMapStringToHotkey();
-           GlobalStatic._KeyLockPort = (M_HotKey)XMLOperate.GetConfigValue("KeyMapLockPort").KeyMapStringToHotkey();
-           GlobalStatic._KeyOpenTool = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenTools").KeyMapStringToHotkey();
-           GlobalStatic._KeyNumberOne = (M_HotKey)XMLOperate.GetConfigValue("KeyNum1").KeyMapStringToHotkey();
-           GlobalStatic._KeyNumberTwo = (M_HotKey)XMLOperate.GetConfigValue("KeyNum2").KeyMapStringToHotkey();
-           GlobalStatic._KeyReFundPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapRefundPage").KeyMapStringToHotkey();
-           GlobalStatic._KeySumPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapSumPage").KeyMapStringToHotkey();
-           GlobalStatic._KeyCloseForm = (M_HotKey)XMLOperate.GetConfigValue("KeyMapCloseForm").KeyMapStringToHotkey();
-           GlobalStatic._KeyReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoney").KeyMapStringToHotkey();
-           GlobalStatic._KeyOpenSet = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenSet").KeyMapStringToHotkey();
-           GlobalStatic._KeyDetailPort= (M_HotKey)XMLOperate.GetConfigValue("KeyMapDetailPortDialog").KeyMapStringToHotkey(); 
-           GlobalStatic._KeyJiaojieban = (M_HotKey)XMLOperate.GetConfigValue("KeyMapJiaoJieBan").KeyMapStringToHotkey();
+           GlobalStatic.Instance.KeysReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoneyGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeysOrderDetail = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOrderDetailGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyHideShowKeyBoard = (M_HotKey)XMLOperate.GetConfigValue("KeyMapShowKeyGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyLockPort = (M_HotKey)XMLOperate.GetConfigValue("KeyMapLockPort").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyOpenTool = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenTools").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyNumberOne = (M_HotKey)XMLOperate.GetConfigValue("KeyNum1").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyNumberTwo = (M_HotKey)XMLOperate.GetConfigValue("KeyNum2").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyReFundPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapRefundPage").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeySumPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapSumPage").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyCloseForm = (M_HotKey)XMLOperate.GetConfigValue("KeyMapCloseForm").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoney").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyOpenSet = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenSet").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyDetailPort= (M_HotKey)XMLOperate.GetConfigValue("KeyMapDetailPortDialog").GetHotKeyFromChar(); 
+           GlobalStatic.Instance.KeyJiaojieban = (M_HotKey)XMLOperate.GetConfigValue("KeyMapJiaoJieBan").GetHotKeyFromChar();
            // The map is built after every hotkey field above has been assigned.
-           GlobalStatic._M_HotKey_Maps = GetM_HotKey_Maps();
+           GlobalStatic.Instance.M_HotKey_Maps = GetM_HotKey_Maps();
            #endregion
 
-           GlobalStatic._IsAutoRun = XMLOperate.GetConfigValue("IsAutoRun") == "true";
+           GlobalStatic.Instance.IsAutoRun = XMLOperate.GetConfigValue("IsAutoRun") == "true";
 
            string isProtectProcess = XMLOperate.GetConfigValue("IsProtectProcess");
            if (string.IsNullOrEmpty(isProtectProcess))
@@ -150,14 +150,14 @@ namespace GlobalParams
                XMLOperate.SetConfigValue("IsProtectProcess", "1");
            }
            // The flag is on only when the local text is exactly "true".
-           GlobalStatic._IsProtectProcess = isProtectProcess == "true";
+           GlobalStatic.Instance.IsProtectProcess = isProtectProcess == "true";
 
-           GlobalStatic._IsXuanfuSizeType = XMLOperate.GetConfigValue("IsXuanfuSizeType").ToIntGlobal(2);
+           GlobalStatic.Instance.IsXuanfuSizeType = XMLOperate.GetConfigValue("IsXuanfuSizeType").ToIntGlobal(2);
 
            string isStartVoliceService = XMLOperate.GetConfigValue("IsStartVoliceService");
            // This is trimmed before comparing, so " true " still enables the service. A missing
            // value also enables it.
-           GlobalStatic._IsStartVoliceService = string.IsNullOrEmpty(isStartVoliceService) || isStartVoliceService.Trim() == "true";
+           GlobalStatic.Instance.IsStartVoliceService = string.IsNullOrEmpty(isStartVoliceService) || isStartVoliceService.Trim() == "true";
 
            string soundType = XMLOperate.GetConfigValue("SoundType");
            if (string.IsNullOrEmpty(soundType))
@@ -165,7 +165,7 @@ namespace GlobalParams
                soundType = "false";
                XMLOperate.SetConfigValue("SoundType", soundType);
            }
-           GlobalStatic._SoundType = soundType.ToIntGlobal(0);
+           GlobalStatic.Instance.SoundType = soundType.ToIntGlobal(0);
 
            string soundSpeed = XMLOperate.GetConfigValue("SoundSpeed");
            if (string.IsNullOrEmpty(soundSpeed))
@@ -173,11 +173,11 @@ namespace GlobalParams
                soundSpeed = "false";
                XMLOperate.SetConfigValue("SoundSpeed", soundSpeed);
            }
-           GlobalStatic._SoundSpeed = soundSpeed.ToIntGlobal(0);
+           GlobalStatic.Instance.SoundSpeed = soundSpeed.ToIntGlobal(0);
            // The speed is clamped to the range -4..4. For example, a stored 7 becomes 4 and -9
            // becomes -4.
-           if (GlobalStatic._SoundSpeed < -4) GlobalStatic._SoundSpeed = -4;
-           if (GlobalStatic._SoundSpeed > 4) GlobalStatic._SoundSpeed = 4;
+           if (GlobalStatic.Instance.SoundSpeed < -4) GlobalStatic.Instance.SoundSpeed = -4;
+           if (GlobalStatic.Instance.SoundSpeed > 4) GlobalStatic.Instance.SoundSpeed = 4;
 
            string soundAlipay = XMLOperate.GetConfigValue("SoundAlipay");
            if (string.IsNullOrEmpty(soundAlipay))
@@ -185,7 +185,7 @@ namespace GlobalParams
                soundAlipay = "true";
                XMLOperate.SetConfigValue("SoundAlipay", soundAlipay);
            }
-           GlobalStatic._SoundAlipay = soundAlipay.ToIntGlobal(1);
+           GlobalStatic.Instance.SoundAlipay = soundAlipay.ToIntGlobal(1);
 
            string soundWX = XMLOperate.GetConfigValue("SoundWX");
            if (string.IsNullOrEmpty(soundWX))
@@ -193,7 +193,7 @@ namespace GlobalParams
                soundWX = "true";
                XMLOperate.SetConfigValue("SoundWX", soundWX);
            }
-           GlobalStatic._SoundWX = soundWX.ToIntGlobal(1);
+           GlobalStatic.Instance.SoundWX = soundWX.ToIntGlobal(1);
 
            string soundYunShanFu = XMLOperate.GetConfigValue("SoundYunShanFu");
            if (string.IsNullOrEmpty(soundYunShanFu))
@@ -201,22 +201,22 @@ namespace GlobalParams
                soundYunShanFu = "true";
                XMLOperate.SetConfigValue("SoundYunShanFu", soundYunShanFu);
            }
-           GlobalStatic._SoundYunShanFu = soundYunShanFu.ToIntGlobal(1);
+           GlobalStatic.Instance.SoundYunShanFu = soundYunShanFu.ToIntGlobal(1);
 
            string receiveSuccessAutoClose = XMLOperate.GetConfigValue("ReceiveSuccessAutoClose");
-           GlobalStatic._ReceiveSuccessAutoClose = string.IsNullOrEmpty(receiveSuccessAutoClose) || receiveSuccessAutoClose.Trim() == "true";
+           GlobalStatic.Instance.ReceiveSuccessAutoClose = string.IsNullOrEmpty(receiveSuccessAutoClose) || receiveSuccessAutoClose.Trim() == "true";
 
            // When the value is missing or cannot be converted, 1 is the fallback passed.
-           GlobalStatic._CloseFormAutoTime = XMLOperate.GetConfigValue("CloseFormAutoTime").ObjectToDecimal(1);
+           GlobalStatic.Instance.CloseFormAutoTime = XMLOperate.GetConfigValue("CloseFormAutoTime").ObjectToDecimal(1);
            // The stored integer is cast straight to the enum. No range check is made here.
-           GlobalStatic._printerType = (M_PrinterType)XMLOperate.GetConfigValue("printerType").ToIntGlobal();
-           GlobalStatic._LPTNumber=XMLOperate.GetConfigValue("LPTNumber");
-           GlobalStatic._PrinterPort = XMLOperate.GetConfigValue("PrinterPort").ToIntGlobal(0);
-           GlobalStatic._PrinterIP = XMLOperate.GetConfigValue("PrinterIP");
-           GlobalStatic._PayPrintEnable = XMLOperate.GetConfigValue("PayPrintEnable")=="true";
-           GlobalStatic._PayPrinterTime = XMLOperate.GetConfigValue("PayPrinterTime").ToIntGlobal(1);
-           GlobalStatic._RefundPrinterEnable = XMLOperate.GetConfigValue("RefundPrinterEnable") == "true";
-           GlobalStatic._RefundPrinterTime = XMLOperate.GetConfigValue("RefundPrinterTime").ToIntGlobal(1);
+           GlobalStatic.Instance.PrinterType = (M_PrinterType)XMLOperate.GetConfigValue("printerType").ToIntGlobal();
+           GlobalStatic.Instance.LPTNumber=XMLOperate.GetConfigValue("LPTNumber");
+           GlobalStatic.Instance.PrinterPort = XMLOperate.GetConfigValue("PrinterPort").ToIntGlobal(0);
+           GlobalStatic.Instance.PrinterIP = XMLOperate.GetConfigValue("PrinterIP");
+           GlobalStatic.Instance.PayPrintEnable = XMLOperate.GetConfigValue("PayPrintEnable")=="true";
+           GlobalStatic.Instance.PayPrinterTime = XMLOperate.GetConfigValue("PayPrinterTime").ToIntGlobal(1);
+           GlobalStatic.Instance.RefundPrinterEnable = XMLOperate.GetConfigValue("RefundPrinterEnable") == "true";
+           GlobalStatic.Instance.RefundPrinterTime = XMLOperate.GetConfigValue("RefundPrinterTime").ToIntGlobal(1);
 
            string currentMoneyRec = XMLOperate.GetConfigValue("CurrentMoneyRec");
            if (string.IsNullOrEmpty(currentMoneyRec))
@@ -225,24 +225,24 @@ namespace GlobalParams
                currentMoneyRec = "false";
            }
            // The stored integer is cast to the enum without a range check.
-           GlobalStatic._CurrentMoneyRec = (M_RecoginzeMoneyType)currentMoneyRec.ToIntGlobal();
+           GlobalStatic.Instance.CurrentMoneyRec = (M_RecoginzeMoneyType)currentMoneyRec.ToIntGlobal();
 
-           GlobalStatic._OCRX = XMLOperate.GetConfigValue("OCRX").ToIntGlobal(0);
-           GlobalStatic._OCRY = XMLOperate.GetConfigValue("OCRY").ToIntGlobal(0);
-           GlobalStatic._OCRWidth = XMLOperate.GetConfigValue("OCRWidth").ToIntGlobal(0);
-           GlobalStatic._OCRHeight = XMLOperate.GetConfigValue("OCRHeight").ToIntGlobal(0);
+           GlobalStatic.Instance.OCRX = XMLOperate.GetConfigValue("OCRX").ToIntGlobal(0);
+           GlobalStatic.Instance.OCRY = XMLOperate.GetConfigValue("OCRY").ToIntGlobal(0);
+           GlobalStatic.Instance.OCRWidth = XMLOperate.GetConfigValue("OCRWidth").ToIntGlobal(0);
+           GlobalStatic.Instance.OCRHeight = XMLOperate.GetConfigValue("OCRHeight").ToIntGlobal(0);
 
            string ocrMillSecond = XMLOperate.GetConfigValue("OCRMillSecond");
            if (string.IsNullOrEmpty(ocrMillSecond)) XMLOperate.SetConfigValue("OCRMillSecond", "1000");
            // As with the scan timeout, the file gets "1000" but the current run relies on the
            // fallback 1000. Keep them equal.
-           GlobalStatic._OCRMillSecond = ocrMillSecond.ToIntGlobal(1000);
+           GlobalStatic.Instance.OCRMillSecond = ocrMillSecond.ToIntGlobal(1000);
 
-           GlobalStatic._OCRWindowClassInfo = XMLOperate.GetConfigValue("OCRWindowClassInfo");
-           GlobalStatic._FormclassName = XMLOperate.GetConfigValue("FormClassName");
-           GlobalStatic._FormLoaction = XMLOperate.GetConfigValue("FormLoaction");
-           GlobalStatic._FormText = XMLOperate.GetConfigValue("FormText");
-           GlobalStatic._FormCindex = XMLOperate.GetConfigValue("FormCindex");
+           GlobalStatic.Instance.OCRWindowClassInfo = XMLOperate.GetConfigValue("OCRWindowClassInfo");
+           GlobalStatic.Instance.FormclassName = XMLOperate.GetConfigValue("FormClassName");
+           GlobalStatic.Instance.FormLoaction = XMLOperate.GetConfigValue("FormLoaction");
+           GlobalStatic.Instance.FormText = XMLOperate.GetConfigValue("FormText");
+           GlobalStatic.Instance.FormCindex = XMLOperate.GetConfigValue("FormCindex");
 
            string formErrorRange = XMLOperate.GetConfigValue("FormErrorRange");
            if (string.IsNullOrEmpty(formErrorRange))
@@ -252,32 +252,32 @@ namespace GlobalParams
            }
            // The local value is set to "20" along with the file, so the parser sees the same text
            // that was stored.
-           GlobalStatic._FormErrorRange = formErrorRange.ToIntGlobal(20);
+           GlobalStatic.Instance.FormErrorRange = formErrorRange.ToIntGlobal(20);
 
-           GlobalStatic._FormWindowDisplay = XMLOperate.GetConfigValue("FormWindowDisplay");
-           GlobalStatic._FormTimeRead = XMLOperate.GetConfigValue("FormTimeRead").ToIntGlobal(100);
+           GlobalStatic.Instance.FormWindowDisplay = XMLOperate.GetConfigValue("FormWindowDisplay");
+           GlobalStatic.Instance.FormTimeRead = XMLOperate.GetConfigValue("FormTimeRead").ToIntGlobal(100);
 
            string reginzeMoneyExt = XMLOperate.GetConfigValue("ReginzeMoneyExt");
            if (string.IsNullOrEmpty(reginzeMoneyExt)) XMLOperate.SetConfigValue("ReginzeMoneyExt", "1");
            // The file gets "1" while the current run takes the parser fallback of 1.
-           GlobalStatic._FormReginzeMoneyExt = reginzeMoneyExt.ToIntGlobal(1);
+           GlobalStatic.Instance.FormReginzeMoneyExt = reginzeMoneyExt.ToIntGlobal(1);
 
            #region 串口输入重定向相关
-           GlobalStatic._VirtualPortNameIn = XMLOperate.GetConfigValue("VirtualPortNameIn");
+           GlobalStatic.Instance.VirtualPortNameIn = XMLOperate.GetConfigValue("VirtualPortNameIn");
            string virtualPortBaurateIn = XMLOperate.GetConfigValue("VirtualPortBaurateIn");
            if (string.IsNullOrEmpty(virtualPortBaurateIn)) XMLOperate.SetConfigValue("VirtualPortBaurateIn", "9600");
            // The file default and the parser fallback are both 9600 and should match.
-           GlobalStatic._VirtualPortBaurateIn = virtualPortBaurateIn.ToIntGlobal(9600);
+           GlobalStatic.Instance.VirtualPortBaurateIn = virtualPortBaurateIn.ToIntGlobal(9600);
            #endregion
            #region 串口键盘输出重定向相关
-           GlobalStatic._VirtualPortNameOut = XMLOperate.GetConfigValue("VirtualPortNameOut");
+           GlobalStatic.Instance.VirtualPortNameOut = XMLOperate.GetConfigValue("VirtualPortNameOut");
            string virtualPortBaurateOut = XMLOperate.GetConfigValue("VirtualPortBaurateOut");
            if (string.IsNullOrEmpty(virtualPortBaurateOut)) XMLOperate.SetConfigValue("VirtualPortBaurateOut", "9600");
            // The file default and the parser fallback are both 9600 for the output port.
-           GlobalStatic._VirtualPortBaurateOut = virtualPortBaurateOut.ToIntGlobal(9600);
+           GlobalStatic.Instance.VirtualPortBaurateOut = virtualPortBaurateOut.ToIntGlobal(9600);
            #endregion
 
-           GlobalStatic._LedSerialPortMoney = XMLOperate.GetConfigValue("LedSerialPortMoney");
+           GlobalStatic.Instance.LedSerialPortMoney = XMLOperate.GetConfigValue("LedSerialPortMoney");
 
            string serailMonitorRegex = XMLOperate.GetConfigValue("SerailMonitorRegex");
            if (string.IsNullOrEmpty(serailMonitorRegex))
@@ -285,56 +285,56 @@ namespace GlobalParams
                // The value already held in the global field serves as the default. It is both
                // written to the file and kept, so the field's initial value defines the default
                // pattern.
-               serailMonitorRegex = GlobalStatic._SerailMoitorSRegex;
+               serailMonitorRegex = GlobalStatic.Instance.SerailMoitorSRegex;
                XMLOperate.SetConfigValue("SerailMonitorRegex", serailMonitorRegex);
            }
-           GlobalStatic._SerailMoitorSRegex = serailMonitorRegex;
+           GlobalStatic.Instance.SerailMoitorSRegex = serailMonitorRegex;
 
            string ledSerialPortTimeOut = XMLOperate.GetConfigValue("LedSerialPortTimeOut");
            if (string.IsNullOrEmpty(ledSerialPortTimeOut))
            {
                // The field's current timeout becomes the stored default. If the stored text cannot
                // be parsed, 20 is used instead of that initial value.
-               ledSerialPortTimeOut = GlobalStatic._LedSerialPortTimeOut.ToString();
+               ledSerialPortTimeOut = GlobalStatic.Instance.LedSerialPortTimeOut.ToString();
                XMLOperate.SetConfigValue("LedSerialPortTimeOut", ledSerialPortTimeOut);
            }
-           GlobalStatic._LedSerialPortTimeOut = ledSerialPortTimeOut.ToIntGlobal(20);
+           GlobalStatic.Instance.LedSerialPortTimeOut = ledSerialPortTimeOut.ToIntGlobal(20);
 
            string ledReginizeMoneyCommand = XMLOperate.GetConfigValue("LedReginizeMoneyCommand");
            if (string.IsNullOrEmpty(ledReginizeMoneyCommand))
            {
                // A missing value is written as "false" and the flag is set off directly.
                XMLOperate.SetConfigValue("LedReginizeMoneyCommand", "false");
-               GlobalStatic._LedReginizeMoneyCommand = false;
+               GlobalStatic.Instance.LedReginizeMoneyCommand = false;
            }
            else
            {
-               GlobalStatic._LedReginizeMoneyCommand = ledReginizeMoneyCommand == "true";
+               GlobalStatic.Instance.LedReginizeMoneyCommand = ledReginizeMoneyCommand == "true";
            }
 
-           GlobalStatic._IsPayWayBill = XMLOperate.GetConfigValue("IsPayWayBill") == "true";
-           GlobalStatic._ClearTablesTongyong = GetClearTable("ClearTableTongyong");
-           GlobalStatic._ClearTableYunshanfu = GetClearTable("ClearTableYunshanfu");
-           GlobalStatic._ClearTableWeChat = GetClearTable("ClearTableWeChat");
-           GlobalStatic._ClearTableZhifubao = GetClearTable("ClearTableZhifubao");
-           GlobalStatic._ReceiveMoenyVisable = XMLOperate.GetConfigValue("ReceiveMoenyVisable") == "true";
-           GlobalStatic._RegisterCode = XMLOperate.GetConfigValue("RegisterCode");
-           GlobalStatic._Paid_sendkey_timeout = XMLOperate.GetConfigValue("Paid_sendkey_timeout").ToIntGlobal(100);
-           GlobalStatic._KeyBoardScanJiaqiangRegex = XMLOperate.GetConfigValue("KeyBoardScanJiaqiangRegex");
-           GlobalStatic._KeyBoardType = (M_KeyBoardType)XMLOperate.GetConfigValue("KeyMapBoardTypeGlobal").ToIntGlobal(1);
+           GlobalStatic.Instance.IsPayWayBill = XMLOperate.GetConfigValue("IsPayWayBill") == "true";
+           GlobalStatic.Instance.ClearTableTongyong = GetClearTable("ClearTableTongyong");
+           GlobalStatic.Instance.ClearTableYunshanfu = GetClearTable("ClearTableYunshanfu");
+           GlobalStatic.Instance.ClearTableWeChat = GetClearTable("ClearTableWeChat");
+           GlobalStatic.Instance.ClearTableZhifubao = GetClearTable("ClearTableZhifubao");
+           GlobalStatic.Instance.ReceiveMoenyVisable = XMLOperate.GetConfigValue("ReceiveMoenyVisable") == "true";
+           GlobalStatic.Instance.RegisterCode = XMLOperate.GetConfigValue("RegisterCode");
+           GlobalStatic.Instance.Paid_sendkey_timeout = XMLOperate.GetConfigValue("Paid_sendkey_timeout").ToIntGlobal(100);
+           GlobalStatic.Instance.KeyBoardScanJiaqiangRegex = XMLOperate.GetConfigValue("KeyBoardScanJiaqiangRegex");
+           GlobalStatic.Instance.KeyBoardType = (M_KeyBoardType)XMLOperate.GetConfigValue("KeyMapBoardTypeGlobal").ToIntGlobal(1);
 
            // Only an absent key (null) is written. An empty value already in the file is left
            // alone.
            if (XMLOperate.GetConfigValue("IgnoreVersion") == null) XMLOperate.SetConfigValue("IgnoreVersion", "");
            // This is always reset to empty at startup, whatever the file holds.
-           GlobalStatic._IgnoreVersion = "";
+           GlobalStatic.Instance.IgnoreVersion = "";
 
-           GlobalStatic._FormControlRectangleNew = GlobalStatic.Split2Rectangle(XMLOperate.GetConfigValue("FormControlRectangleNew"));
-           GlobalStatic._FormControlClassNameNew = XMLOperate.GetConfigValue("FormControlClassNameNew");
-           GlobalStatic._FormControlPatrentRectangleNew = GlobalStatic.Split2Rectangle(XMLOperate.GetConfigValue("FormControlPatrentRectangleNew"));
-           GlobalStatic._FormControlParentClassNameNew = XMLOperate.GetConfigValue("FormControlParentClassNameNew");
-           GlobalStatic._FormControlParentTextNew = XMLOperate.GetConfigValue("FormControlParentTextNew");
-           GlobalStatic._FormControlPosionNew = GlobalStatic.Split2Point(XMLOperate.GetConfigValue("FormControlPosionNew"));
+           GlobalStatic.Instance.FormControlRectangleNew = GlobalStatic.Split2Rectangle(XMLOperate.GetConfigValue("FormControlRectangleNew"));
+           GlobalStatic.Instance.FormControlClassNameNew = XMLOperate.GetConfigValue("FormControlClassNameNew");
+           GlobalStatic.Instance.FormControlPatrentRectangleNew = GlobalStatic.Split2Rectangle(XMLOperate.GetConfigValue("FormControlPatrentRectangleNew"));
+           GlobalStatic.Instance.FormControlParentClassNameNew = XMLOperate.GetConfigValue("FormControlParentClassNameNew");
+           GlobalStatic.Instance.FormControlParentTextNew = XMLOperate.GetConfigValue("FormControlParentTextNew");
+           GlobalStatic.Instance.FormControlPosionNew = GlobalStatic.Split2Point(XMLOperate.GetConfigValue("FormControlPosionNew"));
 
            // These run in this fixed order, after every field above has been assigned.
            InitalExtendParm1();
@@ -345,12 +345,12 @@ namespace GlobalParams
            #region 传打印机内容编码相关
            // GB2312 is assigned before the lookup. If the stored encoding name is unknown, the
            // exception is swallowed and GB2312 remains.
-           GlobalStatic._PrinterEncodeing = Encoding.GetEncoding("GB2312");
+           GlobalStatic.Instance.PrinterEncodeing = Encoding.GetEncoding("GB2312");
            try
            {
                string printerEncodeing = XMLOperate.GetConfigValue("PrinterEncodeing");
                if (string.IsNullOrEmpty(printerEncodeing)) XMLOperate.SetConfigValue("PrinterEncodeing", "GB2312");
-               else GlobalStatic._PrinterEncodeing = Encoding.GetEncoding(printerEncodeing);
+               else GlobalStatic.Instance.PrinterEncodeing = Encoding.GetEncoding(printerEncodeing);
            }
            catch
            { }
@@ -359,39 +359,39 @@ namespace GlobalParams
            string codeReturnRegex = XMLOperate.GetConfigValue("CodeReturnRegex");
            // A non-empty stored value replaces the built-in pattern. Otherwise the built-in
            // pattern is saved to the file and kept.
-           if (string.IsNullOrEmpty(codeReturnRegex)) XMLOperate.SetConfigValue("CodeReturnRegex", GlobalStatic._CodeReturnRegex);
-           else GlobalStatic._CodeReturnRegex = codeReturnRegex;
+           if (string.IsNullOrEmpty(codeReturnRegex)) XMLOperate.SetConfigValue("CodeReturnRegex", GlobalStatic.Instance.CodeReturnRegex);
+           else GlobalStatic.Instance.CodeReturnRegex = codeReturnRegex;
 
            string urlHost = XMLOperate.GetConfigValue("URLHost");
            // The built-in host is kept and saved when nothing is stored.
-           if (string.IsNullOrEmpty(urlHost)) XMLOperate.SetConfigValue("URLHost", GlobalStatic._URLHost);
-           else GlobalStatic._URLHost = urlHost;
+           if (string.IsNullOrEmpty(urlHost)) XMLOperate.SetConfigValue("URLHost", GlobalStatic.Instance.URLHost);
+           else GlobalStatic.Instance.URLHost = urlHost;
 
            string isUpdateNext = XMLOperate.GetConfigValue("IsUpdateNext");
            // Any value except the exact text "false" enables this, including missing and empty
            // values.
-           GlobalStatic._IsUpdateNext = string.IsNullOrEmpty(isUpdateNext) || isUpdateNext != "false";
+           GlobalStatic.Instance.IsUpdateNext = string.IsNullOrEmpty(isUpdateNext) || isUpdateNext != "false";
 
-            GlobalStatic._LastLoginRoleName= XMLOperate.GetConfigValue("LastLoginRoleName");
-            GlobalStatic._LastLoginRoleID= XMLOperate.GetConfigValue("LastLoginRoleID");
-               GlobalStatic._LastLoginShopNo= XMLOperate.GetConfigValue("LastLoginShopNo");
-               GlobalStatic._LastLoginShopName= XMLOperate.GetConfigValue("LastLoginShopName");
+            GlobalStatic.Instance.LastLoginRoleName= XMLOperate.GetConfigValue("LastLoginRoleName");
+            GlobalStatic.Instance.LastLoginRoleID= XMLOperate.GetConfigValue("LastLoginRoleID");
+               GlobalStatic.Instance.LastLoginShopNo= XMLOperate.GetConfigValue("LastLoginShopNo");
+               GlobalStatic.Instance.LastLoginShopName= XMLOperate.GetConfigValue("LastLoginShopName");
 
-           GlobalStatic._TransPrinterEnable = XMLOperate.GetConfigValue("TransPrinterEnable").ToIntGlobal(0);
-           GlobalStatic._TransPrinterIPOrCom = XMLOperate.GetConfigValue("TransPrinterIPOrCom");
-           GlobalStatic._TransBaurateOrPort = XMLOperate.GetConfigValue("TransBaurateOrPort").ToIntGlobal(9600);
+           GlobalStatic.Instance.TransPrinterEnable = XMLOperate.GetConfigValue("TransPrinterEnable").ToIntGlobal(0);
+           GlobalStatic.Instance.TransPrinterIPOrCom = XMLOperate.GetConfigValue("TransPrinterIPOrCom");
+           GlobalStatic.Instance.TransBaurateOrPort = XMLOperate.GetConfigValue("TransBaurateOrPort").ToIntGlobal(9600);
 
            string imageOCRDisturb = XMLOperate.GetConfigValue("ImageOCRDisturb");
            // The parser receives the stored text, which is empty when the default has just been
            // written.
            if (string.IsNullOrEmpty(imageOCRDisturb)) XMLOperate.SetConfigValue("ImageOCRDisturb", DisturbImage.None.ToString());
-           GlobalStatic._ImageOCRDisturb = ParseDisturbImage(imageOCRDisturb);
+           GlobalStatic.Instance.ImageOCRDisturb = Exetension.GetEnumDisturb(imageOCRDisturb);
 
            string colorMoneyOCR = XMLOperate.GetConfigValue("ColorMoney_OCR");
            // Only an absent key is written. The converter still receives the original null in that
            // case.
            if (colorMoneyOCR == null) XMLOperate.SetConfigValue("ColorMoney_OCR", "");
-           GlobalStatic._ColorMoney_OCR = colorMoneyOCR.ToColor();
+           GlobalStatic.Instance.ColorMoney_OCR = colorMoneyOCR.ToColor();
 
            string isChengyi6 = XMLOperate.GetConfigValue("IsChengyi6");
            if (string.IsNullOrEmpty(isChengyi6))
@@ -399,7 +399,7 @@ namespace GlobalParams
                isChengyi6 = "true";
                XMLOperate.SetConfigValue("IsChengyi6", isChengyi6);
            }
-           GlobalStatic._IsChengyi6 = isChengyi6 == "true";
+           GlobalStatic.Instance.IsChengyi6 = isChengyi6 == "true";
 
            string extendSwitch1 = XMLOperate.GetConfigValue("ExtendSwitch1");
            if (string.IsNullOrEmpty(extendSwitch1))
@@ -407,7 +407,7 @@ namespace GlobalParams
                extendSwitch1 = "false";
                XMLOperate.SetConfigValue("ExtendSwitch1", extendSwitch1);
            }
-           GlobalStatic.ExtendSwitch1 = extendSwitch1 == "true";
+           GlobalStatic.Instance.ExtendSwitch1 = extendSwitch1 == "true";
 
            string extendSwitch2 = XMLOperate.GetConfigValue("ExtendSwitch2");
            if (string.IsNullOrEmpty(extendSwitch2))
@@ -415,7 +415,7 @@ namespace GlobalParams
                extendSwitch2 = "false";
                XMLOperate.SetConfigValue("ExtendSwitch2", extendSwitch2);
            }
-           GlobalStatic.ExtendSwitch2 = extendSwitch2 == "true";
+           GlobalStatic.Instance.ExtendSwitch2 = extendSwitch2 == "true";
 
            string usbScanCodeAtPayment = XMLOperate.GetConfigValue("USBScanCodeAtPayment");
            if (string.IsNullOrEmpty(usbScanCodeAtPayment))
@@ -423,7 +423,7 @@ namespace GlobalParams
                usbScanCodeAtPayment = "false";
                XMLOperate.SetConfigValue("USBScanCodeAtPayment", usbScanCodeAtPayment);
            }
-           GlobalStatic._USBScanCodeAtPayment = usbScanCodeAtPayment == "true";
+           GlobalStatic.Instance.USBScanCodeAtPayment = usbScanCodeAtPayment == "true";
 
            string extendText1 = XMLOperate.GetConfigValue("ExtendText1");
            if (extendText1 == null)
@@ -431,7 +431,7 @@ namespace GlobalParams
                extendText1 = "";
                XMLOperate.SetConfigValue("ExtendText1", extendText1);
            }
-           GlobalStatic.ExtendText1 = extendText1;
+           GlobalStatic.Instance.ExtendText1 = extendText1;
 
            string delayedStartUP = XMLOperate.GetConfigValue("DelayedStartUP");
            if (string.IsNullOrEmpty(delayedStartUP))
@@ -439,8 +439,8 @@ namespace GlobalParams
                delayedStartUP = "false";
                XMLOperate.SetConfigValue("DelayedStartUP", delayedStartUP);
            }
-           GlobalStatic._DelayedStartUP = delayedStartUP == "true";
-           GlobalStatic._DelayedStartName = XMLOperate.GetConfigValue("DelayedStartName");
+           GlobalStatic.Instance.DelayedStartUP = delayedStartUP == "true";
+           GlobalStatic.Instance.DelayedStartName = XMLOperate.GetConfigValue("DelayedStartName");
            string delayedStartTime = XMLOperate.GetConfigValue("DelayedStartTime");
            // A stored "0" is treated like a missing value and replaced with 2, so the delay is
            // never 0 from this path.
@@ -449,7 +449,7 @@ namespace GlobalParams
                delayedStartTime = "2";
                XMLOperate.SetConfigValue("DelayedStartTime", delayedStartTime);
            }
-           GlobalStatic._DelayedStartTime = delayedStartTime.ToIntGlobal(2);
+           GlobalStatic.Instance.DelayedStartTime = delayedStartTime.ToIntGlobal(2);
 
            string extendText2 = XMLOperate.GetConfigValue("ExtendText2");
            if (extendText2 == null)
@@ -458,7 +458,7 @@ namespace GlobalParams
                XMLOperate.SetConfigValue("ExtendText2", extendText2);
            }
            // This text is trimmed, unlike ExtendText1 above.
-           GlobalStatic.ExtendText2 = extendText2.Trim();
+           GlobalStatic.Instance.ExtendText2 = extendText2.Trim();
 
            string enableHookEnter = XMLOperate.GetConfigValue("EnableHookEnter");
            if (string.IsNullOrEmpty(enableHookEnter))
@@ -466,15 +466,15 @@ namespace GlobalParams
                enableHookEnter = "false";
                XMLOperate.SetConfigValue("EnableHookEnter", enableHookEnter);
            }
-           GlobalStatic._EnableHookEnter = enableHookEnter == "true";
+           GlobalStatic.Instance.EnableHookEnter = enableHookEnter == "true";
 
-           GlobalStatic._FormclassName_Read = XMLOperate.GetConfigValue("FormClassName_Read");
-           GlobalStatic._FormLoaction_Read = XMLOperate.GetConfigValue("FormLoaction_Read");
-           GlobalStatic._FormText_Read = XMLOperate.GetConfigValue("FormText_Read");
-           GlobalStatic._FormCindex_Read = XMLOperate.GetConfigValue("FormCindex_Read");
-           GlobalStatic._FormWindowDisplay_Read = XMLOperate.GetConfigValue("FormWindowDisplay_Read");
-           GlobalStatic._FormErrorRange_Read = XMLOperate.GetConfigValue("FormErrorRange_Read").ToIntGlobal(20);
-           GlobalStatic._FocusWindowClassInfo = XMLOperate.GetConfigValue("FocusWindowClassInfo");
+           GlobalStatic.Instance.FormclassName_Read = XMLOperate.GetConfigValue("FormClassName_Read");
+           GlobalStatic.Instance.FormLoaction_Read = XMLOperate.GetConfigValue("FormLoaction_Read");
+           GlobalStatic.Instance.FormText_Read = XMLOperate.GetConfigValue("FormText_Read");
+           GlobalStatic.Instance.FormCindex_Read = XMLOperate.GetConfigValue("FormCindex_Read");
+           GlobalStatic.Instance.FormWindowDisplay_Read = XMLOperate.GetConfigValue("FormWindowDisplay_Read");
+           GlobalStatic.Instance.FormErrorRange_Read = XMLOperate.GetConfigValue("FormErrorRange_Read").ToIntGlobal(20);
+           GlobalStatic.Instance.FocusWindowClassInfo = XMLOperate.GetConfigValue("FocusWindowClassInfo");
 
            string extendSwitch3 = XMLOperate.GetConfigValue("ExtendSwitch3");
            if (string.IsNullOrEmpty(extendSwitch3))
@@ -482,7 +482,7 @@ namespace GlobalParams
                extendSwitch3 = "false";
                XMLOperate.SetConfigValue("ExtendSwitch3", extendSwitch3);
            }
-           GlobalStatic.ExtendSwitch3 = extendSwitch3 == "true";
+           GlobalStatic.Instance.ExtendSwitch3 = extendSwitch3 == "true";
 
            string extendTimeOut = XMLOperate.GetConfigValue("ExtendTimeOut");
            if (string.IsNullOrEmpty(extendTimeOut))
@@ -490,10 +490,10 @@ namespace GlobalParams
                extendTimeOut = "10000";
                XMLOperate.SetConfigValue("ExtendTimeOut", extendTimeOut);
            }
-           GlobalStatic.ExtendTimeOut = extendTimeOut.ToIntGlobal(10000);
+           GlobalStatic.Instance.ExtendTimeOut = extendTimeOut.ToIntGlobal(10000);
            // The timeout has a lower bound of 5000 and no upper bound. For example, 3000 becomes
            // 5000 and 20000 is kept.
-           if (GlobalStatic.ExtendTimeOut < 5000) GlobalStatic.ExtendTimeOut = 5000;
+           if (GlobalStatic.Instance.ExtendTimeOut < 5000) GlobalStatic.Instance.ExtendTimeOut = 5000;
 
            string isSavePicture = XMLOperate.GetConfigValue("IsSavePicture");
            if (string.IsNullOrEmpty(isSavePicture))
@@ -501,7 +501,7 @@ namespace GlobalParams
                isSavePicture = "false";
                XMLOperate.SetConfigValue("IsSavePicture", "false");
            }
-           GlobalStatic._IsSavePicture = isSavePicture == "true";
+           GlobalStatic.Instance.IsSavePicture = isSavePicture == "true";
 
            string focusSoftPath = XMLOperate.GetConfigValue("FocusSoftPath");
            if (focusSoftPath == null)
@@ -509,7 +509,7 @@ namespace GlobalParams
                focusSoftPath = "";
                XMLOperate.SetConfigValue("FocusSoftPath", focusSoftPath);
            }
-           GlobalStatic._FocusSoftPath = focusSoftPath;
+           GlobalStatic.Instance.FocusSoftPath = focusSoftPath;
 
            string isNoFocusMode = XMLOperate.GetConfigValue("IsNoFocusMode");
            // Only a missing key gets the default. A stored empty string stays and reads as false.
@@ -518,7 +518,7 @@ namespace GlobalParams
                isNoFocusMode = "true";
                XMLOperate.SetConfigValue("IsNoFocusMode", isNoFocusMode);
            }
-           GlobalStatic._IsNoFocusMode = isNoFocusMode == "true";
+           GlobalStatic.Instance.IsNoFocusMode = isNoFocusMode == "true";
 
            string focusPosionClose = XMLOperate.GetConfigValue("FocusPosionClose");
            // Only a missing key gets the "true" default. An empty stored value reads as false.
@@ -527,7 +527,7 @@ namespace GlobalParams
                focusPosionClose = "true";
                XMLOperate.SetConfigValue("FocusPosionClose", focusPosionClose);
            }
-           GlobalStatic._FocusPosionClose = focusPosionClose == "true";
+           GlobalStatic.Instance.FocusPosionClose = focusPosionClose == "true";
 
            string logUrlAddress = XMLOperate.GetConfigValue("LogUrlAddress");
            if (string.IsNullOrEmpty(logUrlAddress))
@@ -535,7 +535,7 @@ namespace GlobalParams
                logUrlAddress = "false";
                XMLOperate.SetConfigValue("LogUrlAddress", logUrlAddress);
            }
-           GlobalStatic._LogUrlAddress = logUrlAddress == "true";
+           GlobalStatic.Instance.LogUrlAddress = logUrlAddress == "true";
 
            string printerWidth = XMLOperate.GetConfigValue("PrinterWidth");
            if (string.IsNullOrEmpty(printerWidth))
@@ -544,7 +544,7 @@ namespace GlobalParams
                XMLOperate.SetConfigValue("PrinterWidth", printerWidth);
            }
            // No fallback is passed, so an unparsable width depends on the parser's own default.
-           GlobalStatic._PrinterWidth = printerWidth.ToIntGlobal();
+           GlobalStatic.Instance.PrinterWidth = printerWidth.ToIntGlobal();
 
            string manuallyEnterPayCode = XMLOperate.GetConfigValue("ManuallyEnterPayCode");
            if (string.IsNullOrEmpty(manuallyEnterPayCode))
@@ -552,18 +552,18 @@ namespace GlobalParams
                manuallyEnterPayCode = "true";
                XMLOperate.SetConfigValue("ManuallyEnterPayCode", manuallyEnterPayCode);
            }
-           GlobalStatic._ManuallyEnterPayCode = manuallyEnterPayCode == "true";
+           GlobalStatic.Instance.ManuallyEnterPayCode = manuallyEnterPayCode == "true";
 
-           GlobalStatic._LocationPosFilePath = XMLOperate.GetConfigValue("LocationPosFilePath");
-           GlobalStatic._LocationDebug = XMLOperate.GetConfigValue("LocationDebug") == "true";
-           GlobalStatic._LocationLeft = XMLOperate.GetConfigValue("LocationLeft").ToIntGlobal(0);
-           GlobalStatic._LocationTop = XMLOperate.GetConfigValue("LocationTop").ToIntGlobal(0);
-           GlobalStatic._LocationRight = XMLOperate.GetConfigValue("LocationRight").ToIntGlobal(0);
-           GlobalStatic._LocationBottom = XMLOperate.GetConfigValue("LocationBottom").ToIntGlobal(0);
+           GlobalStatic.Instance.LocationPosFilePath = XMLOperate.GetConfigValue("LocationPosFilePath");
+           GlobalStatic.Instance.LocationDebug = XMLOperate.GetConfigValue("LocationDebug") == "true";
+           GlobalStatic.Instance.LocationLeft = XMLOperate.GetConfigValue("LocationLeft").ToIntGlobal(0);
+           GlobalStatic.Instance.LocationTop = XMLOperate.GetConfigValue("LocationTop").ToIntGlobal(0);
+           GlobalStatic.Instance.LocationRight = XMLOperate.GetConfigValue("LocationRight").ToIntGlobal(0);
+           GlobalStatic.Instance.LocationBottom = XMLOperate.GetConfigValue("LocationBottom").ToIntGlobal(0);
            int locationType = XMLOperate.GetConfigValue("LocationType").ToIntGlobal(0);
            // Values above 5 reset to 0. Negative values are not checked and pass through as text.
            if (locationType > 5) locationType = 0;
-           GlobalStatic._LocationType = locationType.ToString();
+           GlobalStatic.Instance.LocationType = locationType.ToString();
 
            string logMoneyWindowKeys = XMLOperate.GetConfigValue("LogMoneyWindowKeys");
            if (string.IsNullOrEmpty(logMoneyWindowKeys))
@@ -571,7 +571,7 @@ namespace GlobalParams
                logMoneyWindowKeys = "false";
                XMLOperate.SetConfigValue("LogMoneyWindowKeys", logMoneyWindowKeys);
            }
-           GlobalStatic._LogMoneyWindowKeys = logMoneyWindowKeys == "true";
+           GlobalStatic.Instance.LogMoneyWindowKeys = logMoneyWindowKeys == "true";
 
            string isSaveJietu = XMLOperate.GetConfigValue("isSaveJietu");
            if (string.IsNullOrEmpty(isSaveJietu))
@@ -580,7 +580,7 @@ namespace GlobalParams
                // A missing value defaults to "true", so screenshots are saved unless turned off.
                XMLOperate.SetConfigValue("isSaveJietu", isSaveJietu);
            }
-           GlobalStatic._isSaveJietu = isSaveJietu == "true";
+           GlobalStatic.Instance.IsSaveJietu = isSaveJietu == "true";
            }
    }
 }

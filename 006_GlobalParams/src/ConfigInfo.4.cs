@@ -32,29 +32,6 @@ namespace GlobalParams
             set { ConfigInfo.urlVirtualPortListenner = value; }
         }
 
-        /// <summary> 获取扰动素材的清单 </summary>
-        /// <param name="d">这里传递String类型，是项目名称。</param>
-        /// <returns></returns>
-        private static DisturbImage GetPreImageManager(object d)
-        {
-            DisturbImage r = null;
-            // Returns null for a blank name or when no entry matches. Otherwise it returns the
-            // first entry whose ProjectName equals d exactly, case included.
-            if (!string.IsNullOrWhiteSpace(d as string))
-            {
-                 foreach (object t in GlobalObject.CurrentObj.GetGlobalObjects(GVarargs.PreImage) as System.Collections.IEnumerable)
-                {
-                    DisturbImage disturbimage = t as DisturbImage;
-                    if (disturbimage.ProjectName == d as string)
-                    {
-                        r = t as DisturbImage;
-                        break;
-                    }
-                }
-            }
-            return r;
-        }
-
         /// <summary> 将字符串转成Rectangle对象 </summary>
         /// <param name="d"></param>
         /// <returns></returns>
@@ -238,7 +215,7 @@ namespace GlobalParams
         {
             if (string.IsNullOrWhiteSpace(keysChar))
                 return new M_HotKey();
-            string[] vKeyGroup = (keysChar as string).Split(new string[] { "|", "&" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] vKeyGroup = (keysChar as string).Split(new string[] { "|", "&", "," }, StringSplitOptions.RemoveEmptyEntries);
             return GetHotKey(vKeyGroup);
         }
 

@@ -18,89 +18,89 @@ namespace GlobalParams
 		{
 			// Resets each setting through its setter. The clear-table lists below are replaced by
 			// new empty instances, so code still holding the old lists keeps its old entries.
-			o8Z7I9aPXUwjknYj7H8("");
-			uT73B1aZ1FL7w7qXutx("");
-			PwIl7Xac9MffUYB7oLI("");
-			Sa1TMga94ZCJwaSa2Iq(false);
-			PgyhbHanAoTUjHNGYks(false);
-			EgpCM2absD08gVRwwe6(true);
-			xNy5WsayrIskFAwJm2g(false);
-			aAmFqJaGUNfXEZ85mmm(true);
-			i8MQZcaLs8qUZxcGG3b(300);
-			JbMUbSaClYahrOKEpb7(false);
-			d8dGk4aj79jNjQDfv4y("");
-			BJbIUxaBaev3NmlwKT4(new M_HotKey());
-			oIOvLBawfTZbOrtZ0R6(new M_HotKey());
-			tEp1wlaXX925o3gHoBi(new M_HotKey());
+			SetIgnoreVersion("");
+			SetVersionUpdate("");
+			SetProxyIP("");
+			SetIsRecordPWD(false);
+			SetIsAutoLogin(false);
+			SetScanCodeAutoMoneyPage(true);
+			SetReceiveMoneyPageScanCodeAutoReceive(false);
+			SetEnableUsbScanCode(true);
+			SetScanCodeTimeOut(300);
+			SetEnabelSerialPortScanCode(false);
+			SetSerialPortScanCodeName("");
+			SetKeysReceiveMoeny(new M_HotKey());
+			SetKeysOrderDetail(new M_HotKey());
+			SetKeyJiaojieban(new M_HotKey());
 			// Only these three hot keys start with a key set: Tab here, Escape and Return below.
 			// The rest are fresh M_HotKey instances.
 			M_HotKey catchCodeHotKey = new M_HotKey();
-			zXG305aRjrolqZDtUeF(catchCodeHotKey, Keys.Tab);
-			GAiLcOaeY0NoUBJbr80(catchCodeHotKey);
-			k194Qca0uBV7On7161T(new M_HotKey());
-			JVXWTvaFSqFxmMGONxT(new M_HotKey());
+			SetKey(catchCodeHotKey, Keys.Tab);
+			SetKeyHideShowKeyBoard(catchCodeHotKey);
+			SetKeyReFundPage(new M_HotKey());
+			SetKeySumPage(new M_HotKey());
 			M_HotKey exitHotKey = new M_HotKey();
-			zXG305aRjrolqZDtUeF(exitHotKey, Keys.Escape);
-			Mq4BqaarHrZZ8e41HcQ(exitHotKey);
+			SetKey(exitHotKey, Keys.Escape);
+			SetKeyCloseForm(exitHotKey);
 			M_HotKey submitHotKey = new M_HotKey();
-			zXG305aRjrolqZDtUeF(submitHotKey, Keys.Return);
-			aGMppIaYmNkRSWOdTtd(submitHotKey);
-			uhYv6CazfxH0x2FIk6P(new M_HotKey());
-			oZF9ykm58w5jFNbGVpV(new M_HotKey());
-			DargyAmabYDRSr86kLD(new M_HotKey());
-			Jetx1SmmxfMATJGxJ3a(true);
-			fHOvZYmO6MK5Y8ktUbd(2);
-			Xd4dx5mK6Boe6o6oyT4(true);
-			BdaSPGmHfRH4TLflKcb(0);
-			JWgSZrmde08NbaPxxG9(true);
-			fucoQEm4CBtjrx1twcd(0);
-			BXbwvvmilhhSEvEwXgF((string)ReadString(5870));
-			UXNpUSm6c0ne29cKVqA(9600);
-			wm59SOmhKQOOW9rZ3qt("");
-			CvfX4dm1TRiwqqEn9XI(1);
-			vyvoCPmVQJilgq0sURY(true);
-			D2OKpJmIxd3TjSnG8ge(1);
-			xlt46BmgvPV7ARL5TAG(2m);
-			t0WQ8Rm2V9Xxd7Z1huy(iFDThwaDF1rVtAgtdIJ(ReadString(3958)));
-			uMpu0amthG3kMe4SiHO(true);
-			jWWOtImAbN55wLqHxvg(0);
-			XxnHH9mfhiQwSq4AOuW(0);
-			ycGAUImDXlSoVj0nIXD(0);
-			QaGOMqmxNO95pmNoiUe(10);
-			zJAZC8mkZtMdbjucpkS(10);
-			TxXxeOmu7h2XxSSab0W(1000);
-			chy5UvmMvuCYiZjAAaJ("");
-			vhKBxGmq4vQj1MiTGEH("");
-			Q8eS8ymW7C2Z2lAJLB1((string)ReadString(5880));
-			BfjkUKms1BDwDlPwpYY("");
-			pQgFYJm3tKdos8bOTql("");
-			S1sUXmmTVAJlZrt1poO(20);
-			xTB0VumEpf2sqpVSSTG("");
-			wY6Ol7mNAUDeCUeH7Lq("");
-			Igme9vm8JFmuf1F7oRy((string)ReadString(5880));
-			MRp080mvKiR2thwOAYN("");
-			FxCDdsmJmHUq6n0NCgW("");
-			c9Gf17mp80eK9mslKfp(20);
-			mSOVFKm7fGZI8lb0WOx("");
-			KFTX6VmQVh7A5DXklRv(1000);
-			GlobalStatic.ClearTablesTongyong = new List<M_ClearTable>();
-			GlobalStatic.ClearTableZhifubao = new List<M_ClearTable>();
-			GlobalStatic.ClearTableWeChat = new List<M_ClearTable>();
-			GlobalStatic.ClearTableYunshanfu = new List<M_ClearTable>();
-			H0pUGKmo5aZIJD7WKVR("");
-			kJ2kw7mSxpSq0RfM8Qs(9600);
-			FkkZwamlsbjVtEhobu4("");
-			JsIcxJmURGJTCwDSFRs(9600);
-			ORFxwjmRocMBl9wUpIN(false);
-			PDY9wOmPWJjROq1qX37(100);
-			gPdZMimZ4nnjToTUFRt((string)ReadString(5894));
-			gkQBd7mcoKMC1obwTFO((M_KeyBoardType)1);
-			k3HHuLm9I2hctq6GKcC("");
-			pPayecmnZxGkpLu2Nxa("");
-			UG3JqmmbUGPHo7PWU73("");
-			oft59EmyOJYwP044Y6U(false);
-			rEjF7ImGXDIOJTmgOcG(true);
-			e2ok5DaMW9cbnDf0DGt(false);
+			SetKey(submitHotKey, Keys.Return);
+			SetKeyReceiveMoeny(submitHotKey);
+			SetKeyOpenSet(new M_HotKey());
+			SetKeyDetailPort(new M_HotKey());
+			SetKeyNumberTwo(new M_HotKey());
+			SetIsProtectProcess(true);
+			SetIsXuanfuSizeType(2);
+			SetIsStartVoliceService(true);
+			SetSoundType(0);
+			SetReceiveSuccessAutoClose(true);
+			SetPrinterType(0);
+			SetLPTNumber((string)ReadString(5870));
+			SetPrinterPort(9600);
+			SetPrinterIP("");
+			SetPayPrinterTime(1);
+			SetRefundPrinterEnable(true);
+			SetRefundPrinterTime(1);
+			SetCloseFormAutoTime(2m);
+			SetPrinterEncodeing(GetEncoding(ReadString(3958)));
+			SetIsPayWayBill(true);
+			SetCurrentMoneyRec(0);
+			SetOCRX(0);
+			SetOCRY(0);
+			SetOCRWidth(10);
+			SetOCRHeight(10);
+			SetOCRMillSecond(1000);
+			SetLedSerialPortMoney("");
+			SetFormclassName("");
+			SetFormLoaction((string)ReadString(5880));
+			SetFormText("");
+			SetFormCindex("");
+			SetFormErrorRange(20);
+			SetFormWindowDisplay("");
+			SetFormclassNameRead("");
+			SetFormLoactionRead((string)ReadString(5880));
+			SetFormTextRead("");
+			SetFormCindexRead("");
+			SetFormErrorRangeRead(20);
+			SetFormWindowDisplayRead("");
+			SetFormTimeRead(1000);
+			GlobalStatic.Instance.ClearTableTongyong = new List<M_ClearTable>();
+			GlobalStatic.Instance.ClearTableZhifubao = new List<M_ClearTable>();
+			GlobalStatic.Instance.ClearTableWeChat = new List<M_ClearTable>();
+			GlobalStatic.Instance.ClearTableYunshanfu = new List<M_ClearTable>();
+			SetVirtualPortNameIn("");
+			SetVirtualPortBaurateIn(9600);
+			SetVirtualPortNameOut("");
+			SetVirtualPortBaurateOut(9600);
+			SetReceiveMoenyVisable(false);
+			SetPaidSendkeyTimeout(100);
+			SetKeyBoardScanJiaqiangRegex((string)ReadString(5894));
+			SetKeyBoardType((M_KeyBoardType)1);
+			SetRefundMoneyTemplate("");
+			SetPaySuccessTemplate("");
+			GlobalStatic.Instance.ShiftTemplate = "";
+			GlobalStatic.Instance.KeyBoardDebug = false;
+			GlobalStatic.Instance.IsPayEnable = true;
+			SetLogHttpPostRaw(false);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -160,7 +160,7 @@ namespace GlobalParams
 		{
 			List<M_HotKey_Map> list = new List<M_HotKey_Map>();
 			// A missing section gives an empty list, never null. Rules come back in file order.
-			XmlNode setUpNode = ConfigInfo.GetSetUpNode((string)ReadString(6004));
+			XmlNode setUpNode = ConfigInfo.GetSetUpNode(GlobalStatic.Config_Hotkey_NodeName);
 			if (setUpNode != null)
 			{
 				foreach (XmlNode xmlNode in setUpNode.ChildNodes)
@@ -168,9 +168,9 @@ namespace GlobalParams
 					M_HotKey_Map m_HotKey_Map = new M_HotKey_Map();
 					// Every child must be an element carrying all three attributes. Otherwise
 					// Attributes or the indexer yields null and this line throws.
-					m_HotKey_Map.yuan = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6034)].InnerText);
-					m_HotKey_Map.to1 = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6046)].InnerText);
-					m_HotKey_Map.to2 = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6056)].InnerText);
+					m_HotKey_Map.yuan = GetHotKeyFromChar(xmlNode.Attributes["yuan"].InnerText);
+					m_HotKey_Map.to1 = GetHotKeyFromChar(xmlNode.Attributes["to1"].InnerText);
+					m_HotKey_Map.to2 = GetHotKeyFromChar(xmlNode.Attributes["to2"].InnerText);
 					list.Add(m_HotKey_Map);
 				}
 			}
@@ -191,25 +191,25 @@ namespace GlobalParams
 			// on ReadString.
 			bLZRSEmjlPBPSrpmxpM();
 			Nnq181mLNatA3QhO0gJ();
-			gI1tWxHCr = new Point(0, 0);
-			tebxcxeni = default(Point);
-			xkrQpYmmx = "";
-			cswaBLMQ8 = "";
-			k3nHsCMU9 = null;
-			clZuZNX2f = new object();
+			startPoint = new Point(0, 0);
+			moneyReceivePoint = default(Point);
+			backupFilePath = "";
+			configFilePath = "";
+			setUpDocument = null;
+			loadLock = new object();
 			// Starts true before any save has run.
 			IsSave = true;
-			qGXi5X8qt = new object();
-			PGoY0PVKm = (string)ReadString(6156);
-			QxNSpI5Ya = (string)ReadString(6298);
-			hEbA70yv6 = (string)ReadString(6442);
-			nKXU36303 = (string)ReadString(6582);
+			saveLock = new object();
+			settingText1 = (string)ReadString(6156);
+			settingText2 = (string)ReadString(6298);
+			settingText3 = (string)ReadString(6442);
+			settingText4 = (string)ReadString(6582);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetAppDataDirectory()
 		{
-			return GlobalStatic.AppDataHulu;
+			return GlobalMemory.AppDataHulu;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -254,7 +254,7 @@ namespace GlobalParams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static Point ToScreenPoint(Point _point)
 		{
-			return ScreenHelper.GetScreenPoint(_point);
+			return GlobalStatic.CheckScreenPoint(_point);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace GlobalParams
 {
     /// <summary>键值扩展类</summary>
-    public static class Exetension
+    public static partial class Exetension
     {
         /// <summary>获取快捷键的组合键</summary>
         public static string GetHotKeyChar(this M_HotKey _hotKey)

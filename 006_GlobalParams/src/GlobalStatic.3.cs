@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using System.Text;
-using HH.Devs;
 using M_Model;
 using System.Drawing;
 using System.Diagnostics;
 using LogFileHelper;
 using System.Xml;
 using System.Windows.Forms;
-using Core;
 using Newtonsoft.Json;
 using Welbeno;
 
@@ -63,24 +61,24 @@ namespace GlobalParams
             get
             {
                 // Same lazy load as KeyOpenSet, with a different default combination.
-                if (AsM9R1uefa == null)
+                if (hotKeyFourteen == null)
                 {
-                    AsM9R1uefa = (M_HotKey)this.configXml.GetValue("m_KeyDetailPort");
+                    hotKeyFourteen = (M_HotKey)this.configXml.GetValue("m_KeyDetailPort");
                 }
-                if (AsM9R1uefa == null)
+                if (hotKeyFourteen == null)
                 {
                     // When the config holds no detail-print hotkey, this default is used. It is
                     // cached but not saved.
-                    AsM9R1uefa = new M_HotKey();
-                    AsM9R1uefa.KeyHotModifier = M_Model.EnumCommand.LControlKey;
-                    AsM9R1uefa.KeyRealModifier = M_Model.EnumCommand.LButton;
+                    hotKeyFourteen = new M_HotKey();
+                    hotKeyFourteen.KeyHotModifier = M_Model.EnumCommand.LControlKey;
+                    hotKeyFourteen.KeyRealModifier = M_Model.EnumCommand.LButton;
 
                 }
-                return AsM9R1uefa;
+                return hotKeyFourteen;
             }
             set
             {
-                AsM9R1uefa = value;
+                hotKeyFourteen = value;
                 this.configXml.SetValue("m_KeyDetailPort", value.ToJson());
             }
         }
@@ -434,7 +432,7 @@ namespace GlobalParams
         /// <summary>
         /// USB 检测器正则表达式
         /// </summary>
-        public string SerailMoitorSRegex { get { return (string)this.configXml.GetValue("SerailMoitorSRegex", this.formText); } }
+        public string SerailMoitorSRegex { get { return (string)this.configXml.GetValue("SerailMoitorSRegex", this.formText); } set { this.configXml.SetValue("SerailMoitorSRegex", value); } }
 
         /// <summary>
         /// ocr GetText 方式 窗体类型

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Welbeno;
-using Welbeno.UtilHelper;
 using System.IO;
 using System.Drawing;
 using M_Model;

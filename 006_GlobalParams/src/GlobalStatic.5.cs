@@ -56,8 +56,8 @@ namespace GlobalParams
             // yields a table holding only the two text fields and an empty list.
             Welbeno.ConfigXml c = ConfigXml.GetFactory(GetDataSavePath(), path, null);
             M_TicketSet res = new M_TicketSet();
-            res.TicketOverContent = c["TicketOverContent"];
-            res.TicketPrinterShopName = c["TicketPrinterShopName"];
+            res.OverContent = c["TicketOverContent"];
+            res.PrinterShopName = c["TicketPrinterShopName"];
             XmlNode node = c.Config.SelectSingleNode("KeyValue");
             if (node == null)
             {
@@ -72,8 +72,8 @@ namespace GlobalParams
                 //IsAppendPay:不使用自动支付1元
                 res.PayTicketSetArray.Add(new M_PayTicketSetItem()
                 {
-                    Text = item.GetAttribute("Text"),
-                    IsAppendPay = item.GetAttribute("IsAppendPay") == "1"
+                    Name = item.GetAttribute("Text"),
+                    Checked = item.GetAttribute("IsAppendPay") == "1"
                 });
             }
             return res;
@@ -85,8 +85,8 @@ namespace GlobalParams
         {
             // Writes the whole table back; the two text nodes and KeyValue are created if absent.
             Welbeno.ConfigXml c = ConfigXml.GetFactory(GetDataSavePath(), path, null);
-            GetOrCreateNode(c, "TicketPrinterShopName").InnerText = saveD.TicketPrinterShopName;
-            GetOrCreateNode(c, "TicketOverContent").InnerText = saveD.TicketOverContent;
+            GetOrCreateNode(c, "TicketPrinterShopName").InnerText = saveD.PrinterShopName;
+            GetOrCreateNode(c, "TicketOverContent").InnerText = saveD.OverContent;
             XmlNode node = GetOrCreateNode(c, "KeyValue");
             // Existing options are cleared first so the file ends up holding exactly the entries
             // of saveD, with no stale or duplicated items left from earlier saves.
@@ -94,9 +94,9 @@ namespace GlobalParams
             foreach (var item in saveD.PayTicketSetArray)
             {
                 XmlElement subE = (XmlElement)node.AppendChild(c.Document.CreateElement("Option"));
-                subE.SetAttribute("Text", item.Text);
+                subE.SetAttribute("Text", item.Name);
                 // Written as "1" or "0" to match the exact "1" test used when loading.
-                subE.SetAttribute("IsAppendPay", item.IsAppendPay ? "1" : "0");
+                subE.SetAttribute("IsAppendPay", item.Checked ? "1" : "0");
             }
             c.Save();
         }
@@ -145,15 +145,15 @@ namespace GlobalParams
         {
             get
             {
-                if (refundMoenySet == null)
+                if (ticketSetTwo == null)
                 {
-                    refundMoenySet = LoadTicketSet("RefundMoenySet.xml");
+                    ticketSetTwo = LoadTicketSet("RefundMoenySet.xml");
                 }
-                return refundMoenySet;
+                return ticketSetTwo;
             }
             set
             {
-                refundMoenySet = value;
+                ticketSetTwo = value;
                 SaveTicketSet("RefundMoenySet.xml", value);
             }
         }
@@ -346,7 +346,7 @@ namespace GlobalParams
                 // is raised again.
                 if (imageOcrDisturbLoaded)
                 {
-                    disturbImage = configXml["ImageOCRDisturb", ""].ToDisturbImage();
+                    disturbImage = configXml["ImageOCRDisturb", ""].GetEnumDisturb();
                     imageOcrDisturbLoaded = false;
                 }
                 return disturbImage;
@@ -382,10 +382,10 @@ namespace GlobalParams
         {
             get
             {
-                // Gives null when the stored text does not convert to a color; there is no setter,
-                // so the value changes only by editing the config.
-                return configXml["ColorMoney_OCR"].ToColor();
+                // Gives null when the stored text does not convert to a color.
+                return ((string)configXml["ColorMoney_OCR"]).ToColor();
             }
+            set { configXml["ColorMoney_OCR"] = value.HasValue ? ColorTranslator.ToHtml(value.Value) : ""; }
         }
         /**
       * 是否使用逐易6连续打印模式
@@ -486,6 +486,7 @@ namespace GlobalParams
             {
                 return configXml["SuspendProcessName"];
             }
+            set { configXml["SuspendProcessName"] = value; }
         }
         /**
          * 是否屏蔽启动时的闪屏图片
@@ -496,6 +497,7 @@ namespace GlobalParams
             {
                 return configXml["HideWelbenoWatingPngs", false];
             }
+            set { configXml["HideWelbenoWatingPngs"] = value; }
 
         }
         /**

@@ -19,8 +19,8 @@ namespace GlobalParams
         {
             // Runs once before first use of the class; the lock object must exist before any
             // member relies on it.
-            fOPZWbdoE = new object();
-            eUL0LBDQ4 = null;
+            syncRoot = new object();
+            instance = null;
         }
 
         #endregion
@@ -32,27 +32,27 @@ namespace GlobalParams
         {
             // Boolean flags read with an explicit default, so a missing key in the file yields
             // that default rather than failing.
-            get { return G07BAbN6x.GetBool("LogUrlAddress", false); }
-            set { G07BAbN6x.SetBool("LogUrlAddress", value); }
+            get { return configXml.GetBool("LogUrlAddress", false); }
+            set { configXml.SetBool("LogUrlAddress", value); }
         }
         /// <summary>
         /// 打印纸宽度，57 或 80
         /// </summary>
         public int PrinterWidth
         {
-            get { return G07BAbN6x.GetInt("PrinterWidth", 57); }
+            get { return configXml.GetInt("PrinterWidth", 57); }
             set
             {
                 // Only 57 and 80 are accepted; any other width, such as 58, is stored as 57, so
                 // the setting never holds a third value.
                 if (value == 57 || value == 80)
                 {
-                    G07BAbN6x.SetInt("PrinterWidth", value);
+                    configXml.SetInt("PrinterWidth", value);
                 }
                 else
                 {
                     value = 57;
-                    G07BAbN6x.SetInt("PrinterWidth", value);
+                    configXml.SetInt("PrinterWidth", value);
                 }
             }
         }
@@ -62,8 +62,8 @@ namespace GlobalParams
         /// </summary>
         public bool ManuallyEnterPayCode
         {
-            get { return G07BAbN6x.GetBool("ManuallyEnterPayCode", true); }
-            set { G07BAbN6x.SetBool("ManuallyEnterPayCode", value); }
+            get { return configXml.GetBool("ManuallyEnterPayCode", true); }
+            set { configXml.SetBool("ManuallyEnterPayCode", value); }
         }
 
         #region 定位文件
@@ -74,41 +74,41 @@ namespace GlobalParams
         public string LocationPosFilePath
         {
             // Read through the indexer with no default, unlike the typed getters around it.
-            get { return G07BAbN6x["locationPosFilePath"]; }
-            set { G07BAbN6x["locationPosFilePath"] = value; }
+            get { return configXml["locationPosFilePath"]; }
+            set { configXml["locationPosFilePath"] = value; }
         }
         public bool LocationDebug
         {
-            get { return G07BAbN6x.GetBool("LocationDebug", true); }
-            set { G07BAbN6x.SetBool("LocationDebug", value); }
+            get { return configXml.GetBool("LocationDebug", true); }
+            set { configXml.SetBool("LocationDebug", value); }
         }
         public int LocationLeft
         {
             // The four bounds default to 0 when absent.
-            get { return G07BAbN6x.GetInt("LocationLeft", 0); }
-            set { G07BAbN6x.SetInt("LocationLeft", value); }
+            get { return configXml.GetInt("LocationLeft", 0); }
+            set { configXml.SetInt("LocationLeft", value); }
         }
         public int LocationTop
         {
-            get { return G07BAbN6x.GetInt("LocationTop", 0); }
-            set { G07BAbN6x.SetInt("LocationTop", value); }
+            get { return configXml.GetInt("LocationTop", 0); }
+            set { configXml.SetInt("LocationTop", value); }
         }
         public int LocationRight
         {
-            get { return G07BAbN6x.GetInt("LocationRight", 0); }
-            set { G07BAbN6x.SetInt("LocationRight", value); }
+            get { return configXml.GetInt("LocationRight", 0); }
+            set { configXml.SetInt("LocationRight", value); }
         }
         public int LocationBottom
         {
-            get { return G07BAbN6x.GetInt("LocationBottom", 0); }
-            set { G07BAbN6x.SetInt("LocationBottom", value); }
+            get { return configXml.GetInt("LocationBottom", 0); }
+            set { configXml.SetInt("LocationBottom", value); }
         }
         public string LocationType
         {
             // When no type is stored, the current operating system value from SystemHelper is the
             // default.
-            get { return G07BAbN6x.GetString("LocationType", SystemHelper.OperationSystem); }
-            set { G07BAbN6x["LocationType"] = value; }
+            get { return configXml.GetString("LocationType", SystemHelper.OperationSystem); }
+            set { configXml["LocationType"] = value; }
         }
 
         #endregion
@@ -119,8 +119,8 @@ namespace GlobalParams
         /// </summary>
         public bool LogMoneyWindowKeys
         {
-            get { return G07BAbN6x.GetBool("LogMoneyWindowKeys", false); }
-            set { G07BAbN6x.SetBool("LogMoneyWindowKeys", value); }
+            get { return configXml.GetBool("LogMoneyWindowKeys", false); }
+            set { configXml.SetBool("LogMoneyWindowKeys", value); }
         }
 
         /// <summary>
@@ -128,16 +128,16 @@ namespace GlobalParams
         /// </summary>
         public bool IsSaveJietu
         {
-            get { return G07BAbN6x.GetBool("IsSaveJietu", true); }
-            set { G07BAbN6x.SetBool("IsSaveJietu", value); }
+            get { return configXml.GetBool("IsSaveJietu", true); }
+            set { configXml.SetBool("IsSaveJietu", value); }
         }
         /// <summary>
         /// 定制： 保存点鼠标下控件的图片   见： MouseEventMethod
         /// </summary>
         public bool IsSaveMouseClickImg
         {
-            get { return G07BAbN6x.GetBool("IsSaveMouseClickImg", false); }
-            set { G07BAbN6x.SetBool("IsSaveMouseClickImg", value); }
+            get { return configXml.GetBool("IsSaveMouseClickImg", false); }
+            set { configXml.SetBool("IsSaveMouseClickImg", value); }
         }
 
         /// <summary>
@@ -151,9 +151,9 @@ namespace GlobalParams
                 // are not picked up until the cached array is reset. Square brackets are stripped
                 // and both ASCII and full-width commas split entries, so "[a，b]" yields two keys;
                 // empty pieces are dropped.
-                if (uk59fi4lNm == null)
-                    uk59fi4lNm = G07BAbN6x["ScanCodeUidQueryKey"].Replace("[", "").Replace("]", "").Split(new string[] { ",", "，" }, StringSplitOptions.RemoveEmptyEntries);
-                return uk59fi4lNm;
+                if (ignoredVersions == null)
+                    ignoredVersions = configXml["ScanCodeUidQueryKey"].Replace("[", "").Replace("]", "").Split(new string[] { ",", "，" }, StringSplitOptions.RemoveEmptyEntries);
+                return ignoredVersions;
             }
         }
 
@@ -164,11 +164,11 @@ namespace GlobalParams
         {
             get
             {
-                return G07BAbN6x.GetBool("EnableReciveScanCode", false);
+                return configXml.GetBool("EnableReciveScanCode", false);
             }
             set
             {
-                G07BAbN6x.SetBool("EnableReciveScanCode", value);
+                configXml.SetBool("EnableReciveScanCode", value);
             }
         }
 
@@ -181,25 +181,25 @@ namespace GlobalParams
             {
                 // Built once from the ScanCodeKeyMap node and cached. When the node is absent both
                 // hot keys are null rather than the whole map.
-                if (uGq9ISJJSF == null)
+                if (scanCodeKeyMap == null)
                 {
-                    var dr = (XmlNode)GetConfigXmlNode(G07BAbN6x, "ScanCodeKeyMap");
-                    uGq9ISJJSF = new M_ScanCodeKey_Map()
+                    var dr = (XmlNode)GetConfigXmlNode(configXml, "ScanCodeKeyMap");
+                    scanCodeKeyMap = new M_ScanCodeKey_Map()
                     {
                         PubRead = dr != null ? Exetension.GetHotKeyFromChar((string)GetXmlNodeInnerText(GetXmlAttributeByName(GetXmlAttributes(dr), "PubRead"))) : null,
                         ScanMode = dr != null ? Exetension.GetHotKeyFromChar((string)GetXmlNodeInnerText(GetXmlAttributeByName(GetXmlAttributes(dr), "ScanMode"))) : null,
 
                     };
                 }
-                return uGq9ISJJSF;
+                return scanCodeKeyMap;
             }
             set
             {
                 // The cache is updated before the XML is written, so a later get returns this
                 // object, not a re-read of the file.
-                uGq9ISJJSF = value;
+                scanCodeKeyMap = value;
 
-                var element = GetOrCreateXmlNode2(G07BAbN6x, "ScanCodeKeyMap") as XmlElement;
+                var element = GetOrCreateXmlNode2(configXml, "ScanCodeKeyMap") as XmlElement;
 
                 // Each hot key is stored as "modifier,key" with both parts written as integer
                 // values of their enums.
@@ -208,7 +208,7 @@ namespace GlobalParams
 
                 // Unlike the simple properties, this setter saves the config file explicitly after
                 // writing both attributes.
-                SaveConfig(G07BAbN6x);
+                SaveConfig(configXml);
             }
         }
         /// <summary>
@@ -216,8 +216,8 @@ namespace GlobalParams
         /// </summary>
         public bool IotIsStartVoliceService
         {
-            get { return G07BAbN6x.GetBool("IsStartVoliceService", false); }
-            set { G07BAbN6x.SetBool("IsStartVoliceService", value); }
+            get { return configXml.GetBool("IsStartVoliceService", false); }
+            set { configXml.SetBool("IsStartVoliceService", value); }
         }
 
         /// <summary>
@@ -225,8 +225,8 @@ namespace GlobalParams
         /// </summary>
         public int IotSoundType
         {
-            get { return G07BAbN6x.GetInt("IotSoundType", 0); }
-            set { G07BAbN6x.SetInt("IotSoundType", value); }
+            get { return configXml.GetInt("IotSoundType", 0); }
+            set { configXml.SetInt("IotSoundType", value); }
         }
 
         /// <summary>
@@ -238,31 +238,31 @@ namespace GlobalParams
             {
                 // The flag makes the stored value load and clamp only once; afterwards the cached
                 // field is returned.
-                if (TF19WSMIan)
+                if (isProcessProtected)
                 {
-                    odA9vRjxa8 = G07BAbN6x.GetInt("IotSoundSpeed", 0);
+                    ocrTimeoutValue = configXml.GetInt("IotSoundSpeed", 0);
                     // Values read from the file are clamped to -4..4, so a stored 9 reads back as
                     // 4 and -7 as -4.
-                    if (odA9vRjxa8 < -4)
+                    if (ocrTimeoutValue < -4)
                     {
-                        odA9vRjxa8 = -4;
+                        ocrTimeoutValue = -4;
                     }
-                    else if (odA9vRjxa8 > 4)
+                    else if (ocrTimeoutValue > 4)
                     {
-                        odA9vRjxa8 = 4;
+                        ocrTimeoutValue = 4;
                     }
 
-                    TF19WSMIan = false;
+                    isProcessProtected = false;
                 }
 
-                return odA9vRjxa8;
+                return ocrTimeoutValue;
             }
             set
             {
                 // The setter stores the value as given without clamping, so a get after set can
                 // return a value outside -4..4 until the next load.
-                odA9vRjxa8 = value;
-                G07BAbN6x.SetInt("IotSoundSpeed", value);
+                ocrTimeoutValue = value;
+                configXml.SetInt("IotSoundSpeed", value);
             }
         }
 
@@ -271,24 +271,24 @@ namespace GlobalParams
         /// </summary>
         public bool IotSoundAlipay
         {
-            get { return G07BAbN6x.GetBool("IotSoundAlipay", true); }
-            set { G07BAbN6x.SetBool("IotSoundAlipay", value); }
+            get { return configXml.GetBool("IotSoundAlipay", true); }
+            set { configXml.SetBool("IotSoundAlipay", value); }
         }
         /// <summary>
         /// 口语化播报-微信
         /// </summary>
         public bool IotSoundWX
         {
-            get { return G07BAbN6x.GetBool("IotSoundWX", true); }
-            set { G07BAbN6x.SetBool("IotSoundWX", value); }
+            get { return configXml.GetBool("IotSoundWX", true); }
+            set { configXml.SetBool("IotSoundWX", value); }
         }
         /// <summary>
         /// 口语化播报-云闪付
         /// </summary>
         public bool IotSoundYunShanFu
         {
-            get { return G07BAbN6x.GetBool("IotSoundYunShanFu", true); }
-            set { G07BAbN6x.SetBool("IotSoundYunShanFu", value); }
+            get { return configXml.GetBool("IotSoundYunShanFu", true); }
+            set { configXml.SetBool("IotSoundYunShanFu", value); }
         }
 
 
@@ -297,8 +297,8 @@ namespace GlobalParams
         /// </summary>
         public bool IotPayPrintEnable
         {
-            get { return G07BAbN6x.GetBool("IotPayPrintEnable", false); }
-            set { G07BAbN6x.SetBool("IotPayPrintEnable", value); }
+            get { return configXml.GetBool("IotPayPrintEnable", false); }
+            set { configXml.SetBool("IotPayPrintEnable", value); }
         }
         /// <summary>
         /// 重复打印
@@ -307,8 +307,8 @@ namespace GlobalParams
         {
             // The default count is 1 when the key is missing; the setter accepts any integer as
             // given.
-            get { return G07BAbN6x.GetInt("IotPayPrintCount", 1); }
-            set { G07BAbN6x.SetInt("IotPayPrintCount", value); }
+            get { return configXml.GetInt("IotPayPrintCount", 1); }
+            set { configXml.SetInt("IotPayPrintCount", value); }
         }
 
 
@@ -320,8 +320,8 @@ namespace GlobalParams
         /// </summary>
         public bool IotRefundPrinterEnable
         {
-            get { return G07BAbN6x.GetBool("IotRefundPrinterEnable", false); }
-            set { G07BAbN6x.SetBool("IotRefundPrinterEnable", value); }
+            get { return configXml.GetBool("IotRefundPrinterEnable", false); }
+            set { configXml.SetBool("IotRefundPrinterEnable", value); }
         }
 
         /// <summary>
@@ -329,8 +329,8 @@ namespace GlobalParams
         /// </summary>
         public int IotRefundPrintCount
         {
-            get { return G07BAbN6x.GetInt("IotRefundPrintCount", 1); }
-            set { G07BAbN6x.SetInt("IotRefundPrintCount", value); }
+            get { return configXml.GetInt("IotRefundPrintCount", 1); }
+            set { configXml.SetInt("IotRefundPrintCount", value); }
         }
 
 
@@ -339,8 +339,8 @@ namespace GlobalParams
         /// </summary>
         public bool RefundAutoIn
         {
-            get { return G07BAbN6x.GetBool("RefundAutoIn", true); }
-            set { G07BAbN6x.SetBool("RefundAutoIn", value); }
+            get { return configXml.GetBool("RefundAutoIn", true); }
+            set { configXml.SetBool("RefundAutoIn", value); }
         }
 
 
@@ -349,8 +349,8 @@ namespace GlobalParams
         /// </summary>
         public bool PrinterDriverCommand
         {
-            get { return G07BAbN6x.GetBool("PrinterDriverCommand", false); }
-            set { G07BAbN6x.SetBool("PrinterDriverCommand", value); }
+            get { return configXml.GetBool("PrinterDriverCommand", false); }
+            set { configXml.SetBool("PrinterDriverCommand", value); }
         }
 
 
@@ -359,8 +359,8 @@ namespace GlobalParams
         /// </summary>
         public bool SumStatisticDevice
         {
-            get { return G07BAbN6x.GetBool("SumStatisticDevice", false); }
-            set { G07BAbN6x.SetBool("SumStatisticDevice", value); }
+            get { return configXml.GetBool("SumStatisticDevice", false); }
+            set { configXml.SetBool("SumStatisticDevice", value); }
         }
 
 
@@ -372,8 +372,8 @@ namespace GlobalParams
         /// </summary>
         public bool ChaoJiJiaoJieBan
         {
-            get { return G07BAbN6x.GetBool("ChaoJiJiaoJieBan", false); }
-            set { G07BAbN6x.SetBool("ChaoJiJiaoJieBan", value); }
+            get { return configXml.GetBool("ChaoJiJiaoJieBan", false); }
+            set { configXml.SetBool("ChaoJiJiaoJieBan", value); }
         }
     }
 }

@@ -2,7 +2,6 @@ namespace GlobalParams
 {
     using Welbeno;
     using M_Model;
-    using Model;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;

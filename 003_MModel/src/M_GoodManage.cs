@@ -1,0 +1,10 @@
+using System;
+
+namespace M_Model
+{
+    /// <summary>临时商品</summary>
+    [Serializable]
+    public class M_GoodManage
+    {
+    }
+}
