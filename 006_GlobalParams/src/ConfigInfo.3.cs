@@ -74,9 +74,9 @@ namespace GlobalParams
 
            GlobalStatic.Instance.IsAutoLogin = XMLOperate.GetConfigValue("IsAutoLogin") == "true";
            GlobalStatic.Instance.IsRecordPWD = XMLOperate.GetConfigValue("IsRecordPWD") == "true";
-           // Surrounding whitespace is removed from the login info. The flags above only turn on
+           // Surrounding whitespace is removed from the login info; a missing one stays missing. The flags above only turn on
            // for the exact text "true".
-           GlobalStatic.Instance.LoginInfo = XMLOperate.GetConfigValue("LoginInfo").Trim();
+           GlobalStatic.Instance.LoginInfo = XMLOperate.GetConfigValue("LoginInfo")?.Trim();
 
            string loginType = XMLOperate.GetConfigValue("LoginType");
            if (string.IsNullOrEmpty(loginType))

@@ -17,8 +17,8 @@ namespace AppLauncher
                 // Runs before settings load and before the window opens, so any other copy is
                 // closed first.
                 handlerProcess(currentProcess);
-                GlobalParams.GlobalStatic.AppStartFile = System.Windows.Forms.Application.ExecutablePath;
-                GlobalParams.GlobalStatic.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                GlobalParams.GlobalMemory.AppStartFile = System.Windows.Forms.Application.ExecutablePath;
+                GlobalParams.GlobalMemory.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                 GlobalParams.ConfigInfo.IsSave = false;
                 GlobalParams.ConfigInfo.InitalParm();
                 System.Windows.Forms.Application.EnableVisualStyles();

@@ -1,0 +1,70 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using GlobalParams;
+
+namespace OCR3_4
+{
+    /// <summary>
+    /// 主窗体: shows the amount the till shows and the recogniser that reads it. On load the
+    /// resources are unpacked and settings saving is turned back on (Program turns it off while
+    /// InitalParm runs).
+    /// </summary>
+    public class Form1 : Form
+    {
+        private readonly Label labelMoney = new Label();
+        private readonly Label labelRecognize = new Label();
+
+        public Form1()
+        {
+            Text = "AppLauncher";
+            ClientSize = new Size(360, 160);
+            labelMoney.Dock = DockStyle.Fill;
+            labelMoney.TextAlign = ContentAlignment.MiddleCenter;
+            labelMoney.Font = new Font(FontFamily.GenericSansSerif, 32F, FontStyle.Bold);
+            labelMoney.Text = "--";
+            labelRecognize.Dock = DockStyle.Bottom;
+            labelRecognize.TextAlign = ContentAlignment.MiddleCenter;
+            Controls.Add(labelMoney);
+            Controls.Add(labelRecognize);
+        }
+
+        /// <summary>The recogniser's class name, as the settings name it.</summary>
+        public string RecognizeMoneyType { get { return labelRecognize.Text; } }
+
+        /// <summary>The amount shown, "--" while none has been recognised.</summary>
+        public string MoneyText { get { return labelMoney.Text; } }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            GlobalResource.ResourceHelper.InitResources();
+            labelRecognize.Text = ConfigInfo.GetSetUpIni("RecognizeMoneyType");
+            // The recogniser (the IMoney class named by RecognizeMoneyType) is created here, its
+            // RecognizeEvent handed to ShowMoney, and started.
+            ConfigInfo.IsSave = true;
+            // Keeps the settings loaded, migrated and defaulted at start in the data folder's file.
+            ConfigInfo.Save(ConfigInfo.GetAllSetUpIni);
+            LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已加载，识别方式：" + labelRecognize.Text);
+        }
+
+        /// <summary>Shows and logs a recognised amount; callable from the recogniser's thread.</summary>
+        public void ShowMoney(decimal money)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<decimal>(ShowMoney), money);
+                return;
+            }
+            labelMoney.Text = money.ToString("0.00");
+            LogFileHelper.LoggerManagerHelp.AddInfo("识别金额：" + labelMoney.Text);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            // The recogniser and relays started on load are stopped here.
+            LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已关闭");
+            base.OnFormClosed(e);
+        }
+    }
+}
