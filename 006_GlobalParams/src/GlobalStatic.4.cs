@@ -133,7 +133,7 @@ namespace GlobalParams
                     Step = xmlNode.Attributes["Step"].InnerText.ToInt(0),
                     KeyGroup = Exetension.GetHotKeyFromChar(xmlNode.Attributes["KeyGroup"].InnerText),
                     Location = xmlNode.Attributes["Location"]?.InnerText.ToPoint(),
-                    EnableHuitian = xmlNode.Attributes["EnableHuitian"].InnerText == "True"
+                    EnableHuitian = xmlNode.Attributes["EnableHuitian"].InnerText == "yes"
                 })
                 ;
             }
@@ -165,7 +165,7 @@ namespace GlobalParams
                     {
                         p.SetAttribute("Location", clearTable.Location.Value.X + "," + clearTable.Location.Value.Y);
                     }
-                    p.SetAttribute("EnableHuitian", clearTable.EnableHuitian ? "True" : "False");
+                    p.SetAttribute("EnableHuitian", clearTable.EnableHuitian ? "yes" : "no");
                 }
                 // The file is written only when the list has entries. A null or empty list clears
                 // the node in memory but does not call Save here.
