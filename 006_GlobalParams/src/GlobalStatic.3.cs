@@ -222,7 +222,7 @@ namespace GlobalParams
                         pageTimeout = 4;
                     }
 
-                    isProcessProtected = false;
+                    isStarted = false;
                 }
 
                 return pageTimeout;
