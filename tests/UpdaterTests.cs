@@ -109,8 +109,8 @@ public class UpdaterTests
         {
             try
             {
-                Assert.True(WaitFor(() => File.Exists(Path.Combine(target, "new.txt")), 20000), "package unpacked");
-                Assert.Equal("new version", File.ReadAllText(Path.Combine(target, "new.txt")));
+                string unpacked = Path.Combine(target, "new.txt");
+                Assert.True(WaitFor(() => { try { return File.ReadAllText(unpacked) == "new version"; } catch (IOException) { return false; } }, 20000), "package unpacked");
                 Assert.False(File.Exists(Path.Combine(target, "old.txt")));
             }
             finally
