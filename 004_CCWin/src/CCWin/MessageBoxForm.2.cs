@@ -17,6 +17,11 @@ namespace CCWin
 
         CCWin.SkinControl.SkinButton[] _skinbtns;
 
+        public MessageBoxForm()
+        {
+            InitializeComponent();
+        }
+
         protected MessageBoxArgs Message
         {
             get { return _message; }

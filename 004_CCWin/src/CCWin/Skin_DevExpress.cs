@@ -34,6 +34,11 @@ namespace CCWin
 
         private IContainer components;
 
+        public Skin_DevExpress()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// The argument must implement IDisposable. Anything else throws InvalidCastException, and
         /// null throws NullReferenceException.

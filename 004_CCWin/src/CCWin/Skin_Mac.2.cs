@@ -13,6 +13,12 @@ namespace CCWin
     {
 
         private System.ComponentModel.IContainer components;
+
+        public Skin_Mac()
+        {
+            InitializeComponent();
+        }
+
         /// <summary> 
         /// 清理所有正在使用的资源。
         /// </summary>

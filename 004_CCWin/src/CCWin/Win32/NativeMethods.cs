@@ -19,6 +19,8 @@ namespace CCWin.Win32
         {
             public int x;
             public int y;
+
+            public Point(int x, int y) { this.x = x; this.y = y; }
         }
 
         public enum ComboBoxButtonState
