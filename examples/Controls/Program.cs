@@ -60,6 +60,7 @@ namespace Controls
             var showImage = new Button { Text = "ImageForm", AutoSize = true };
             showImage.Click += (s, e) => Try("ImageForm", () => { var f = new ImageForm(new Bitmap(200, 120)); f.Show(); return f; });
             flow.Controls.Add(showImage);
+            SkinForms.Add(flow);
         }
 
         private static readonly bool OnWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;

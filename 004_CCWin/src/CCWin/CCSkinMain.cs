@@ -431,7 +431,7 @@ namespace CCWin
                 {
                     dragMode = 1;
                 }
-                dragStart = MousePosition;
+                dragStart = PointToScreen(e.Location);
                 dragBounds = Bounds;
                 Invalidate();
             }
