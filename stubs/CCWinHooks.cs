@@ -17,3 +17,11 @@ namespace ComponentRegistry
         internal static void Setup() { }
     }
 }
+
+namespace Bootstrap
+{
+    internal static partial class StartupHelper
+    {
+        internal static void Initialize() { }
+    }
+}

@@ -60,6 +60,9 @@ namespace Controls
             var showImage = new Button { Text = "ImageForm", AutoSize = true };
             showImage.Click += (s, e) => Try("ImageForm", () => { var f = new ImageForm(new Bitmap(200, 120)); f.Show(); return f; });
             flow.Controls.Add(showImage);
+            var capture = new Button { Text = "FrmCapture", AutoSize = true };
+            capture.Click += (s, e) => Try("FrmCapture", () => { var f = new FrmCapture(); f.ShowDialog(); return f; });
+            flow.Controls.Add(capture);
         }
 
         private static readonly bool OnWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;

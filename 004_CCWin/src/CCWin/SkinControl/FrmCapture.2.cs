@@ -90,7 +90,7 @@ namespace CCWin.SkinControl
                     DrawEllipse2(g, pen, posX, dragStartPoint.Y - selection.Top, GetMouseEventX(e) - dragStartPoint.X, GetMouseEventY(e) - dragStartPoint.Y);
                     InvalidateControl(imageBox);
                 }
-                if (GetToolButtonSelected(lqCNatfoOs))
+                if (GetToolButtonSelected(buttonShape))
                 {
                     ClearGraphics(g, GetTransparentColor());
                     AdjustableArrowCap cap = new AdjustableArrowCap(5f, 5f, true);

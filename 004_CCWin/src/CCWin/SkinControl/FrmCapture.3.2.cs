@@ -42,13 +42,13 @@ namespace CCWin.SkinControl
                     case 1:
                         // JPEG has no alpha, so the image is converted to 24bpp RGB before saving;
                         // the clone is not disposed here.
-                        previewBitmap.Clone(new Rectangle(0, 0, previewBitmap.Width, previewBitmap.Height), PixelFormat.Format24bppRgb).Save(objDlg.FileName, ImageFormat.Jpeg);
+                        CaptureImage.Clone(new Rectangle(0, 0, CaptureImage.Width, CaptureImage.Height), PixelFormat.Format24bppRgb).Save(objDlg.FileName, ImageFormat.Jpeg);
                         DialogResult = DialogResult.OK;
                         Close();
                         break;
                     //保存图片方式2
                     case 2:
-                        previewBitmap.Save(objDlg.FileName, ImageFormat.Bmp);
+                        CaptureImage.Save(objDlg.FileName, ImageFormat.Bmp);
                         DialogResult = DialogResult.OK;
                         Close();
                         break;
@@ -73,16 +73,16 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
-        private void OnEditClick(object sender, EventArgs e)
+        private void OnConfirmClick(object sender, EventArgs e)
         {
-            if (previewBitmap != null)
+            if (CaptureImage != null)
             {
                 // The clipboard is set first because Paste reads from it; any earlier clipboard
                 // contents are replaced.
-                Clipboard.SetImage(previewBitmap);
-                if (noteBox != null)
+                Clipboard.SetImage(CaptureImage);
+                if (NoteTextBox != null)
                 {
-                    noteBox.Paste();
+                    NoteTextBox.Paste();
                 }
             }
 
@@ -95,14 +95,14 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnFormActivated(object sender, EventArgs e)
         {
-            if (previewBitmap != null)
+            if (CaptureImage != null)
             {
-                Clipboard.SetImage(previewBitmap);
-                if (noteBox != null)
+                Clipboard.SetImage(CaptureImage);
+                if (NoteTextBox != null)
                 {
-                    noteBox.Paste();
+                    NoteTextBox.Paste();
                 }
             }
 
@@ -115,11 +115,11 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
-        private void OnShowPreviewClick(object sender, EventArgs e)
+        private void OnEditClick(object sender, EventArgs e)
         {
             // The preview gets its own clone, so closing this form does not affect the bitmap it
             // shows.
-            FrmOut frm = new FrmOut(previewBitmap.Clone() as Bitmap);
+            FrmOut frm = new FrmOut(CaptureImage.Clone() as Bitmap);
             frm.ShowDialog();
             DialogResult = DialogResult.Cancel;
             Close();
@@ -130,7 +130,7 @@ namespace CCWin.SkinControl
         /// </summary>
         /// <param name="sender">事件源</param>
         /// <param name="e">事件参数</param>
-        private void OnPointerMoved(object sender, EventArgs e)
+        private void OnRefreshTimerTick(object sender, EventArgs e)
         {
             // Guards against a move notification arriving after the form was disposed, when
             // imageBox is no longer usable.
@@ -149,6 +149,8 @@ namespace CCWin.SkinControl
         /// </summary>
         private void FindWindowUnderCursor()
         {
+            // The window lookup below is user32; elsewhere (Mono) no window is proposed and the region is dragged out.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             NativeMethods.Point mp = new NativeMethods.Point();
             //获取当前鼠标位置
             mp.x = Cursor.Position.X;
@@ -196,17 +198,17 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 根据截取区域设置工具条和预览窗口的位置
         /// </summary>
-        private void LayoutToolbar()
+        private void LayoutPanels()
         {
             Rectangle rect = imageBox.SelectedRectangle;
             int leftPos = rect.Left;
             int topPos = rect.Bottom + 5;
-            int toolTipHeight = sidePanel.Visible ? sidePanel.Height + 2 : 0;
+            int toolTipHeight = SidePanel.Visible ? SidePanel.Height + 2 : 0;
 
             //1. 下方放不下时放到截取区域的上方
-            if (topPos + toolPanel.Height + toolTipHeight >= this.Height)
+            if (topPos + ToolBarPanel.Height + toolTipHeight >= this.Height)
             {
-                topPos = rect.Top - toolPanel.Height - 10 - imageBox.Font.Height;
+                topPos = rect.Top - ToolBarPanel.Height - 10 - imageBox.Font.Height;
             }
 
             //2. 上方也放不下时放到截取区域内部
@@ -223,29 +225,29 @@ namespace CCWin.SkinControl
             }
 
             //3. 右侧超出屏幕时向左对齐
-            if (leftPos + toolPanel.Width >= this.Width)
+            if (leftPos + ToolBarPanel.Width >= this.Width)
             {
-                leftPos = this.Width - toolPanel.Width - 5;
+                leftPos = this.Width - ToolBarPanel.Width - 5;
             }
 
-            toolPanel.Left = leftPos;
-            sidePanel.Left = leftPos;
-            toolPanel.Top = topPos;
+            ToolBarPanel.Left = leftPos;
+            SidePanel.Left = leftPos;
+            ToolBarPanel.Top = topPos;
             //设置预览窗口位置
-            sidePanel.Top = rect.Top > topPos ? topPos - toolTipHeight : toolPanel.Bottom + 2;
+            SidePanel.Top = rect.Top > topPos ? topPos - toolTipHeight : ToolBarPanel.Bottom + 2;
         }
 
         /// <summary>
         /// 是否有工具按钮处于选中状态
         /// </summary>
-        private bool IsAnyToolSelected()
+        private bool AnyButtonChecked()
         {
-            return lineButton2.IsSelected || lineButton.IsSelected || arrowButton2.IsSelected || arrowButton.IsSelected || saveButton.IsSelected;
+            return WindowButton.IsSelected || RegionButton.IsSelected || buttonShape.IsSelected || FreeformButton.IsSelected || CursorButton.IsSelected;
         }
 
-        private void ResetToolStates()
+        private void ResetButtonStates()
         {
-            lineButton2.IsSelected = lineButton.IsSelected = arrowButton2.IsSelected = arrowButton.IsSelected = saveButton.IsSelected = false;
+            WindowButton.IsSelected = RegionButton.IsSelected = buttonShape.IsSelected = FreeformButton.IsSelected = CursorButton.IsSelected = false;
         }
 
         #endregion
@@ -258,7 +260,7 @@ namespace CCWin.SkinControl
         /// <param name="isContainsCur">是否包含鼠标对象</param>
         /// <param name="isFromClipboard">是否叠加剪切板中的图片</param>
         /// <returns>返回截取的全屏图片</returns>
-        private static Bitmap CaptureScreenBitmap(bool isContainsCur, bool isFromClipboard)
+        private static Bitmap CaptureScreenImage(bool isContainsCur, bool isFromClipboard)
         {
             // Only the primary screen is captured; other monitors are not included.
             Bitmap bmResult = new Bitmap(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
@@ -335,30 +337,30 @@ namespace CCWin.SkinControl
         /// <summary>
         /// 将绘制层合并到当前截图，并存入撤销图片集合
         /// </summary>
-        private void SnapshotOverlay()
+        private void AddCursorCapture()
         {
             if (Disposing)
             {
                 return;
             }
-            // The drawing layer is merged into previewBitmap in place, so every later snapshot
+            // The drawing layer is merged into CaptureImage in place, so every later snapshot
             // includes it.
-            using (Graphics g = Graphics.FromImage(previewBitmap))
+            using (Graphics g = Graphics.FromImage(CaptureImage))
             {
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-                g.DrawImage(canvasBitmap, 0, 0);
+                g.DrawImage(CursorBitmap, 0, 0);
             }
             // 添加图片
-            bitmapHistory.Add(previewBitmap.Clone() as Bitmap);
+            CapturedBitmaps.Add(CaptureImage.Clone() as Bitmap);
         }
 
         #endregion
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && components != null)
+            if (disposing && Components != null)
             {
-                components.Dispose();
+                Components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -16,7 +16,7 @@ namespace CCWin.SkinControl
         private void OnFormClosingUnhook(object sender, FormClosingEventArgs e)
         {
             UnloadMouseHook(this.mouseHook);
-            EHeotI8StE();
+            ReleaseResources();
         }
 
         private void OnFormLoadDefaultCursor(object sender, EventArgs e)
@@ -31,10 +31,10 @@ namespace CCWin.SkinControl
         private void OnFormClosingDispose(object sender, FormClosingEventArgs e)
         {
             UnloadMouseHook(this.mouseHook);
-            EHeotI8StE();
+            ReleaseResources();
         }
 
-        private void OnResetDefaultCursor(object sender, EventArgs e)
+        private void OnImageBoxMouseLeave(object sender, EventArgs e)
         {
             this.Cursor = Cursors.Default;
         }

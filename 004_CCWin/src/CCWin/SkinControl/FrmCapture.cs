@@ -39,7 +39,7 @@ namespace CCWin.SkinControl
 
         private ToolButton WindowButton;
 
-        private ToolButton ShapeButton;
+        private ToolButton buttonShape;
 
         private ToolButton FreeformButton;
 
@@ -79,6 +79,7 @@ namespace CCWin.SkinControl
         {
             this.InitializeComponent();
             this.FormBorderStyle = FormBorderStyle.None;
+            this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(0, 0);
             // The form covers only the primary screen, with its origin at the top-left.
             this.Size = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
@@ -99,6 +100,7 @@ namespace CCWin.SkinControl
             this.InitializeComponent();
             this.NoteTextBox = RCTxt;
             this.FormBorderStyle = FormBorderStyle.None;
+            this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(0, 0);
             this.Size = new Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
             this.TopMost = true;
@@ -215,7 +217,7 @@ namespace CCWin.SkinControl
             this.SidePanel.Paint += new PaintEventHandler(this.OnBottomPanelPaint);
             this.WindowButton.Click += new EventHandler(this.OnToolButtonClick);
             this.RegionButton.Click += new EventHandler(this.OnToolButtonClick);
-            this.ShapeButton.Click += new EventHandler(this.OnToolButtonClick);
+            this.buttonShape.Click += new EventHandler(this.OnToolButtonClick);
             this.FreeformButton.Click += new EventHandler(this.OnToolButtonClick);
             this.CursorButton.Click += new EventHandler(this.OnToolButtonClick);
             this.buttonUndo.Click += new EventHandler(this.OnCancelClicked);
