@@ -447,7 +447,7 @@ namespace CCWin.SkinControl
 		private void SaveImage(bool original)
 		{
 			SaveFileDialog saveFileDialog = new SaveFileDialog();
-			saveFileDialog.Filter = "TIF|*.tif|BMP|*.bmp|JPG|*.jpg";
+			saveFileDialog.Filter = "BMP|*.bmp|JPG|*.jpg";
 			saveFileDialog.FilterIndex = 2;
 			saveFileDialog.FileName = "FormOut_" + this.GetTimeStamp();
 			if (saveFileDialog.ShowDialog() == DialogResult.OK)

@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CCWin.SkinControl;
+using Xunit;
+
+// The capture screens (issue 8): FrmCapture's selection with the mouse, and FrmOut's save.
+public class CaptureTests
+{
+    private const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+    private static void Mouse(Control control, string handler, MouseButtons button, Point p)
+    {
+        typeof(Control).GetMethod(handler, Hidden).Invoke(control, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
+    }
+
+    private static Rectangle Drag(ImageProcessBox box, Point from, Point to)
+    {
+        Mouse(box, "OnMouseUp", MouseButtons.Right, to);   // a right click drops the last selection
+        Mouse(box, "OnMouseDown", MouseButtons.Left, from);
+        Mouse(box, "OnMouseMove", MouseButtons.Left, to);
+        Mouse(box, "OnMouseUp", MouseButtons.Left, to);
+        return box.SelectedRectangle;
+    }
+
+    [Fact]
+    public void ADragFromEitherCornerTakesTheSameRegionClampedToTheScreen()
+    {
+        Size screen = Screen.PrimaryScreen.Bounds.Size;
+        var frm = new FrmCapture();
+        frm.Show();
+        try
+        {
+            var box = (ImageProcessBox)typeof(FrmCapture).GetField("imageBox", Hidden).GetValue(frm);
+            var screenImage = new Bitmap(screen.Width, screen.Height);
+            screenImage.SetPixel(25, 15, Color.Red);
+            box.BaseImage = screenImage;
+
+            Assert.Equal(new Rectangle(20, 10, 100, 50), Drag(box, new Point(20, 10), new Point(120, 60)));
+            Assert.Equal(new Rectangle(20, 10, 100, 50), Drag(box, new Point(120, 60), new Point(20, 10)));
+            Assert.Equal(new Size(100, 50), frm.BmpLayerCurrent.Size);                       // the region is what is taken
+            Assert.Equal(Color.Red.ToArgb(), frm.BmpLayerCurrent.GetPixel(5, 5).ToArgb());
+            Assert.Equal(new Rectangle(0, 30, 50, screen.Height - 30), Drag(box, new Point(50, 30), new Point(-40, screen.Height + 40)));
+        }
+        finally
+        {
+            frm.Close();
+        }
+    }
+
+    [Fact]
+    public void FrmOutSavesTheImageInTheFormatChosenInTheDialog()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "frmout_" + Guid.NewGuid().ToString("N") + ".bmp");
+        var frm = new FrmOut(new Bitmap(120, 80));
+        frm.Show();
+        var timer = new Timer { Interval = 200 };
+        int ticks = 0;
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList())
+            {
+                ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().ToArray();
+                ComboBox type = boxes.FirstOrDefault(b => b.Items.Contains("BMP"));
+                ComboBox name = boxes.FirstOrDefault(b => b.Text.StartsWith("FormOut_"));
+                if (++ticks > 50 || (type != null && name != null))
+                {
+                    timer.Stop();
+                    type.SelectedItem = "BMP";
+                    name.Text = path;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            typeof(FrmOut).GetMethod("SaveImage", Hidden).Invoke(frm, new object[] { true });
+        }
+        finally
+        {
+            timer.Stop();
+            frm.Close();
+        }
+        using (Image saved = Image.FromFile(path))
+        {
+            Assert.Equal(new Size(120, 80), saved.Size);
+            Assert.Equal(ImageFormat.Bmp, saved.RawFormat);
+        }
+        File.Delete(path);
+    }
+}
