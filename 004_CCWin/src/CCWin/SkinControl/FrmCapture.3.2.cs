@@ -149,7 +149,7 @@ namespace CCWin.SkinControl
         /// </summary>
         private void FindWindowUnderCursor()
         {
-            // The window lookup below is user32; elsewhere (Mono) no window is proposed and the region is dragged out.
+            // user32 only: elsewhere (Mono) no window is proposed and the region is dragged out.
             if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             NativeMethods.Point mp = new NativeMethods.Point();
             //获取当前鼠标位置
