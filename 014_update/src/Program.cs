@@ -36,11 +36,11 @@ namespace update
             }
 
             WatchCommand.Start();
-            // WatchCommand sets IsCloseWatchDog when the signal file appears; until then the
-            // watched program is started again whenever it is gone.
+            // WatchCommand sets IsCloseWatchDog when the signal file appears, before it kills the
+            // program; until then the watched program is started again whenever it is gone.
             while (!GlobalParam.IsCloseWatchDog)
             {
-                if (!ProcessHelper.ProcessIsExist(Path.GetFileName(GlobalParam.WatchFileNamePath)))
+                if (!ProcessHelper.ProcessIsExist(Path.GetFileName(GlobalParam.WatchFileNamePath)) && !GlobalParam.IsCloseWatchDog)
                 {
                     ProcessHelper.StartProcess(GlobalParam.WatchFileNamePath);
                 }
