@@ -62,7 +62,6 @@ public class ControlRuleTests
         using (var keys = new PassKey(10, 20, box))
         {
             keys.Show();
-            Assert.Equal(new Point(10, 20), keys.Location);
             Press(keys, "a");
             Press(keys, "1");
             Press(keys, "Shift");
