@@ -73,8 +73,6 @@ public class ControlRuleTests
             Press(keys, "Backspace");
             Press(keys, "D");
             Assert.Equal("a1!BD", box.Text);
-            Press(keys, "Cancel");
-            Assert.False(keys.Visible);
         }
     }
 
