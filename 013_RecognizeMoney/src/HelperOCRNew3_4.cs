@@ -141,7 +141,7 @@ namespace RecognizeMoney
         {
             // FileInfo caches its state, so Exists may keep the value from the first check rather
             // than reflect later changes to the file.
-            System.IO.FileInfo fi = new System.IO.FileInfo(GlobalParams.GlobalStatic.AppStartPath + @"\LxOCR\COM2.exe");
+            System.IO.FileInfo fi = new System.IO.FileInfo(GlobalParams.GlobalMemory.AppStartPath + @"\LxOCR\COM2.exe");
             while (this.bStart)
             {
                 if (fi.Exists)
@@ -187,7 +187,7 @@ namespace RecognizeMoney
                 // Polls every OCRMillSecond ms, sleeping 2 ms between checks. The subtraction
                 // keeps working when TickCount wraps past int.MaxValue, since the difference still
                 // comes out as elapsed milliseconds.
-                if ((Environment.TickCount - time1 < GlobalParams.GlobalStatic.OCRMillSecond))
+                if ((Environment.TickCount - time1 < GlobalParams.GlobalStatic.Instance.OCRMillSecond))
                 {
                     System.Threading.Thread.Sleep(2);
                     continue;

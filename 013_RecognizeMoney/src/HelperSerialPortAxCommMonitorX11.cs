@@ -84,11 +84,11 @@ namespace RecognizeMoney
                 {
                     try
                     {
-                        string path = Path.Combine(GlobalStatic.AppStartPath, "regsvr11.exe");
+                        string path = Path.Combine(GlobalMemory.AppStartPath, "regsvr11.exe");
                         string strCmdEx = string.Empty;
                         StringBuilder sb = new StringBuilder();
                         sb.AppendLine("正在调用" + path + ",以进行注册ocx....");
-                        strCmdEx = Path.Combine(GlobalStatic.AppStartPath, "regsvr11.exe");
+                        strCmdEx = Path.Combine(GlobalMemory.AppStartPath, "regsvr11.exe");
                         if (CommonHelper.cmdHelper.WriteCMDContent(sb.ToString(), strCmdEx))
                         {
                             CommonHelper.ProcessHelper.StartProcessWaitForExit(strCmdEx, "");
@@ -112,7 +112,7 @@ namespace RecognizeMoney
             #region StartAxcommonitorX
             // Uses the configured port string; FindAutoLedCom is the alternative that monitors
             // every present port.
-            this._startService(GlobalStatic.LedSerialPortMoney);
+            this._startService(GlobalStatic.Instance.LedSerialPortMoney);
             #endregion
         }
         private void _startService(string settings)
@@ -167,7 +167,7 @@ namespace RecognizeMoney
                 if (e.dwSize > 0 && (e.dwCtrlCode == 3 || e.dwCtrlCode == 4))
                 {
                     bytes = (byte[])e.vtData;
-                    LoggerManagerHelp.AddInfo("接收到数据:" + Exetension.ByteToString(bytes));
+                    LoggerManagerHelp.AddInfo("接收到数据:" + CommonHelper.Exetension.ByteToString(bytes));
                     if (bytes != null)
                     {
                         // The device's short control sequences are dropped before decoding, so
@@ -203,7 +203,7 @@ namespace RecognizeMoney
                         MatchCollection mc = Regex.Matches(res, REG_RMB);
                         if (mc.Count > 0)
                         {
-                            string str = mc[mc.Count - 1].Groups[REG_RMB.ToString()].Value;
+                            string str = mc[mc.Count - 1].Groups[1].Value + "." + mc[mc.Count - 1].Groups[2].Value;
                             decimal _money = 0;
                             // An unparsable amount is sent as decimal.MinValue rather than
                             // suppressed, so handlers must treat that value as a failure marker.

@@ -105,15 +105,15 @@ namespace RecognizeMoney
             {
                 // A blank setting keeps the previous pattern. On a first start it stays empty, and
                 // an empty pattern matches everywhere but yields no "money" group.
-                string str = GlobalStatic.SerailMoitorSRegex;
+                string str = GlobalStatic.Instance.SerailMoitorSRegex;
                 if (!string.IsNullOrWhiteSpace(str))
                 {
                     this.patternMoney = str;
                 }
 
                 #region 出钞反控
-                string portNameInOut = GlobalStatic.VirtualPortNameIn;
-                int _baurateIn = GlobalStatic.VirtualPortBaurateIn;
+                string portNameInOut = GlobalStatic.Instance.VirtualPortNameIn;
+                int _baurateIn = GlobalStatic.Instance.VirtualPortBaurateIn;
                 // Without an input port, nothing is opened and no timer starts.
                 if (string.IsNullOrWhiteSpace(portNameInOut))
                 {
@@ -142,9 +142,9 @@ namespace RecognizeMoney
 
 
                 #region 串口提示
-                string portNameOutInOut = GlobalStatic.VirtualPortNameOut;
+                string portNameOutInOut = GlobalStatic.Instance.VirtualPortNameOut;
                 // A baud rate of zero or less falls back to 9600.
-                int _baurateOut = GlobalStatic.VirtualPortBaurateOut > 0 ? GlobalStatic.VirtualPortBaurateOut : 9600;
+                int _baurateOut = GlobalStatic.Instance.VirtualPortBaurateOut > 0 ? GlobalStatic.Instance.VirtualPortBaurateOut : 9600;
                 // The echo port is optional. Returning here still leaves input polling running.
                 if (string.IsNullOrWhiteSpace(portNameOutInOut))
                 {
@@ -184,7 +184,7 @@ namespace RecognizeMoney
             {
                 // Same settle delay and fallback as SendNotice: a setting of zero or less means
                 // 200 ms.
-                int _LedSerialPortTimeOut = GlobalStatic.LedSerialPortTimeOut <= 0 ? 200 : GlobalStatic.LedSerialPortTimeOut;
+                int _LedSerialPortTimeOut = GlobalStatic.Instance.LedSerialPortTimeOut <= 0 ? 200 : GlobalStatic.Instance.LedSerialPortTimeOut;
                 Thread.Sleep(_LedSerialPortTimeOut);
                 List<Byte> rLst = new List<byte>();
                 Byte[] allBuffer = new Byte[1024];
@@ -293,7 +293,7 @@ namespace RecognizeMoney
 
             try
             {
-                int _LedSerialPortTimeOut = GlobalStatic.LedSerialPortTimeOut <= 0 ? 200 : GlobalStatic.LedSerialPortTimeOut;
+                int _LedSerialPortTimeOut = GlobalStatic.Instance.LedSerialPortTimeOut <= 0 ? 200 : GlobalStatic.Instance.LedSerialPortTimeOut;
                 // The wait lets the display output arrive in full before reading, so one message
                 // is not split across two ticks. A setting of zero or less falls back to 200 ms.
                 Thread.Sleep(_LedSerialPortTimeOut);
@@ -341,7 +341,7 @@ namespace RecognizeMoney
                 {
                     // A port named "fake.com" means no echo port, matching the early return in
                     // StartService.
-                    if (GlobalStatic.VirtualPortNameOut != "fake.com")
+                    if (GlobalStatic.Instance.VirtualPortNameOut != "fake.com")
                     {
                         if (sOpen2 != null)
                         {

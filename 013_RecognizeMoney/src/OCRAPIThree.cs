@@ -32,7 +32,7 @@ namespace RecognizeMoney
             byte[] rstStr,    // unsigned char* - 注意：不是 IntPtr
             int strLen        // int
         );
-        private static string appStartPath = GlobalStatic.AppStartPath;
+        private static string appStartPath = GlobalMemory.AppStartPath;
         private static string basePath = Path.Combine(appStartPath, @"OCRTH");
 
         // 动态加载DLL的句柄和函数指针

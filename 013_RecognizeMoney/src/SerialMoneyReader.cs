@@ -23,6 +23,18 @@ namespace RecognizeMoney
 
         private event OnWriteSerialPortHandle onWriteSerialPortEvent;
 
+        /// <summary>
+        /// Connects a Monitoring to the device and decodes each block written to it.
+        /// </summary>
+        public SerialMoneyReader(SerialMonitor serialMonitor, Device device)
+        {
+            this.serialMonitor = serialMonitor;
+            this.device = device;
+            this.monitoring = new Monitoring();
+            this.monitoring.OnWrite += ProcessWriteData;
+            this.monitoring.Connect(device);
+        }
+
         public event OnWriteSerialPortHandle OnWriteSerialPortEvent
         {
             add
@@ -72,7 +84,7 @@ namespace RecognizeMoney
             {
                 if (this.onWriteSerialPortEvent != null)
                 {
-                    this.onWriteSerialPortEvent(this.device.Port, match.Groups["0"].Value.ToDouble(0.0));
+                    this.onWriteSerialPortEvent(this.device.Port, match.Groups["0"].Value.Substring(1).ToDouble(0.0));
                 }
             }
         }
