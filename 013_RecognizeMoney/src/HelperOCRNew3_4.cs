@@ -201,7 +201,7 @@ namespace RecognizeMoney
                 try
                 {
 
-                    IntPtr ptr = CommonHelper.WinAPI.FindWindow(null, GlobalParams.GlobalStatic.AppName);
+                    IntPtr ptr = CommonHelper.WinAPI.FindWindow(null, GlobalParams.GlobalStatic.Instance.AppName);
 
                     if (ptr != IntPtr.Zero)
                     {
