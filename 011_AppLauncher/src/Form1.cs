@@ -14,6 +14,7 @@ namespace OCR3_4
     {
         private readonly Label labelMoney = new Label();
         private readonly Label labelRecognize = new Label();
+        private RecognizeMoney.IMoney recognize;
 
         public Form1()
         {
@@ -40,8 +41,10 @@ namespace OCR3_4
             base.OnLoad(e);
             GlobalResource.ResourceHelper.InitResources();
             labelRecognize.Text = ConfigInfo.GetSetUpIni("RecognizeMoneyType");
-            // The recogniser (the IMoney class named by RecognizeMoneyType) is created here, its
-            // RecognizeEvent handed to ShowMoney, and started.
+            // The recogniser is the IMoney class that RecognizeMoneyType names; a blank or unknown name starts none.
+            Type type = typeof(RecognizeMoney.IMoney).Assembly.GetType("RecognizeMoney." + labelRecognize.Text);
+            if (type != null && typeof(RecognizeMoney.IMoney).IsAssignableFrom(type)) { recognize = (RecognizeMoney.IMoney)Activator.CreateInstance(type); recognize.RecognizeEvent += (money, sender) => ShowMoney(money); recognize.StartService(); }
+            else labelRecognize.Text = "未启动金额识别: RecognizeMoneyType=" + labelRecognize.Text;
             ConfigInfo.IsSave = true;
             // Keeps the settings loaded, migrated and defaulted at start in the data folder's file.
             ConfigInfo.Save(ConfigInfo.GetAllSetUpIni);
@@ -56,6 +59,7 @@ namespace OCR3_4
                 BeginInvoke(new Action<decimal>(ShowMoney), money);
                 return;
             }
+            if (money == decimal.MinValue || labelMoney.Text == money.ToString("0.00")) return;
             labelMoney.Text = money.ToString("0.00");
             LogFileHelper.LoggerManagerHelp.AddInfo("识别金额：" + labelMoney.Text);
         }
@@ -63,6 +67,7 @@ namespace OCR3_4
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             // The recogniser and relays started on load are stopped here.
+            if (recognize != null) recognize.StopService();
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已关闭");
             base.OnFormClosed(e);
         }

@@ -22,8 +22,6 @@ namespace RecognizeMoney
                     FindAutoLedCom();
                     return;
                 }
-                mMon = new SerialMonitorClass();
-                mMon.InstallLicenseInMemory(Convert.FromBase64String(sLicenseString));
                 mMonitoring = new Monitoring();
                 mMonitoring.OnWrite += mMonitoring_OnWrite;
                 mMonitoring.Connect(new Device(comName));
