@@ -64,6 +64,12 @@ namespace RecognizeMoney
                 {
                     data = recievedBuffer.ToArray();
                     recievedBuffer.Clear();
+                    // The next write starts a new timer, so none runs while the port is idle.
+                    if (devicesTimer != null)
+                    {
+                        devicesTimer.Dispose();
+                        devicesTimer = null;
+                    }
                 }
                 if (data.Length == 0)
                 {
