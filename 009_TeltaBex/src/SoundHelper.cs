@@ -117,11 +117,11 @@ namespace TeltaBex
         public bool PlaySound(string str)
         {
             //1.播报语音内容比如播报车牌/检测说明
-            if (GlobalStatic.Ins.SoundType != 0)
+            if (GlobalStatic.Instance.SoundType != 0)
             {
                 // The rate is read from the settings on every call, so a changed speed applies to
                 // the next announcement.
-                soundSpeech.Rate = GlobalStatic.Ins.SoundSpeed;
+                soundSpeech.Rate = GlobalStatic.Instance.SoundSpeed;
                 // In speech mode the text is not checked, so this always reports success.
                 soundSpeech.PlayAsync(str);
                 return true;
@@ -144,9 +144,9 @@ namespace TeltaBex
         public void PlayReceiveMoney(decimal _money)
         {
             //1.播报语音
-            if (GlobalStatic.Ins.SoundType != 0)
+            if (GlobalStatic.Instance.SoundType != 0)
             {
-                soundSpeech.Rate = GlobalStatic.Ins.SoundSpeed;
+                soundSpeech.Rate = GlobalStatic.Instance.SoundSpeed;
                 // The speech path reads _money.ToString(), not the ConvertSum text used for files.
                 soundSpeech.PlayAsync(_money.ToString() + amountUnit);
                 return;
@@ -199,9 +199,9 @@ namespace TeltaBex
         public bool IotPlaySound(string str)
         {
             //1.播报语音内容比如播报车牌/检测说明
-            if (GlobalStatic.Ins.IotSoundType != 0)
+            if (GlobalStatic.Instance.IotSoundType != 0)
             {
-                iotSoundSpeech.Rate = GlobalStatic.Ins.IotSoundSpeed;
+                iotSoundSpeech.Rate = GlobalStatic.Instance.IotSoundSpeed;
                 iotSoundSpeech.PlayAsync(str);
                 return true;
             }
@@ -223,9 +223,9 @@ namespace TeltaBex
         public void IotPlayReceiveMoney(decimal _money)
         {
             //1.播报语音
-            if (GlobalStatic.Ins.IotSoundType != 0)
+            if (GlobalStatic.Instance.IotSoundType != 0)
             {
-                iotSoundSpeech.Rate = GlobalStatic.Ins.IotSoundSpeed;
+                iotSoundSpeech.Rate = GlobalStatic.Instance.IotSoundSpeed;
                 iotSoundSpeech.PlayAsync(_money.ToString() + amountUnit);
                 return;
             }

@@ -70,6 +70,7 @@ namespace LabelPrinting
             settings.PrinterName = (string)printerName;
             document.PrinterSettings = settings;
             lineIndex = 0;
+            document.PrintPage -= new PrintPageEventHandler(OnPrintPage);
             document.PrintPage += new PrintPageEventHandler(OnPrintPage);
             // With an invalid printer nothing is sent, but true is still returned.
             if (document.PrinterSettings.IsValid)

@@ -32,7 +32,7 @@ namespace RenteRa
         {
             // When the global driver-command flag is set, text goes to the ReportPrinter made in
             // the Model setter. If the flag was off when Model was set, _Printer is null here.
-            if (GlobalParams.GlobalStatic.Ins.PrinterDriverCommand)
+            if (GlobalParams.GlobalStatic.Instance.PrinterDriverCommand)
                 return _Printer.ParseDocument(data, _Encode);
             else
             {
@@ -190,7 +190,7 @@ namespace RenteRa
                 {
                     _Model = value;
                     _PrinterName = (string)value;
-                    if (GlobalParams.GlobalStatic.Ins.PrinterDriverCommand)
+                    if (GlobalParams.GlobalStatic.Instance.PrinterDriverCommand)
                     {
                         _Printer = new ReportPrinter();
                         _Printer.Model = value;

@@ -90,9 +90,9 @@ namespace RenteRa
             try
             {
                 lptHelper = new LPTPrinterHelper();
-                lptHelper.Model = GlobalStatic.Ins.LPTNumber;
-                var portName = GlobalStatic.Ins.TransPrinterIPOrCom;
-                int baud = GlobalStatic.Ins.TransBaurateOrPort;
+                lptHelper.Model = GlobalStatic.Instance.LPTNumber;
+                var portName = GlobalStatic.Instance.TransPrinterIPOrCom;
+                int baud = GlobalStatic.Instance.TransBaurateOrPort;
                 // An empty port name fails before any port is created or opened.
                 if (string.IsNullOrWhiteSpace(portName))
                 {

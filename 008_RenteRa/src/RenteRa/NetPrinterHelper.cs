@@ -134,7 +134,7 @@ namespace RenteRa
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Fatal(GlobalParams.STOREPLAT_PRINTER_SEND_DATA_ERROR, ex);
+                LogHelper.Log.Fatal("STOREPLAT_PRINTER_SEND_DATA_ERROR", ex);
                 return false;
             }
 
@@ -169,7 +169,7 @@ namespace RenteRa
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Fatal(GlobalParams.STOREPLAT_PRINTER_SEND_DATA_ERROR, ex);
+                LogHelper.Log.Fatal("STOREPLAT_PRINTER_SEND_DATA_ERROR", ex);
                 flag = false;
             }
             return flag;

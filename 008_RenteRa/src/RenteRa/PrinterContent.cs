@@ -36,19 +36,18 @@ namespace RenteRa
             if (barStartIndex_QrCode > 0) //存在二维码
             {
                 startStr = _content.Substring(0, barStartIndex_QrCode);
-                // Skips a fixed 15 characters past the first QR marker. The barcode branches skip
-                // 16.
-                qrCode = _content.Substring(barStartIndex_QrCode + 15, barEndIndex_QrCode - barStartIndex_QrCode - 15);
+                // Skips the length of the marker itself, 8 for "<QRCODE>" and 9 for "<BARCODE>".
+                qrCode = _content.Substring(barStartIndex_QrCode + 8, barEndIndex_QrCode - barStartIndex_QrCode - 8);
                 if (startIndex > 0)  //存在条码
                 {
                     //条码内容
-                    barCodeCont = _content.Substring(startIndex + 16, endIndex - startIndex - 16);
-                    endStr = _content.Substring(endIndex + 16);
+                    barCodeCont = _content.Substring(startIndex + 9, endIndex - startIndex - 9);
+                    endStr = _content.Substring(endIndex + 9);
                 }
                 else
                 {
                     barCodeCont = null;
-                    endStr = _content.Substring(barEndIndex_QrCode + 15);
+                    endStr = _content.Substring(barEndIndex_QrCode + 8);
                 }
             }
             else
@@ -57,8 +56,8 @@ namespace RenteRa
                 if (startIndex > 0)  //存在条码
                 {
                     startStr = _content.Substring(0, startIndex);
-                    barCodeCont = _content.Substring(startIndex + 16, endIndex - startIndex - 16);
-                    endStr = _content.Substring(endIndex + 16);
+                    barCodeCont = _content.Substring(startIndex + 9, endIndex - startIndex - 9);
+                    endStr = _content.Substring(endIndex + 9);
                 }
                 else
                 {

@@ -143,10 +143,10 @@ namespace RenteRa
         {
             try
             {
-                var ip = GlobalParams.GlobalStatic.Ins.TransPrinterIPOrCom;
-                var port = GlobalParams.GlobalStatic.Ins.LPTNumber;
-                var baudRate = GlobalParams.GlobalStatic.Ins.TransBaurateOrPort;
-                var printerBaudRate = GlobalParams.GlobalStatic.Ins.PrinterPort;
+                var ip = GlobalParams.GlobalStatic.Instance.TransPrinterIPOrCom;
+                var port = GlobalParams.GlobalStatic.Instance.LPTNumber;
+                var baudRate = GlobalParams.GlobalStatic.Instance.TransBaurateOrPort;
+                var printerBaudRate = GlobalParams.GlobalStatic.Instance.PrinterPort;
                 // Both port names are required; without either, Start returns false and opens
                 // nothing.
                 if (string.IsNullOrWhiteSpace(ip))

@@ -59,12 +59,12 @@ namespace RenteRa
         #region --构造函数----
         public SocketTransferData()
         {
-            TargetIP = GlobalStatic.Ins.PrinterIP;
+            TargetIP = GlobalStatic.Instance.PrinterIP;
 
             //获取本机端口
-            ListenPort = (int)GlobalStatic.Ins.TransBaurateOrPort;
+            ListenPort = (int)GlobalStatic.Instance.TransBaurateOrPort;
 
-            TargetPort = (int)GlobalStatic.Ins.PrinterPort;//获取目标端口
+            TargetPort = (int)GlobalStatic.Instance.PrinterPort;//获取目标端口
         }
         #endregion
 

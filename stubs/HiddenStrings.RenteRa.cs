@@ -1,0 +1,33 @@
+// Stand-ins for the hidden-string decoders of 008 and 009 (PLAN decision 1): each returns the
+// marker "#" + id; nothing is decoded. LabelPrinter's obfuscator start-up hook does nothing.
+namespace LocalizedStrings
+{
+    internal static class Messages
+    {
+        internal static object GetString(int id) => "#" + id;
+    }
+}
+
+namespace DocumentPrinting
+{
+    internal static class Messages
+    {
+        internal static object C6iqwqphgp(int id) => "#" + id;
+    }
+}
+
+namespace LabelPrinting.Resources
+{
+    internal static class StringTable
+    {
+        internal static object iM6NHUAVT3(int id) => "#" + id;
+    }
+}
+
+namespace LabelPrinting
+{
+    internal partial class LabelPrinter
+    {
+        private static void InitializeInstance(object instance) { }
+    }
+}
