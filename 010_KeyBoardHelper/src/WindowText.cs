@@ -245,8 +245,8 @@ namespace KeyBoardHelper
             // The cached handle is only reused while the location and window settings match the
             // ones it was found with.
             if (finedHwnd != IntPtr.Zero
-                && windowReadLoaction == GlobalStatic.FormLoaction_Read
-                && windowNameDisplay == GlobalStatic.FormWindowDisplay_Read)
+                && windowReadLoaction == GlobalStatic.Instance.FormLoaction_Read
+                && windowNameDisplay == GlobalStatic.Instance.FormWindowDisplay_Read)
             {
                 windowsText = getText(finedHwnd, true);
                 windowsText = CharDeal.OnlyNumber(windowsText);
@@ -265,8 +265,8 @@ namespace KeyBoardHelper
             try
             {
                 list = new string[2];
-                list[0] = GlobalStatic.FormclassName_Read;
-                list[1] = GlobalStatic.FormText_Read;
+                list[0] = GlobalStatic.Instance.FormclassName_Read;
+                list[1] = GlobalStatic.Instance.FormText_Read;
 
                 if (list.Length == 2)
                 {
@@ -353,8 +353,8 @@ namespace KeyBoardHelper
                 rect3.Right = rect3.Right - rect.Left;
                 rect3.Bottom = rect3.Bottom - rect.Top;
 
-                string loaction = GlobalStatic.FormLoaction_Read;
-                int v7 = GlobalStatic.FormErrorRange_Read;
+                string loaction = GlobalStatic.Instance.FormLoaction_Read;
+                int v7 = GlobalStatic.Instance.FormErrorRange_Read;
 
                 // The location is "Left,Top,Right,Bottom". Unless there are exactly four parts,
                 // every target stays 0.
@@ -439,8 +439,8 @@ namespace KeyBoardHelper
 
         private bool checkRect(WinAPI.RECT rect)
         {
-            string loaction = GlobalStatic.FormLoaction_Read;
-            int v7 = GlobalStatic.FormErrorRange_Read;
+            string loaction = GlobalStatic.Instance.FormLoaction_Read;
+            int v7 = GlobalStatic.Instance.FormErrorRange_Read;
 
             var v2 = loaction.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -522,9 +522,9 @@ namespace KeyBoardHelper
                     // Caching the handle together with the current settings is what lets read take
                     // its fast path next time.
                     finedHwnd = h;
-                    windowReadLoaction = GlobalStatic.FormLoaction_Read;
-                    windowNameDisplay = GlobalStatic.FormWindowDisplay_Read;
-                    windowCindex = GlobalStatic.FormCindex_Read;
+                    windowReadLoaction = GlobalStatic.Instance.FormLoaction_Read;
+                    windowNameDisplay = GlobalStatic.Instance.FormWindowDisplay_Read;
+                    windowCindex = GlobalStatic.Instance.FormCindex_Read;
                 }
                 else
                 {

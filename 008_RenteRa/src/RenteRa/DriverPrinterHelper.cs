@@ -5,6 +5,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 using DocumentPrinting;
 using CommonHelper;
+using LogFileHelper;
 
 using Welbeno;
 

@@ -1,4 +1,4 @@
-using CommonHelper.LogHelp;
+using LogFileHelper;
 using GlobalParams;
 using System;
 using System.Collections.Generic;

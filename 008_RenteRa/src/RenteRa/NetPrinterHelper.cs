@@ -1,4 +1,5 @@
 using CommonHelper;
+using LogFileHelper;
 using System;
 using System.Collections.Generic;
 using System.Net;

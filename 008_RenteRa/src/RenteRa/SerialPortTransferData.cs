@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Text;
 using System.IO.Ports;
-using LogHelper;
+using LogFileHelper;
 
 
 namespace RenteRa
