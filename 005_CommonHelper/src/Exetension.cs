@@ -1,13 +1,43 @@
+using System;
+using System.Globalization;
 using System.Net;
 
 namespace CommonHelper
 {
-    /// <summary>
-    /// 扩展方法
-    /// </summary>
-    public static partial class Exetension
+    /// <summary>扩展方法</summary>
+    public static class Exetension
     {
-        #region issue 5: RenteRa, KeyBoardHelper
+        /// <summary>
+        /// Text such as "1,234.50" or " -3 " (invariant culture); any other text, null included,
+        /// gives _default, by default decimal.MinValue, the value that marks "no amount".
+        /// </summary>
+        public static decimal ToDecimal(this string str, decimal _default = decimal.MinValue)
+        {
+            decimal d;
+            if (decimal.TryParse(str, NumberStyles.Number, CultureInfo.InvariantCulture, out d))
+            {
+                return d;
+            }
+            return _default;
+        }
+
+        public static double ToDouble(this string str, double _default = 0)
+        {
+            double d;
+            if (double.TryParse(str, NumberStyles.Number, CultureInfo.InvariantCulture, out d))
+            {
+                return d;
+            }
+            return _default;
+        }
+
+        /// <summary>The bytes in hex, as "0C-00"; null gives "".</summary>
+        public static string ByteToString(this byte[] bytes)
+        {
+            return bytes == null ? "" : BitConverter.ToString(bytes);
+        }
+
+        #region issue 5: RenteRa
         /// <summary>
         /// 转为字符串, null 得空串
         /// </summary>
@@ -23,15 +53,6 @@ namespace CommonHelper
         {
             IPAddress address;
             return !string.IsNullOrWhiteSpace(ip) && ip.Split('.').Length == 4 && IPAddress.TryParse(ip.Trim(), out address);
-        }
-
-        /// <summary>
-        /// 转为整数, 失败时得默认值
-        /// </summary>
-        public static int ToInt(this string str, int defaultValue)
-        {
-            int result;
-            return int.TryParse(str, out result) ? result : defaultValue;
         }
         #endregion
     }
