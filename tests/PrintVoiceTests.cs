@@ -1,0 +1,172 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using GlobalParams;
+using RenteRa;
+using Xunit;
+
+/// <summary>Receipt relays, printing, barcode markup and voice (folders 008, 009).</summary>
+[Collection("settings")]
+public class PrintVoiceTests
+{
+    static int FreePort()
+    {
+        var l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+
+    /// <summary>A loopback printer: keeps what it receives and answers each chunk with "OK".</summary>
+    static TcpListener StartPrinter(MemoryStream received)
+    {
+        var printer = new TcpListener(IPAddress.Loopback, 0);
+        printer.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    var c = printer.AcceptTcpClient();
+                    new Thread(() =>
+                    {
+                        var s = c.GetStream();
+                        var buf = new byte[1024];
+                        int n;
+                        while ((n = s.Read(buf, 0, buf.Length)) > 0)
+                        {
+                            lock (received) received.Write(buf, 0, n);
+                            s.Write(Encoding.ASCII.GetBytes("OK"), 0, 2);
+                        }
+                    }) { IsBackground = true }.Start();
+                }
+            }
+            catch { }
+        }) { IsBackground = true }.Start();
+        return printer;
+    }
+
+    static string Text(MemoryStream m) { lock (m) return Encoding.ASCII.GetString(m.ToArray()); }
+
+    static bool WaitFor(Func<bool> condition, int ms = 10000)
+    {
+        var watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < ms && !condition()) Thread.Sleep(50);
+        return condition();
+    }
+
+    [Fact]
+    public void Tcp_relay_passes_the_receipt_to_the_printer_and_its_reply_back()
+    {
+        var received = new MemoryStream();
+        var printer = StartPrinter(received);
+        int relayPort = FreePort();
+        GlobalStatic.Instance.PrinterIP = "127.0.0.1";
+        GlobalStatic.Instance.PrinterPort = ((IPEndPoint)printer.LocalEndpoint).Port;
+        GlobalStatic.Instance.TransBaurateOrPort = relayPort;
+        var relay = new SocketTransferData();
+        try
+        {
+            Assert.True(relay.Start());
+            using (var till = new TcpClient("127.0.0.1", relayPort))
+            {
+                var s = till.GetStream();
+                s.Write(Encoding.ASCII.GetBytes("RECEIPT 12.50\n"), 0, 14);
+                s.ReadTimeout = 5000;
+                var reply = new byte[2];
+                Assert.Equal(2, s.Read(reply, 0, 2));
+                Assert.Equal("OK", Encoding.ASCII.GetString(reply));
+            }
+            Assert.Equal("RECEIPT 12.50\n", Text(received));
+        }
+        finally
+        {
+            relay.Stop();
+            printer.Stop();
+        }
+    }
+
+    [Fact]
+    public void Tcp_relay_does_not_start_without_a_printer_address()
+    {
+        GlobalStatic.Instance.PrinterIP = "";
+        GlobalStatic.Instance.TransBaurateOrPort = FreePort();
+        Assert.False(new SocketTransferData().Start());
+    }
+
+    [Fact]
+    public void Network_printer_prints_the_markup_and_fails_when_unreachable()
+    {
+        var received = new MemoryStream();
+        var listener = StartPrinter(received);
+        var printer = new NetPrinterHelper();
+        printer.Model = new M_NetPrinter { IP = "127.0.0.1", RemotePort = ((IPEndPoint)listener.LocalEndpoint).Port };
+        Assert.True(printer.Print("Total 12.50\\n", Encoding.ASCII));
+        Assert.True(WaitFor(() => Text(received) == "Total 12.50\n"));
+        printer.Close();
+        listener.Stop();
+
+        var unreachable = new NetPrinterHelper();
+        unreachable.Model = new M_NetPrinter { IP = "127.0.0.1", RemotePort = FreePort() };
+        Assert.False(unreachable.Print(Encoding.ASCII.GetBytes("x")));
+        Assert.False(new NetPrinterHelper().Open());
+    }
+
+    [Fact]
+    public void Qr_and_barcode_markup_become_printer_commands()
+    {
+        var enc = Encoding.ASCII;
+        byte[] bytes = PrinterContent.GetByte("Shop<QRCODE>pay:42<QRCODE><BARCODE>123456<BARCODE>Thanks", enc);
+        byte[] expected = enc.GetBytes("Shop").Concat(CommonHelper.BarCodes.GetQrCode("pay:42", 0))
+            .Concat(CommonHelper.BarCodes.GetBarCode(enc, "123456")).Concat(enc.GetBytes("Thanks")).ToArray();
+        Assert.Equal(expected, bytes);
+        // GS ( k stores "pay:42" (length + 3 = 9) for printing; GS k prints "{B123456" as CODE128.
+        Assert.Contains("1D-28-6B-09-00-31-50-30-" + BitConverter.ToString(enc.GetBytes("pay:42")), BitConverter.ToString(bytes));
+        Assert.Contains("1D-6B-49-08-" + BitConverter.ToString(enc.GetBytes("{B123456")), BitConverter.ToString(bytes));
+        Assert.Empty(PrinterContent.GetByte("", enc));
+    }
+
+    [Fact]
+    public void A_received_amount_is_spoken_through_espeak_ng()
+    {
+        // A wrapper first on PATH lets espeak-ng write what it says to a wave file.
+        string dir = Path.Combine(Path.GetTempPath(), "voice-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string wav = Path.Combine(dir, "out.wav"), args = Path.Combine(dir, "args");
+        File.WriteAllText(Path.Combine(dir, "espeak-ng"), "#!/bin/sh\necho \"$@\" > " + args + "\nexec /usr/bin/espeak-ng -w " + wav + " \"$@\"\n");
+        Process.Start("chmod", "+x " + dir + "/espeak-ng").WaitForExit();
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+        try
+        {
+            if (GlobalMemory.AppStartFile == null) GlobalMemory.AppStartFile = typeof(GlobalStatic).Assembly.Location;
+            GlobalStatic.Instance.SoundType = 1;
+            GlobalStatic.Instance.SoundSpeed = 0;
+            new TeltaBex.SoundHelper().PlayReceiveMoney(12.5m);
+            Assert.True(WaitFor(() => File.Exists(wav) && new FileInfo(wav).Length > 10000));
+            Assert.Contains("12.5", File.ReadAllText(args));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+    }
+
+    [Fact]
+    public void Money_words_cap_the_amount_and_join_the_four_digit_groups()
+    {
+        var convert = new TeltaBex.ConvertMoney();
+        // Words are hidden strings, so the result is made of markers.
+        Assert.Equal("#218", convert.ConvertSum(1000000000000m));
+        string words = convert.ConvertSum(123456789m);
+        Assert.True(words.IndexOf("#286") >= 0 && words.IndexOf("#286") < words.IndexOf("#266"), words);
+        Assert.DoesNotContain("#286", convert.ConvertSum(1234.56m));
+    }
+}
