@@ -4,14 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using GlobalParams;
 using RenteRa;
 using Xunit;
 
+// The settings (GlobalStatic.Instance) are one store for the whole test run, so no two test
+// classes may change them at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>Receipt relays, printing, barcode markup and voice (folders 008, 009).</summary>
-[Collection("settings")]
 public class PrintVoiceTests
 {
     static int FreePort()
@@ -144,9 +148,11 @@ public class PrintVoiceTests
         Process.Start("chmod", "+x " + dir + "/espeak-ng").WaitForExit();
         string path = Environment.GetEnvironmentVariable("PATH");
         Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+        // SoundHelper finds its sound files beside the program; the start folder is left as found.
+        bool setStart = GlobalMemory.AppStartFile == null;
+        if (setStart) GlobalMemory.AppStartFile = typeof(GlobalStatic).Assembly.Location;
         try
         {
-            if (GlobalMemory.AppStartFile == null) GlobalMemory.AppStartFile = typeof(GlobalStatic).Assembly.Location;
             GlobalStatic.Instance.SoundType = 1;
             GlobalStatic.Instance.SoundSpeed = 0;
             new TeltaBex.SoundHelper().PlayReceiveMoney(12.5m);
@@ -156,6 +162,11 @@ public class PrintVoiceTests
         finally
         {
             Environment.SetEnvironmentVariable("PATH", path);
+            if (setStart)
+            {
+                GlobalMemory.AppStartFile = null;
+                typeof(GlobalMemory).GetField("_AppStartPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
         }
     }
 

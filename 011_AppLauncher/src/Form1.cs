@@ -35,6 +35,9 @@ namespace OCR3_4
         /// <summary>The amount shown, "--" while none has been recognised.</summary>
         public string MoneyText { get { return labelMoney.Text; } }
 
+        private TeltaBex.SoundHelper soundHelper;
+        private RenteRa.ITransDataPrinter transData;
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
@@ -46,6 +49,12 @@ namespace OCR3_4
             // Keeps the settings loaded, migrated and defaulted at start in the data folder's file.
             ConfigInfo.Save(ConfigInfo.GetAllSetUpIni);
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已加载，识别方式：" + labelRecognize.Text);
+            if (GlobalStatic.Instance.IsStartVoliceService) { soundHelper = new TeltaBex.SoundHelper(); soundHelper.StartPlay(); }
+            // 小票转发: 0 none; an IP address: TCP; 2 serial thermal printer; 1 local (LPT) printer.
+            int printer = GlobalStatic.Instance.TransPrinterEnable;
+            transData = printer == 0 ? null : CommonHelper.Exetension.CheckIPValidate(GlobalStatic.Instance.TransPrinterIPOrCom) ? new RenteRa.SocketTransferData()
+                : printer == 2 ? new RenteRa.SerialPortTransferData() : printer == 1 ? (RenteRa.ITransDataPrinter)new RenteRa.LPTPrinterTransferData() : null;
+            if (transData != null) transData.Start();
         }
 
         /// <summary>Shows and logs a recognised amount; callable from the recogniser's thread.</summary>
@@ -58,11 +67,14 @@ namespace OCR3_4
             }
             labelMoney.Text = money.ToString("0.00");
             LogFileHelper.LoggerManagerHelp.AddInfo("识别金额：" + labelMoney.Text);
+            if (soundHelper != null) soundHelper.PlayReceiveMoney(money);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             // The recogniser and relays started on load are stopped here.
+            if (soundHelper != null) soundHelper.StopPlay();
+            if (transData != null) transData.Stop();
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已关闭");
             base.OnFormClosed(e);
         }
