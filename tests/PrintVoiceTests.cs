@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -10,10 +11,6 @@ using System.Threading;
 using GlobalParams;
 using RenteRa;
 using Xunit;
-
-// The settings (GlobalStatic.Instance) are one store for the whole test run, so no two test
-// classes may change them at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Receipt relays, printing, barcode markup and voice (folders 008, 009).</summary>
 public class PrintVoiceTests
@@ -103,6 +100,40 @@ public class PrintVoiceTests
         GlobalStatic.Instance.PrinterIP = "";
         GlobalStatic.Instance.TransBaurateOrPort = FreePort();
         Assert.False(new SocketTransferData().Start());
+    }
+
+    [Fact]
+    public void Serial_relay_passes_the_receipt_from_the_till_port_to_the_printer_port()
+    {
+        // Two socat pty pairs: the till writes to till0, the relay reads till1 and writes printer1.
+        string dir = Path.Combine(Path.GetTempPath(), "pty-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        var pairs = new[] { "till", "printer" }.Select(n => Process.Start(new ProcessStartInfo("socat",
+            "pty,raw,echo=0,link=" + dir + "/" + n + "0 pty,raw,echo=0,link=" + dir + "/" + n + "1") { UseShellExecute = false })).ToArray();
+        var relay = new SerialPortTransferData();
+        try
+        {
+            Assert.True(WaitFor(() => File.Exists(dir + "/till1") && File.Exists(dir + "/printer1")));
+            GlobalStatic.Instance.TransPrinterIPOrCom = dir + "/till1";
+            GlobalStatic.Instance.LPTNumber = dir + "/printer1";
+            GlobalStatic.Instance.TransBaurateOrPort = 9600;
+            GlobalStatic.Instance.PrinterPort = 9600;
+            Assert.True(relay.Start());
+            using (var till = new SerialPort(dir + "/till0", 9600))
+            using (var printer = new SerialPort(dir + "/printer0", 9600))
+            {
+                till.Open();
+                printer.Open();
+                till.Write("RECEIPT 8.00\n");
+                string got = "";
+                Assert.True(WaitFor(() => (got += printer.BytesToRead > 0 ? printer.ReadExisting() : "") == "RECEIPT 8.00\n"), got);
+            }
+        }
+        finally
+        {
+            relay.Stop();
+            foreach (var p in pairs) { try { p.Kill(); } catch { } }
+        }
     }
 
     [Fact]

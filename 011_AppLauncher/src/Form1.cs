@@ -14,6 +14,9 @@ namespace OCR3_4
     {
         private readonly Label labelMoney = new Label();
         private readonly Label labelRecognize = new Label();
+        private RecognizeMoney.IMoney recognize;
+        private TeltaBex.SoundHelper soundHelper;
+        private RenteRa.ITransDataPrinter transData;
 
         public Form1()
         {
@@ -35,16 +38,15 @@ namespace OCR3_4
         /// <summary>The amount shown, "--" while none has been recognised.</summary>
         public string MoneyText { get { return labelMoney.Text; } }
 
-        private TeltaBex.SoundHelper soundHelper;
-        private RenteRa.ITransDataPrinter transData;
-
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
             GlobalResource.ResourceHelper.InitResources();
             labelRecognize.Text = ConfigInfo.GetSetUpIni("RecognizeMoneyType");
-            // The recogniser (the IMoney class named by RecognizeMoneyType) is created here, its
-            // RecognizeEvent handed to ShowMoney, and started.
+            // The recogniser is the IMoney class that RecognizeMoneyType names; a blank or unknown name starts none.
+            Type type = typeof(RecognizeMoney.IMoney).Assembly.GetType("RecognizeMoney." + labelRecognize.Text);
+            if (type != null && typeof(RecognizeMoney.IMoney).IsAssignableFrom(type)) { recognize = (RecognizeMoney.IMoney)Activator.CreateInstance(type); recognize.RecognizeEvent += (money, sender) => ShowMoney(money); recognize.StartService(); }
+            else labelRecognize.Text = "未启动金额识别: RecognizeMoneyType=" + labelRecognize.Text;
             ConfigInfo.IsSave = true;
             // Keeps the settings loaded, migrated and defaulted at start in the data folder's file.
             ConfigInfo.Save(ConfigInfo.GetAllSetUpIni);
@@ -65,6 +67,7 @@ namespace OCR3_4
                 BeginInvoke(new Action<decimal>(ShowMoney), money);
                 return;
             }
+            if (money == decimal.MinValue || labelMoney.Text == money.ToString("0.00")) return;
             labelMoney.Text = money.ToString("0.00");
             LogFileHelper.LoggerManagerHelp.AddInfo("识别金额：" + labelMoney.Text);
             if (soundHelper != null) soundHelper.PlayReceiveMoney(money);
@@ -73,6 +76,7 @@ namespace OCR3_4
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             // The recogniser and relays started on load are stopped here.
+            if (recognize != null) recognize.StopService();
             if (soundHelper != null) soundHelper.StopPlay();
             if (transData != null) transData.Stop();
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已关闭");

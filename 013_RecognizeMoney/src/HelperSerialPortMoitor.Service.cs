@@ -22,8 +22,6 @@ namespace RecognizeMoney
                     FindAutoLedCom();
                     return;
                 }
-                mMon = new SerialMonitorClass();
-                mMon.InstallLicenseInMemory(Convert.FromBase64String(sLicenseString));
                 mMonitoring = new Monitoring();
                 mMonitoring.OnWrite += mMonitoring_OnWrite;
                 mMonitoring.Connect(new Device(comName));
@@ -66,6 +64,12 @@ namespace RecognizeMoney
                 {
                     data = recievedBuffer.ToArray();
                     recievedBuffer.Clear();
+                    // The next write starts a new timer, so none runs while the port is idle.
+                    if (devicesTimer != null)
+                    {
+                        devicesTimer.Dispose();
+                        devicesTimer = null;
+                    }
                 }
                 if (data.Length == 0)
                 {
