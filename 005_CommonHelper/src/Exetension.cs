@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Net;
 
 namespace CommonHelper
 {
@@ -35,5 +36,24 @@ namespace CommonHelper
         {
             return bytes == null ? "" : BitConverter.ToString(bytes);
         }
+
+        #region issue 5: RenteRa
+        /// <summary>
+        /// 转为字符串, null 得空串
+        /// </summary>
+        public static string ToStringNew(this object obj)
+        {
+            return obj == null ? "" : obj.ToString();
+        }
+
+        /// <summary>
+        /// 是否为有效的IPv4地址 (如 "127.0.0.1")
+        /// </summary>
+        public static bool CheckIPValidate(this string ip)
+        {
+            IPAddress address;
+            return !string.IsNullOrWhiteSpace(ip) && ip.Split('.').Length == 4 && IPAddress.TryParse(ip.Trim(), out address);
+        }
+        #endregion
     }
 }

@@ -1,4 +1,5 @@
 using CommonHelper;
+using LogFileHelper;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -134,7 +135,7 @@ namespace RenteRa
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Fatal(GlobalParams.STOREPLAT_PRINTER_SEND_DATA_ERROR, ex);
+                LogHelper.Log.Fatal("STOREPLAT_PRINTER_SEND_DATA_ERROR", ex);
                 return false;
             }
 
@@ -169,7 +170,7 @@ namespace RenteRa
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Fatal(GlobalParams.STOREPLAT_PRINTER_SEND_DATA_ERROR, ex);
+                LogHelper.Log.Fatal("STOREPLAT_PRINTER_SEND_DATA_ERROR", ex);
                 flag = false;
             }
             return flag;
