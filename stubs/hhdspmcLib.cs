@@ -1,8 +1,9 @@
 // Stand-in for the HHD serial monitor component (hhdspmcLib), which can't be had here. Devices
 // are the serial ports this machine reports; a Monitoring connected to a Device raises OnWrite
 // with each block written to that port, read from the path that the port's name gives on this
-// machine (stubs/PortSource.cs). InstallLicenseInMemory keeps the key the caller gives: the
-// stand-in has no key of its own and checks none.
+// machine (stubs/PortSource.cs). The component is licensed: the stand-in can't check the maker's
+// keys, so it refuses every key, and Connect refuses while no licence is in force. Only a test's
+// own call sets Licensed, so that tests begin behind the licence.
 using System;
 using System.IO.Ports;
 using StandIns;
@@ -20,11 +21,11 @@ namespace hhdspmcLib
 
     public class SerialMonitorClass : SerialMonitor
     {
-        private byte[] license;
+        internal static bool Licensed;
 
         public void InstallLicenseInMemory(byte[] license)
         {
-            this.license = license;
+            throw new UnauthorizedAccessException("licence refused");
         }
 
         public Device[] Devices
@@ -51,6 +52,10 @@ namespace hhdspmcLib
 
         public void Connect(Device device)
         {
+            if (!SerialMonitorClass.Licensed)
+            {
+                throw new UnauthorizedAccessException("no licence installed");
+            }
             Disconnect();
             source = new PortSource(device.Port, data =>
             {

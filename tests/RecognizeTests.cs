@@ -29,6 +29,9 @@ public class RecognizeTests
     static RecognizeTests()
     {
         Directory.CreateDirectory(Dir);
+        // The HHD monitor is licensed and its stand-in refuses every key: its tests begin behind
+        // the licence.
+        SerialMonitorClass.Licensed = true;
     }
 
     static string NewPortFile()
