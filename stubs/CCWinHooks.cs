@@ -13,7 +13,6 @@ namespace ComponentRegistry
     internal static partial class Initializer
     {
         internal static void Initialize() { }
-        internal static void Run() { }
         internal static void Setup() { }
     }
 }

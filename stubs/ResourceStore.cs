@@ -15,3 +15,17 @@ namespace CCWin.SkinControl
         internal static string useColorDlg0004 => "#useColorDlg0004";
     }
 }
+
+namespace MessageBoxLocalization
+{
+    internal static partial class ButtonTexts
+    {
+        internal static string OkText => "#OkText";
+        internal static string CancelText => "#CancelText";
+        internal static string YesText => "#YesText";
+        internal static string NoText => "#NoText";
+        internal static string AbortText => "#AbortText";
+        internal static string RetryText => "#RetryText";
+        internal static string IgnoreText => "#IgnoreText";
+    }
+}

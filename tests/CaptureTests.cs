@@ -72,12 +72,17 @@ public class CaptureTests
                 ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().ToArray();
                 ComboBox type = boxes.FirstOrDefault(b => b.Items.Contains("BMP"));
                 ComboBox name = boxes.FirstOrDefault(b => b.Text.StartsWith("FormOut_"));
-                if (++ticks > 50 || (type != null && name != null))
+                if (type != null && name != null)
                 {
                     timer.Stop();
                     type.SelectedItem = "BMP";
                     name.Text = path;
                     dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }
+                else if (++ticks > 50)
+                {
+                    timer.Stop();
+                    dialog.Close();   // not found: the assertion below fails, the run goes on
                 }
             }
         };

@@ -81,13 +81,13 @@ public class SkinFormTests
     {
         var seen = new List<string>();
         Assert.Equal(DialogResult.OK, ShowMessageBox(MessageBoxButtons.OK, DialogResult.OK, seen));
-        Assert.Equal(new[] { "确定" }, seen);
+        Assert.Equal(new[] { "#OkText" }, seen);
         seen.Clear();
         Assert.Equal(DialogResult.No, ShowMessageBox(MessageBoxButtons.YesNoCancel, DialogResult.No, seen));
-        Assert.Equal(new[] { "是", "否", "取消" }, seen);
+        Assert.Equal(new[] { "#YesText", "#NoText", "#CancelText" }, seen);
         seen.Clear();
         Assert.Equal(DialogResult.Ignore, ShowMessageBox(MessageBoxButtons.AbortRetryIgnore, DialogResult.Ignore, seen));
-        Assert.Equal(new[] { "中止", "重试", "忽略" }, seen);
+        Assert.Equal(new[] { "#AbortText", "#RetryText", "#IgnoreText" }, seen);
     }
 
     [Fact]
