@@ -55,8 +55,9 @@ public class UpdaterTests
             try
             {
                 Assert.True(WaitFor(() => Running(name).Length == 1), "watched program started");
-                Running(name)[0].Kill();
-                Assert.True(WaitFor(() => Running(name).Length == 1), "watched program started again");
+                Process first = Running(name)[0];
+                first.Kill();
+                Assert.True(WaitFor(() => Array.Exists(Running(name), p => p.Id != first.Id)), "watched program started again");
 
                 // The watcher's folder, signal file and filter are hidden strings (markers): the
                 // signal file must exist when a file matching the filter changes.

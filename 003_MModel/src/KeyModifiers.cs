@@ -10,7 +10,6 @@ namespace M_Model
         Alt = 1,
         Ctrl = 2,
         Control = Ctrl,
-        Shift = 4,
-        WindowsKey = 8
+        Shift = 4
     }
 }
