@@ -1,6 +1,6 @@
 // Stand-in for System.Speech.Synthesis.SpeechSynthesizer (the Windows speech engine, which
 // Mono lacks): it speaks through Debian's espeak-ng, to the sound device (none here: nothing is
-// heard) or to a wave file, one text after another.
+// heard), one text after another.
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
@@ -9,7 +9,6 @@ namespace System.Speech.Synthesis
 {
     public sealed class SpeechSynthesizer
     {
-        private string waveFile;
         private int rate;
         private int generation;
         private Process current;
@@ -27,17 +26,14 @@ namespace System.Speech.Synthesis
             }
         }
 
-        public void SetOutputToDefaultAudioDevice() { waveFile = null; }
-
-        public void SetOutputToWaveFile(string path) { waveFile = path; }
+        public void SetOutputToDefaultAudioDevice() { }
 
         public void SpeakAsync(string textToSpeak)
         {
             lock (sync)
             {
                 int gen = generation;
-                string args = "-s " + (int)(175 * Math.Pow(3, rate / 10.0)) + (waveFile == null ? "" : " -w \"" + waveFile + "\"")
-                    + " \"" + textToSpeak.Replace("\"", "") + "\"";
+                string args = "-s " + (int)(175 * Math.Pow(3, rate / 10.0)) + " \"" + textToSpeak.Replace("\"", "") + "\"";
                 last = last.ContinueWith(t => Speak(args, gen));
             }
         }

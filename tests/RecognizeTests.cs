@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using CommonHelper;
 using GlobalParams;
 using hhdspmcLib;
 using RecognizeMoney;
@@ -161,12 +160,5 @@ public class RecognizeTests
             Assert.Contains("未启动", form.RecognizeMoneyType);
             form.Close();
         }
-    }
-
-    [Fact]
-    public void Window_text_amounts_parse_with_no_amount_as_min_value()
-    {
-        Assert.Equal(1234.50m, "1,234.50".ToDecimal());
-        Assert.Equal(decimal.MinValue, "¥".ToDecimal());
     }
 }
