@@ -50,6 +50,7 @@ namespace AxCommMonitorX11
                 catch (Exception)
                 {
                     StopMonitor();
+                    break;
                 }
             }
             if (sources.Count == 0)
