@@ -43,20 +43,50 @@ namespace OCR3_4
             base.OnLoad(e);
             GlobalResource.ResourceHelper.InitResources();
             labelRecognize.Text = ConfigInfo.GetSetUpIni("RecognizeMoneyType");
-            // The recogniser is the IMoney class that RecognizeMoneyType names; a blank or unknown name starts none.
+            // The recogniser is the IMoney class that RecognizeMoneyType names; a blank or unknown
+            // name starts none.
             Type type = typeof(RecognizeMoney.IMoney).Assembly.GetType("RecognizeMoney." + labelRecognize.Text);
-            if (type != null && typeof(RecognizeMoney.IMoney).IsAssignableFrom(type)) { recognize = (RecognizeMoney.IMoney)Activator.CreateInstance(type); recognize.RecognizeEvent += (money, sender) => ShowMoney(money); recognize.StartService(); }
-            else labelRecognize.Text = "未启动金额识别: RecognizeMoneyType=" + labelRecognize.Text;
+            if (type != null && typeof(RecognizeMoney.IMoney).IsAssignableFrom(type))
+            {
+                recognize = (RecognizeMoney.IMoney)Activator.CreateInstance(type);
+                recognize.RecognizeEvent += (money, sender) => ShowMoney(money);
+                recognize.StartService();
+            }
+            else
+            {
+                labelRecognize.Text = "未启动金额识别: RecognizeMoneyType=" + labelRecognize.Text;
+            }
             ConfigInfo.IsSave = true;
             // Keeps the settings loaded, migrated and defaulted at start in the data folder's file.
             ConfigInfo.Save(ConfigInfo.GetAllSetUpIni);
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已加载，识别方式：" + labelRecognize.Text);
-            if (GlobalStatic.Instance.IsStartVoliceService) { soundHelper = new TeltaBex.SoundHelper(); soundHelper.StartPlay(); }
+            if (GlobalStatic.Instance.IsStartVoliceService)
+            {
+                soundHelper = new TeltaBex.SoundHelper();
+                soundHelper.StartPlay();
+            }
             // 小票转发: 0 none; an IP address: TCP; 2 serial thermal printer; 1 local (LPT) printer.
             int printer = GlobalStatic.Instance.TransPrinterEnable;
-            transData = printer == 0 ? null : CommonHelper.Exetension.CheckIPValidate(GlobalStatic.Instance.TransPrinterIPOrCom) ? new RenteRa.SocketTransferData()
-                : printer == 2 ? new RenteRa.SerialPortTransferData() : printer == 1 ? (RenteRa.ITransDataPrinter)new RenteRa.LPTPrinterTransferData() : null;
-            if (transData != null) transData.Start();
+            if (printer == 0)
+            {
+                transData = null;
+            }
+            else if (CommonHelper.Exetension.CheckIPValidate(GlobalStatic.Instance.TransPrinterIPOrCom))
+            {
+                transData = new RenteRa.SocketTransferData();
+            }
+            else if (printer == 2)
+            {
+                transData = new RenteRa.SerialPortTransferData();
+            }
+            else if (printer == 1)
+            {
+                transData = new RenteRa.LPTPrinterTransferData();
+            }
+            if (transData != null)
+            {
+                transData.Start();
+            }
         }
 
         /// <summary>Shows and logs a recognised amount; callable from the recogniser's thread.</summary>
@@ -67,18 +97,33 @@ namespace OCR3_4
                 BeginInvoke(new Action<decimal>(ShowMoney), money);
                 return;
             }
-            if (money == decimal.MinValue || labelMoney.Text == money.ToString("0.00")) return;
+            if (money == decimal.MinValue || labelMoney.Text == money.ToString("0.00"))
+            {
+                return;
+            }
             labelMoney.Text = money.ToString("0.00");
             LogFileHelper.LoggerManagerHelp.AddInfo("识别金额：" + labelMoney.Text);
-            if (soundHelper != null) soundHelper.PlayReceiveMoney(money);
+            if (soundHelper != null)
+            {
+                soundHelper.PlayReceiveMoney(money);
+            }
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             // The recogniser and relays started on load are stopped here.
-            if (recognize != null) recognize.StopService();
-            if (soundHelper != null) soundHelper.StopPlay();
-            if (transData != null) transData.Stop();
+            if (recognize != null)
+            {
+                recognize.StopService();
+            }
+            if (soundHelper != null)
+            {
+                soundHelper.StopPlay();
+            }
+            if (transData != null)
+            {
+                transData.Stop();
+            }
             LogFileHelper.LoggerManagerHelp.AddInfo("主窗体已关闭");
             base.OnFormClosed(e);
         }
