@@ -37,7 +37,6 @@ namespace CommonHelper
             return bytes == null ? "" : BitConverter.ToString(bytes);
         }
 
-        #region issue 5: RenteRa
         /// <summary>
         /// 转为字符串, null 得空串
         /// </summary>
@@ -54,6 +53,5 @@ namespace CommonHelper
             IPAddress address;
             return !string.IsNullOrWhiteSpace(ip) && ip.Split('.').Length == 4 && IPAddress.TryParse(ip.Trim(), out address);
         }
-        #endregion
     }
 }

@@ -26,8 +26,7 @@ namespace GlobalParams
 
         public static decimal ObjectToDecimal(this string text, decimal defaultValue)
         {
-            decimal value;
-            return decimal.TryParse((text ?? "").Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
+            return CommonHelper.Exetension.ToDecimal((text ?? "").Trim(), defaultValue);
         }
 
         /// <summary>"X,Y" (or with "|" or "&amp;" between) to a point; anything else is Point.Empty.</summary>
