@@ -57,28 +57,28 @@ namespace AppLauncher
                 Process process = processes[num];
                 if (process.StartInfo != null)
                 {
-                    string text2 = process.ProcessName.ToLower();
-                    if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+                    // A process that ended since the listing, or a failed kill, is passed over
+                    // so startup still goes on while the other copy runs.
+                    try
                     {
-                        text2 = text2.Substring(0, text2.Length - 4);
-                    }
-                    if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
-                    {
-                        text2 = text2.Substring(0, text2.Length - 7);
-                    }
-                    // Both names were normalised the same way, so only another copy of this
-                    // program matches; the Id check keeps the running copy alive.
-                    if (text2 == text && process.Id != current.Id)
-                    {
-                        // A failed kill is ignored so startup still goes on while the other copy
-                        // runs.
-                        try
+                        string text2 = process.ProcessName.ToLower();
+                        if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+                        {
+                            text2 = text2.Substring(0, text2.Length - 4);
+                        }
+                        if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
+                        {
+                            text2 = text2.Substring(0, text2.Length - 7);
+                        }
+                        // Both names were normalised the same way, so only another copy of this
+                        // program matches; the Id check keeps the running copy alive.
+                        if (text2 == text && process.Id != current.Id)
                         {
                             process.Kill();
                         }
-                        catch
-                        {
-                        }
+                    }
+                    catch
+                    {
                     }
                 }
                 // Disposed on every path, killed or not, so no process handle stays open.
