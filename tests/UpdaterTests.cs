@@ -84,9 +84,15 @@ public class UpdaterTests
         Directory.CreateDirectory(target);
         File.WriteAllText(Path.Combine(target, "old.txt"), "old");
         string zip = Path.Combine(dir, "package.zip");
+        // The package holds a native program stored with mode 0755, which the watchdog starts.
+        string name = "updated" + Guid.NewGuid().ToString("N").Substring(0, 6);
         using (var archive = ZipFile.Open(zip, ZipArchiveMode.Create))
         {
             using (var writer = new StreamWriter(archive.CreateEntry("new.txt").Open())) writer.Write("new version");
+            ZipArchiveEntry program = archive.CreateEntry(name);
+            program.ExternalAttributes = Convert.ToInt32("100755", 8) << 16;
+            byte[] cat = File.ReadAllBytes("/bin/cat");
+            using (var stream = program.Open()) stream.Write(cat, 0, cat.Length);
         }
 
         var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -106,17 +112,19 @@ public class UpdaterTests
             }
         });
         server.Start();
-        using (Process updater = StartUpdater(Path.Combine(target, "missing-program"), "http://127.0.0.1:" + port + "/package.zip", "2.0"))
+        using (Process updater = StartUpdater(Path.Combine(target, name), "http://127.0.0.1:" + port + "/package.zip", "2.0"))
         {
             try
             {
                 string unpacked = Path.Combine(target, "new.txt");
                 Assert.True(WaitFor(() => { try { return File.ReadAllText(unpacked) == "new version"; } catch (IOException) { return false; } }, 20000), "package unpacked");
                 Assert.False(File.Exists(Path.Combine(target, "old.txt")));
+                Assert.True(WaitFor(() => Running(name).Length == 1), "unpacked program started");
             }
             finally
             {
                 if (!updater.HasExited) updater.Kill();
+                foreach (var p in Running(name)) p.Kill();
                 listener.Stop();
             }
         }

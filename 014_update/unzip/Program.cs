@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.IO.Compression;
+using System.Runtime.InteropServices;
 
 namespace unzip
 {
@@ -14,6 +16,22 @@ namespace unzip
             try
             {
                 ZipFile.ExtractToDirectory(args[0], args[1]);
+                // On Unix an entry's mode (run bit included) is stored in the high 16 bits of
+                // its external attributes; ExtractToDirectory drops it, so it is set here.
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                {
+                    using (ZipArchive archive = ZipFile.OpenRead(args[0]))
+                    {
+                        foreach (ZipArchiveEntry entry in archive.Entries)
+                        {
+                            int mode = (entry.ExternalAttributes >> 16) & 0xFFF;
+                            if (mode != 0)
+                            {
+                                chmod(Path.Combine(args[1], entry.FullName), mode);
+                            }
+                        }
+                    }
+                }
                 return 0;
             }
             catch (Exception ex)
@@ -22,5 +40,8 @@ namespace unzip
                 return 1;
             }
         }
+
+        [DllImport("libc", SetLastError = true)]
+        private static extern int chmod(string path, int mode);
     }
 }
