@@ -160,7 +160,7 @@ namespace GlobalParams
 		{
 			List<M_HotKey_Map> list = new List<M_HotKey_Map>();
 			// A missing section gives an empty list, never null. Rules come back in file order.
-			XmlNode setUpNode = ConfigInfo.GetSetUpNode(GlobalStatic.Config_Hotkey_NodeName);
+			XmlNode setUpNode = ConfigInfo.GetSetUpNode((string)ReadString(6004));
 			if (setUpNode != null)
 			{
 				foreach (XmlNode xmlNode in setUpNode.ChildNodes)
@@ -168,9 +168,9 @@ namespace GlobalParams
 					M_HotKey_Map m_HotKey_Map = new M_HotKey_Map();
 					// Every child must be an element carrying all three attributes. Otherwise
 					// Attributes or the indexer yields null and this line throws.
-					m_HotKey_Map.yuan = GetHotKeyFromChar(xmlNode.Attributes["yuan"].InnerText);
-					m_HotKey_Map.to1 = GetHotKeyFromChar(xmlNode.Attributes["to1"].InnerText);
-					m_HotKey_Map.to2 = GetHotKeyFromChar(xmlNode.Attributes["to2"].InnerText);
+					m_HotKey_Map.yuan = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6034)].InnerText);
+					m_HotKey_Map.to1 = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6046)].InnerText);
+					m_HotKey_Map.to2 = GetHotKeyFromChar(xmlNode.Attributes[(string)ReadString(6056)].InnerText);
 					list.Add(m_HotKey_Map);
 				}
 			}
