@@ -165,6 +165,10 @@ public class PrintVoiceTests
         // GS ( k stores "pay:42" (length + 3 = 9) for printing; GS k prints "{B123456" as CODE128.
         Assert.Contains("1D-28-6B-09-00-31-50-30-" + BitConverter.ToString(enc.GetBytes("pay:42")), BitConverter.ToString(bytes));
         Assert.Contains("1D-6B-49-08-" + BitConverter.ToString(enc.GetBytes("{B123456")), BitConverter.ToString(bytes));
+        // Markup at the very start of a receipt is a code too, not raw text.
+        Assert.Equal(CommonHelper.BarCodes.GetQrCode("pay:42", 0).Concat(enc.GetBytes("Thanks")).ToArray(),
+            PrinterContent.GetByte("<QRCODE>pay:42<QRCODE>Thanks", enc));
+        Assert.Equal(CommonHelper.BarCodes.GetBarCode(enc, "123456"), PrinterContent.GetByte("<BARCODE>123456<BARCODE>", enc));
         Assert.Empty(PrinterContent.GetByte("", enc));
     }
 

@@ -35,8 +35,8 @@ namespace Controls
 
             Add("SkinButton", () => new SkinButton { Text = "SkinButton", Size = new Size(110, 32), BaseColor = Color.FromArgb(51, 161, 224) });
             Add("GradientButton", () => { var b = (Control)Activator.CreateInstance(typeof(SkinButton).Assembly.GetType("GradientButtons.GradientButton", true), true); b.Text = "GradientButton"; b.Size = new Size(130, 40); return b; });
-            Add("SkinTextBox", () => new SkinTextBox { WaterText = "SkinTextBox", Size = new Size(160, 28) });
-            Add("SkinAlphaWaterTextBox", () => new SkinAlphaWaterTextBox { WaterText = "SkinAlphaWaterTextBox", Width = 170 });
+            AddNative("SkinTextBox", "PostMessage, GetCaretBlinkTime", () => new SkinTextBox { WaterText = "SkinTextBox", Size = new Size(160, 28) });
+            AddNative("SkinAlphaWaterTextBox", "PostMessage, GetCaretBlinkTime", () => new SkinAlphaWaterTextBox { WaterText = "SkinAlphaWaterTextBox", Width = 170 });
             AddNative("SkinComboBox", "GetComboBoxInfo", () => { var c = new SkinComboBox { Width = 140 }; c.Items.AddRange(new object[] { "SkinComboBox", "two" }); c.SelectedIndex = 0; return c; });
             AddNative("SkinNumericUpDown", "uxtheme IsAppThemed", () => new SkinNumericUpDown { Width = 90, Value = 42 });
             Add("ColorBox", () => new ColorBox());
@@ -64,7 +64,7 @@ namespace Controls
             var capture = new Button { Text = "FrmCapture", AutoSize = true };
             capture.Click += (s, e) => Try("FrmCapture", () => { var f = new FrmCapture(); f.ShowDialog(); return f; });
             flow.Controls.Add(capture);
-            AddIssue9Controls();
+            AddCalendarKeyboardAndPanels();
         }
 
         private static readonly bool OnWindows = Environment.OSVersion.Platform == PlatformID.Win32NT;

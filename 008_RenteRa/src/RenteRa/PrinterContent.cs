@@ -32,13 +32,12 @@ namespace RenteRa
             string endStr = string.Empty;
             List<Byte> list = new List<byte>();
 
-            // A marker found at index 0 takes the same path as no marker at all.
-            if (barStartIndex_QrCode > 0) //存在二维码
+            if (barStartIndex_QrCode >= 0) //存在二维码
             {
                 startStr = _content.Substring(0, barStartIndex_QrCode);
                 // Skips the length of the marker itself, 8 for "<QRCODE>" and 9 for "<BARCODE>".
                 qrCode = _content.Substring(barStartIndex_QrCode + 8, barEndIndex_QrCode - barStartIndex_QrCode - 8);
-                if (startIndex > 0)  //存在条码
+                if (startIndex >= 0)  //存在条码
                 {
                     //条码内容
                     barCodeCont = _content.Substring(startIndex + 9, endIndex - startIndex - 9);
@@ -53,7 +52,7 @@ namespace RenteRa
             else
             {
                 qrCode = null;
-                if (startIndex > 0)  //存在条码
+                if (startIndex >= 0)  //存在条码
                 {
                     startStr = _content.Substring(0, startIndex);
                     barCodeCont = _content.Substring(startIndex + 9, endIndex - startIndex - 9);

@@ -5,10 +5,10 @@ using CCWin.SkinControl;
 
 namespace Controls
 {
-    // Issue 9: the calendar, date picker, soft keyboard, push panel and scroll bar.
+    // The calendar, date picker, soft keyboard, panels, scroll bar and tab control.
     internal partial class ExampleForm
     {
-        private void AddIssue9Controls()
+        private void AddCalendarKeyboardAndPanels()
         {
             Add("SkinDateTimePicker", () => new SkinDateTimePicker { Text = "click for the calendar", Width = 150 });
             var openCalendar = new Button { Text = "Calendar", AutoSize = true };
