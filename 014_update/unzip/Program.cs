@@ -15,12 +15,12 @@ namespace unzip
         {
             try
             {
-                ZipFile.ExtractToDirectory(args[0], args[1]);
-                // On Unix an entry's mode (run bit included) is stored in the high 16 bits of
-                // its external attributes; ExtractToDirectory drops it, so it is set here.
-                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                using (ZipArchive archive = ZipFile.OpenRead(args[0]))
                 {
-                    using (ZipArchive archive = ZipFile.OpenRead(args[0]))
+                    archive.ExtractToDirectory(args[1]);
+                    // On Unix an entry's mode (run bit included) is stored in the high 16 bits of
+                    // its external attributes; ExtractToDirectory drops it, so it is set here.
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
                     {
                         foreach (ZipArchiveEntry entry in archive.Entries)
                         {
@@ -41,7 +41,7 @@ namespace unzip
             }
         }
 
-        [DllImport("libc", SetLastError = true)]
+        [DllImport("libc")]
         private static extern int chmod(string path, int mode);
     }
 }
