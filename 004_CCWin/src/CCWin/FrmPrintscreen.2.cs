@@ -79,8 +79,7 @@ namespace CCWin
         protected override void OnLoad(EventArgs e)
         {
             currentImage = this.BackgroundImage;
-            // Without this, setting btnZoom.Visible from the ShowCursor thread throws
-            // InvalidOperationException when a debugger is attached.
+            // ShowCursor posts its change to btnZoom.Visible to the UI thread.
             CheckForIllegalCrossThreadCalls = false;
             Thread th = new Thread(new ThreadStart(ShowCursor));
             th.IsBackground = true;
@@ -230,7 +229,20 @@ namespace CCWin
             while (true)
             {
                 Thread.Sleep(500);
-                btnZoom.Visible = false;
+                try
+                {
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (!btnZoom.IsDisposed)
+                        {
+                            btnZoom.Visible = false;
+                        }
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
             }
         }
 
@@ -239,7 +251,10 @@ namespace CCWin
         {
             // This empties the list the caller passed in, because the constructor keeps the same
             // reference.
-            listImg.Clear();
+            if (listImg != null)
+            {
+                listImg.Clear();
+            }
             listImg = null;
             base.OnClosing(e);
         }
@@ -285,7 +300,7 @@ namespace CCWin
             btnZoom.Text = "缩放 100%";
             // RotateFlip changes the image object held in listImg, so the turn stays when paging
             // away and back. The label resets because the shown image is unscaled again.
-            currentImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
+            currentImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
             this.BackgroundImage = currentImage;
             this.Invalidate();
         }
@@ -293,7 +308,7 @@ namespace CCWin
         private void rotate_right_Click(object sender, EventArgs e)
         {
             btnZoom.Text = "缩放 100%";
-            currentImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
+            currentImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
             this.BackgroundImage = currentImage;
             Invalidate();
         }
