@@ -22,6 +22,8 @@ namespace CCWin
 
 		private int sh;
 
+		private volatile bool zoomLoopStopped;
+
 		private IContainer components;
 
 		private SkinButton btnZoom;
@@ -109,6 +111,7 @@ namespace CCWin
 			// BackgroundImage may be a scaled copy.
 			loadImg = base.BackgroundImage;
 			Control.CheckForIllegalCrossThreadCalls = false;
+			zoomLoopStopped = false;
 			Thread thread = new Thread(HideZoomLoop);
 			thread.IsBackground = true;
 			thread.Start();
@@ -285,6 +288,12 @@ namespace CCWin
 			ImgList.Clear();
 			ImgList = null;
 			base.OnClosing(e);
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			zoomLoopStopped = true;
+			base.OnFormClosed(e);
 		}
 
 		private void btnSave_Click(object sender, EventArgs e)
@@ -624,10 +633,13 @@ namespace CCWin
 		/// </summary>
 		private void HideZoomLoop()
 		{
-			while (true)
+			while (!zoomLoopStopped)
 			{
 				Thread.Sleep(500);
-				btnZoom.Visible = false;
+				if (!zoomLoopStopped)
+				{
+					btnZoom.Visible = false;
+				}
 			}
 		}
 
