@@ -219,7 +219,7 @@ namespace CCWin.SkinControl
 
             // Make sure the index is within range
             //
-            if (index < 0 || index >= _count) {
+            if (index < 0 || index > _count) {
 
                 throw new System.IndexOutOfRangeException("索引超出范围！");
             }
