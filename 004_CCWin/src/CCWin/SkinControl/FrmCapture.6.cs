@@ -210,14 +210,14 @@ namespace CCWin.SkinControl
             {
                 imageProcessBox.DrawMouse(System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y);
             }
-            if (e.ButtonStatus == ButtonStatus.LeftDown || e.ButtonStatus == ButtonStatus.RightDown)
+            if (!this.IsDisposed && (e.ButtonStatus == ButtonStatus.LeftDown || e.ButtonStatus == ButtonStatus.RightDown))
             {
                 this.Invalidate(true);
                 // The first left or right press switches CaptureMouse from the false passed at
                 // load to true.
                 this.imageProcessBox.CaptureMouse(true);
             }
-            if (e.ButtonStatus == ButtonStatus.RightUp && !imageProcessBox.IsCaptured)
+            if (!this.IsDisposed && e.ButtonStatus == ButtonStatus.RightUp && !imageProcessBox.IsCaptured)
             {
                 // The hook callback does not close the form itself; BeginInvoke queues
                 // CancelCapture until the current message handling finishes. A right-button
