@@ -73,7 +73,11 @@ namespace CCWin.SkinControl
         protected override void OnMouseClick(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
-                this.Close();
+            {
+                if (!TopIn)
+                    this.Close();
+                return;
+            }
             if (e.Button == MouseButtons.Left && e.X >= Width - 20 && e.Y <= 20)
                 this.Close();
             // Clicking a marker opens the save dialog for the scaled picture or the original.
@@ -408,8 +412,20 @@ namespace CCWin.SkinControl
             // started and the overlay blinks twice.
             for (int i = 0; i < 4; i++)
             {
-                OperationState = !OperationState;
-                Invalidate();
+                if (IsDisposed || !IsHandleCreated)
+                    return;
+                try
+                {
+                    BeginInvoke((MethodInvoker)delegate
+                    {
+                        OperationState = !OperationState;
+                        Invalidate();
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                    return;
+                }
                 Thread.Sleep(250);
             }
         }
