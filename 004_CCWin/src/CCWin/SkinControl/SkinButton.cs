@@ -63,6 +63,7 @@ namespace CCWin.SkinControl
         private RoundStyle roundStyle;//圆角样式
         private Int32 radius = 8;
         private ControlState controlState;
+        private bool releasingMouse;
         private bool palace;
         private bool create;
         private Rectangle backRectangle = new Rectangle(10, 10, 10, 10);
@@ -786,12 +787,28 @@ namespace CCWin.SkinControl
         public new event EventHandler Click;
 
         /// <summary>
+        /// Raises Click for activations that do not come from the mouse. A press has raised it
+        /// already, so the OnClick that the release makes is passed over.
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            if (!releasingMouse && (Click != null))
+            {
+                Click(this, e);
+            }
+        }
+
+        /// <summary>
         ///  当鼠标放开事件
         /// </summary>
         /// <param name="e"></param>
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            releasingMouse = true;
             base.OnMouseUp(e);
+            releasingMouse = false;
             if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
             {
                 // Only a left release returns the state to Hover.
