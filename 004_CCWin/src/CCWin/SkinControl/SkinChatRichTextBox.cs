@@ -373,13 +373,13 @@ namespace CCWin.SkinControl
                 this.ContextMenuStrip = null;
                 return;
             }
-            // Menus are only reassigned when the last object found next to a click is a GifBox.
-            // Otherwise ContextMenuStrip keeps whatever was set before.
-            if (!(this.SelectControl is GifBox))
+            // Menus are not reassigned when the click lands on an embedded object other than a
+            // GifBox. Then ContextMenuStrip keeps whatever was set before.
+            if ((control != null) && !(control is GifBox))
             {
                 return;
             }
-            GifBox gifBox = (this.SelectControl == null) ? null : ((GifBox) this.SelectControl);
+            GifBox gifBox = control as GifBox;
             if (this.contextMenuMode == ChatBoxContextMenuMode.ForInput)
             {
                 // An image is taken for copying only when no text is selected, so copying selected
@@ -955,7 +955,7 @@ namespace CCWin.SkinControl
                 }
                 ImageFormat format = isGif ? ImageFormat.Gif : ImageFormat.Jpeg;
                 ImageHelper.Save(this.selectedImage, fileName, format);
-                MessageBox.Show("保存失败!");
+                MessageBox.Show("保存成功!");
             }
             catch (Exception exception)
             {
