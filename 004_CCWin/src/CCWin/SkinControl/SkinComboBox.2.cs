@@ -826,9 +826,9 @@ namespace CCWin.SkinControl
         public bool PreFilterMessage(ref Message m)
         {
             // 522 is WM_MOUSEWHEEL. The filter is registered with Application.AddMessageFilter, so
-            // it sees every message in the thread's loop. Returning true discards wheel messages
-            // for every window in that loop, not only this combo box.
-            if (m.Msg == 522)
+            // it sees every message in the thread's loop. Only wheel messages aimed at this combo
+            // box or its edit child are discarded; other windows still receive theirs.
+            if (m.Msg == 522 && IsHandleCreated && (m.HWnd == Handle || m.HWnd == GetEditHandle()))
             {
                 return true;
             }
