@@ -670,9 +670,9 @@ namespace CCWin.SkinControl
         /// <summary>吸收部分windows消息</summary>
         public bool PreFilterMessage(ref Message m)
         {
-            // 0x20A is the mouse-wheel message. Returning true drops it for every window in the
-            // application while this filter is registered.
-            if (m.Msg == 0x20a)
+            // 0x20A is the mouse-wheel message. Returning true drops it only when it is bound for
+            // this combo box or its edit window.
+            if (m.Msg == 0x20a && IsHandleCreated && (m.HWnd == this.Handle || m.HWnd == hwndEdit))
             {
                 return true;
             }
