@@ -250,9 +250,15 @@ namespace CCWin.SkinControl
         [DebuggerHidden, DebuggerStepThrough]
 		private void RegisterHotKey()
 		{
-		    // With no key set, nothing is registered or unregistered, whatever Enabled says.
+		    // With no key set, nothing is registered, whatever Enabled says; an earlier
+		    // registration is dropped.
 		    if (this.key == Key.None)
 		    {
+		        if (this.isRegistered)
+		        {
+		            this.UnregisterHotKeyImpl();
+		        }
+
 		        return;
 		    }
 
