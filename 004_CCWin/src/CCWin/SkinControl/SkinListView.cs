@@ -142,6 +142,7 @@ namespace CCWin.SkinControl
         const int ILD_SELECTED = 0x0004;
         const int WS_HSCROLL = 0x00100000;
         const int WS_VSCROLL = 0x00200000;
+        const int GWL_STYLE = -16;
 
         private int getHeaderCount()
         {
@@ -336,9 +337,9 @@ namespace CCWin.SkinControl
                 // WS_VSCROLL is set, so the excluded region also covers the scroll bars.
                 RECT clent = this.absClientRECT;
                 Rectangle rc = Rectangle.FromLTRB(clent.Left, clent.Top, clent.Right, clent.Bottom);
-                CreateParams cp = this.CreateParams;
-                bool hasHScroll = (cp.Style & WS_HSCROLL) != 0;
-                bool hasVScroll = (cp.Style & WS_VSCROLL) != 0;
+                int style = NativeMethods.GetWindowLong(this.Handle, GWL_STYLE);
+                bool hasHScroll = (style & WS_HSCROLL) != 0;
+                bool hasVScroll = (style & WS_VSCROLL) != 0;
 
                 if (hasHScroll)
                 {
