@@ -110,11 +110,12 @@ namespace CCWin.SkinControl
             {
                 const int WS_HSCROLL = 0x100000;
                 const int WS_VSCROLL = 0x200000;
+                const int GWL_STYLE = -16;
                 RECT rect = WmNcPaintGetBorderRectangle;
                 Rectangle r = Rectangle.FromLTRB(rect.Left, rect.Top, rect.Right, rect.Bottom);
-                CreateParams cp = this.CreateParams;
-                bool hasHorizontalScroll = (cp.Style & WS_HSCROLL) != 0;
-                bool hasVerticalScroll = (cp.Style & WS_VSCROLL) != 0;
+                int style = NativeMethods.GetWindowLong(this.Handle, GWL_STYLE);
+                bool hasHorizontalScroll = (style & WS_HSCROLL) != 0;
+                bool hasVerticalScroll = (style & WS_VSCROLL) != 0;
                 // The client rectangle leaves out scroll bars, so they are added here to keep them
                 // out of the fill. For example, a 17px vertical bar widens the rectangle by 17.
                 if (hasHorizontalScroll)
