@@ -20,7 +20,7 @@ namespace CCWin
             StartPosition = FormStartPosition.Manual;
             ShowInTaskbar = main.SkinShowInTaskbar;
             BackgroundImageLayout = ImageLayout.Stretch;
-            BackgroundImage = main.TrankBack();
+            BackgroundImage = main.SkinBack == null ? null : main.TrankBack();
             Bounds = main.Bounds;
             Text = main.Text;
             main.Owner = this;

@@ -253,7 +253,10 @@ namespace CCWin
                     }
                     // The region is shaped before boolSkin is set, so SkinBack and OnSizeChanged
                     // reshape only after the first show.
-                    CCWin.SkinClass.SkinTools.CreateControlRegion(this, this.TrankBack(), 0xff);
+                    if (this.SkinBack != null)
+                    {
+                        CCWin.SkinClass.SkinTools.CreateControlRegion(this, this.TrankBack(), 0xff);
+                    }
                     this.boolSkin = true;
                     this.skin = new SkinForm(this);
                     this.skin.Show();
