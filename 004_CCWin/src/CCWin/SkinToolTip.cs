@@ -393,7 +393,7 @@ namespace CCWin
                     this.backgroundDc = null;
                 }
                 // System fonts are shared and must not be disposed here.
-                if (!this.titleFont.IsSystemFont)
+                if (this.titleFont != null && !this.titleFont.IsSystemFont)
                 {
                     this.titleFont.Dispose();
                 }
