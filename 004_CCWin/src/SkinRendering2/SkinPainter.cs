@@ -31,11 +31,11 @@ namespace SkinRendering2
         }
 
         /// <summary>
-        /// This paints with a corner radius of 8 and a gradient base position of 0.45.
+        /// This paints with the given corner radius and a gradient base position of 0.45.
         /// </summary>
         internal static void DrawGlassGradient(object g, Rectangle rect, Color baseColor, Color borderColor, Color innerBorderColor, RoundStyle style, int roundWidth, bool drawBorder, bool drawGlass, LinearGradientMode mode)
         {
-            DrawGradientWithAlpha(g, rect, baseColor, borderColor, innerBorderColor, style, 8, 0.45f, drawBorder, drawGlass, mode);
+            DrawGradientWithAlpha(g, rect, baseColor, borderColor, innerBorderColor, style, roundWidth, 0.45f, drawBorder, drawGlass, mode);
         }
 
         /// <summary>
