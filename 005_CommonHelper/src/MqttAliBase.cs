@@ -21,6 +21,7 @@ namespace CommonHelper
         private String pubTopic;
         private String serverURI;
         private bool isDisConnect;
+        private int connectThreadRunning;
         private MqttClient client;
         private MqttSign mqttSign = null;
         /// <summary>
@@ -61,7 +62,25 @@ namespace CommonHelper
         public void Connect()
         {
             isDisConnect = false;
-            (new Thread(ThreadRunHandle)).Start();
+            if (Interlocked.CompareExchange(ref connectThreadRunning, 1, 0) != 0)
+            {
+                return;
+            }
+            (new Thread(() =>
+            {
+                try
+                {
+                    ThreadRunHandle();
+                }
+                finally
+                {
+                    Interlocked.Exchange(ref connectThreadRunning, 0);
+                }
+                if (!isDisConnect && !IsConnected)
+                {
+                    Connect();
+                }
+            })).Start();
         }
 
         /// <summary>
