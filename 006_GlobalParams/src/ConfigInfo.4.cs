@@ -59,7 +59,7 @@ namespace GlobalParams
             Point r = Point.Empty;
             // Parts after the second are ignored. Fewer than two gives Point.Empty, and "5|7"
             // gives (5,7).
-            if (v.Length > 1)
+            if (v?.Length > 1)
             {
                 r.X = v[0].ToIntGlobal();
                 r.Y = v[1].ToIntGlobal();
