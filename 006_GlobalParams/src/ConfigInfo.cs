@@ -116,14 +116,16 @@ namespace GlobalParams
                             {
                                 try
                                 {
-                                    // Reassigned here (not reused) so a half-loaded document from
-                                    // a failed Load never stays cached; the outer null check then
+                                    // Loaded into a local and published only after Load succeeds,
+                                    // so a half-loaded document is never cached or seen by other
+                                    // threads; the outer null check then
                                     // reloads only if every path below fails to set it.
-                                    setUpDocument = new XmlDocument();
+                                    XmlDocument loadedDocument = new XmlDocument();
                                     // Resolver is cleared so loading never fetches external DTDs
                                     // or entities referenced by the file.
-                                    setUpDocument.XmlResolver = null;
-                                    setUpDocument.Load(configFilePath);
+                                    loadedDocument.XmlResolver = null;
+                                    loadedDocument.Load(configFilePath);
+                                    setUpDocument = loadedDocument;
                                 }
                                 catch (Exception loadException)
                                 {
@@ -138,9 +140,10 @@ namespace GlobalParams
                                             // so the main file is repaired on disk as well as in
                                             // memory.
                                             File.Copy(backupFilePath, configFilePath, true);
-                                            setUpDocument = new XmlDocument();
-                                            setUpDocument.XmlResolver = null;
-                                            setUpDocument.Load(configFilePath);
+                                            XmlDocument backupDocument = new XmlDocument();
+                                            backupDocument.XmlResolver = null;
+                                            backupDocument.Load(configFilePath);
+                                            setUpDocument = backupDocument;
                                         }
                                         catch
                                         {
@@ -178,9 +181,10 @@ namespace GlobalParams
             // Builds a document holding only the root element; every stored setting is lost. If
             // IsSave is false the new empty document lives only in memory and the damaged or
             // missing file stays as it is.
-            setUpDocument = new XmlDocument();
-            XmlNode rootNode = setUpDocument.CreateElement(ConstItemInfo.c_SetUpConfig);
-            setUpDocument.AppendChild(rootNode);
+            XmlDocument newDocument = new XmlDocument();
+            XmlNode rootNode = newDocument.CreateElement(ConstItemInfo.c_SetUpConfig);
+            newDocument.AppendChild(rootNode);
+            setUpDocument = newDocument;
             Save(setUpDocument);
             LogFile.Info("ConfigInfo." + MethodBase.GetCurrentMethod().Name + ": " + "没有可用的配置文件，已自动创建");
         }
