@@ -101,13 +101,13 @@ namespace GlobalParams
                 v = "CONTROL";
             }
             // Linear scan returns the first enum member whose name matches case-insensitively;
-            // names not in Keys fall through to Keys.None, and aliased values (e.g. several names
-            // sharing one number) resolve to whichever GetValues yields first.
-            foreach (Keys k in Enum.GetValues(typeof(Keys)))
+            // names not in Keys fall through to Keys.None, and every alias name of a shared number
+            // (e.g. several names for one value) is matched.
+            foreach (string n in Enum.GetNames(typeof(Keys)))
             {
-                if (k.ToString().ToUpper().Trim() == v)
+                if (n.ToUpper().Trim() == v)
                 {
-                    _key = k;
+                    _key = (Keys)Enum.Parse(typeof(Keys), n);
                     break;
                 }
             }
