@@ -234,9 +234,9 @@ namespace GlobalParams
         /// executable is used as the path itself if it exists; else the text of the file test, if
         /// present, becomes the path. If neither file exists the cache holds the test2 path anyway,
         /// so later calls return it without checking the disk again. The content of test is used
-        /// untrimmed, so a trailing newline stays in the path.
+        /// with surrounding whitespace and line breaks trimmed.
         /// </summary>
-        public static string UpdateFile { [MethodImpl(MethodImplOptions.NoInlining)] get { if (!string.IsNullOrWhiteSpace(_text)) return _text; _text = Path.Combine(AppStartPath, "test2"); if (File.Exists(_text)) return _text; string redirectFile = Path.Combine(AppStartPath, "test"); if (File.Exists(redirectFile)) _text = File.ReadAllText(redirectFile); return _text; } }
+        public static string UpdateFile { [MethodImpl(MethodImplOptions.NoInlining)] get { if (!string.IsNullOrWhiteSpace(_text)) return _text; _text = Path.Combine(AppStartPath, "test2"); if (File.Exists(_text)) return _text; string redirectFile = Path.Combine(AppStartPath, "test"); if (File.Exists(redirectFile)) _text = File.ReadAllText(redirectFile).Trim(); return _text; } }
 
         /// <summary>
         /// The setter assigns value even after substituting an empty list, so setting null leaves
