@@ -204,7 +204,7 @@ namespace GlobalParams
                 return null;
             }
 
-            string dry = jsonRs["dry"].ToString();
+            string dry = jsonRs["dry"]?.ToString();
             string retCode = jsonRs["retCode"].ToString();
             if (dry == "1" && retCode == "S00000")
             {
