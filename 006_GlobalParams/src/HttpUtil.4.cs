@@ -137,8 +137,8 @@ namespace GlobalParams
         private SubTradeStatus ParseSubTradeStatus(string _status)  //订单状态
         {
             // Trimmed and upper-cased before matching, so " 4 " maps like "4"; a null status
-            // throws here.
-            _status = _status.ToUpper().Trim();
+            // is treated as empty.
+            _status = (_status ?? "").ToUpper().Trim();
             SubTradeStatus _value;
             switch (_status)
             {
