@@ -66,9 +66,9 @@ namespace GlobalParams
             // call, and both must match what the server used for encryption.
             string jsonstr = EncryptHelper.AESDecrypt(re["Data"].ToStringNew(), _key, false);
 
-            // The whole decrypted payload is written at warning level, so every account record
-            // returned ends up in the log.
-            LogHelper.Log.Warn("获取账户回参解密{0}".Frmt(jsonstr));
+            // Only the length of the decrypted payload is written at warning level, so the
+            // account records returned stay out of the log.
+            LogHelper.Log.Warn("获取账户回参解密{0}".Frmt((jsonstr == null ? 0 : jsonstr.Length).ToString()));
 
             try
             {
