@@ -87,12 +87,20 @@ namespace GlobalResource
 				Dictionary<string, string> fontDict = new Dictionary<string, string>();
 				foreach (var dir in dirs)
 				{
-					// Each directory name maps to one file, e.g. "res\font" gives "res\font.ttf"
-					// under path, and the name itself becomes the registered font key.
-					string fontPath = (string)Path.Combine((string)path, dir + ".ttf"); //查找ttf文件
-					if (File.Exists(fontPath))
+					// Each font file inside a directory is collected, e.g. "res\font\MSYH.TTC"
+					// under path, and its relative path becomes the registered font key.
+					string fontDir = (string)Path.Combine((string)path, dir); //查找字体文件
+					if (!Directory.Exists(fontDir))
 					{
-						fontDict.Add(dir, fontPath);
+						continue;
+					}
+					foreach (var fontPath in Directory.GetFiles(fontDir))
+					{
+						string ext = Path.GetExtension(fontPath).ToLowerInvariant();
+						if (ext == ".ttf" || ext == ".ttc" || ext == ".otf")
+						{
+							fontDict[Path.Combine(dir, Path.GetFileName(fontPath))] = fontPath;
+						}
 					}
 				}
 
