@@ -31,9 +31,8 @@ namespace RenteRa
         [MethodImpl(MethodImplOptions.NoInlining)]
         public LPTPrinterTransferData()
         {
-            // One token source serves the object's whole life. Stop cancels it and nothing here
-            // makes a new one, so a loop started after Stop sees cancellation on its first pass
-            // and closes the port.
+            // Stop cancels the token source, and Start makes a new one when it finds the current
+            // one cancelled, so a loop started after Stop runs normally.
             cancellationSource = new CancellationTokenSource();
             readInterval = 1000;
         }
@@ -104,9 +103,13 @@ namespace RenteRa
                 serialPort.BaudRate = baud;
                 serialPort.PortName = portName;
                 serialPort.Open();
+                if (cancellationSource.IsCancellationRequested)
+                {
+                    cancellationSource = new CancellationTokenSource();
+                }
                 var token = cancellationSource.Token;
-                // The task is tied to the token, so it never runs if cancellation came before
-                // Start.
+                // The task is tied to the token, so it never runs if cancellation comes before
+                // the task starts.
                 readTask = new Task(() =>
                 {
                     Read(serialPort, token);
