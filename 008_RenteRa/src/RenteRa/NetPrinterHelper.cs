@@ -79,10 +79,19 @@ namespace RenteRa
             {
                 if (entity != null)
                 {
-                    sk = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                    Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                     // IPAddress.Parse throws on an empty or malformed IP, and Connect blocks until
                     // the printer answers or fails.
-                    sk.Connect(IPAddress.Parse(entity.IP), entity.RemotePort);
+                    try
+                    {
+                        s.Connect(IPAddress.Parse(entity.IP), entity.RemotePort);
+                    }
+                    catch
+                    {
+                        s.Dispose();
+                        throw;
+                    }
+                    sk = s;
                 }
             }
             return sk;
