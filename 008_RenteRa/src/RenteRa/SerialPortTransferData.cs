@@ -170,6 +170,10 @@ namespace RenteRa
 
                 // The token is checked inside the loop, so cancellation stops the relay only at
                 // the next pass, after up to one transferTimeout sleep.
+                if (cancelTokenSource.IsCancellationRequested)
+                {
+                    cancelTokenSource = new CancellationTokenSource();
+                }
                 transTask = new Task(() => { TransferData(serialPort, lptPort, cancelTokenSource.Token); }, cancelTokenSource.Token);
                 transTask.Start();
                 return true;
@@ -177,6 +181,14 @@ namespace RenteRa
             catch (Exception ex)
             {
                 LogHelper.Log.Fatal("传输设备初始化错误!", ex);
+                try
+                {
+                    if (serialPort != null)
+                    {
+                        serialPort.Close(); serialPort.Dispose();
+                    }
+                }
+                catch { }
                 return false;
             }
         }
@@ -192,14 +204,15 @@ namespace RenteRa
             {
                 if (cancelTokenSource != null)
                 {
-                    // The loop only sees the cancel at the top of a pass, so this wait of about
-                    // six 10 ms checks may end before the task finishes; status then stays false.
+                    // The loop only sees the cancel at the top of a pass, so this waits in 10 ms
+                    // checks for up to two transferTimeout periods; if the task is still running
+                    // then, status stays false.
                     cancelTokenSource.Cancel();//请求取消任务的执行
                     int sleepTime = 0;
-                    while (sleepTime <= 5)
+                    while (sleepTime * 10 <= transferTimeout * 2)
                     {
                         sleepTime++;
-                        if (transTask == null || transTask.Status == TaskStatus.Canceled || transTask.Status == TaskStatus.Faulted)
+                        if (transTask == null || transTask.IsCompleted)
                         {
                             status = true;
                             break;
@@ -296,7 +309,7 @@ namespace RenteRa
                     ReopenPort(_portCom);
                     ReopenPort(_portLpT);
 
-                    if (_portCom.RtsEnable != lptPort.CtsHolding)
+                    if (_portLpT.RtsEnable != _portCom.CtsHolding)
                     {
                         // Mirror the transfer line's handshake inputs onto the printer port's
                         // outputs each pass, so the two sides see each other's ready signals.
