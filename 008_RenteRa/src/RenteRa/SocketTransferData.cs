@@ -101,6 +101,7 @@ namespace RenteRa
                 {
                     // Clears any earlier listener so the port can be bound again on restart.
                     DisconnectedToLocalServer(); //每次都运行一次关闭方法
+                    _isClosed = false;
 
                     //实例化
                     socketListen = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
