@@ -90,9 +90,9 @@ namespace KeyBoardHelper
                     strCharin3[5] = result;
                     LogFileHelper.LoggerManagerHelp.AddInfo(string.Concat(strCharin3));
 
-                    if (CharDeal.OnlyNumber(result) == txt)
+                    if (CharDeal.OnlyNumber(result) != txt)
                     {
-                        // When a remembered candidate's digits equal txt, it is dropped from
+                        // When a remembered candidate's digits differ from txt, it is dropped from
                         // search_control.
                         search_control.RemoveAt(i);
                         // RemoveAt shifts the next entry into slot i, so i is stepped back so that
