@@ -381,9 +381,9 @@ namespace GradientButtons
 				// is larger than the button in that direction.
 				int spareWidth = bounds.Width - GetImageWidth(image);
 				int spareHeight = bounds.Height - GetImageHeight(image);
-				// The direction with less spare room decides the fit, so the image is scaled to
-				// that side and the other side keeps its aspect ratio.
-				if (spareWidth < spareHeight)
+				// The direction with the smaller bounds-to-image ratio decides the fit, so the image
+				// is scaled to that side and the other side keeps its aspect ratio.
+				if (bounds.Width * GetImageHeight(image) < bounds.Height * GetImageWidth(image))
 				{
 					if (spareWidth <= 0)
 					{
@@ -400,7 +400,7 @@ namespace GradientButtons
 						imageBounds = new Rectangle(spareWidth / 2, spareHeight / 2, GetImageWidth(image), GetImageHeight(image));
 					}
 				}
-				else if (spareHeight < spareWidth)
+				else if (bounds.Height * GetImageWidth(image) < bounds.Width * GetImageHeight(image))
 				{
 					if (spareHeight <= 0)
 					{
