@@ -115,8 +115,7 @@ namespace update
         /// <returns></returns>
         public static string GetData(string url, Dictionary<string, string> dc, out bool result)
         {
-            // Set before the try and never changed afterwards, so it stays true even when the
-            // request fails.
+            // Set before the try; the catch below sets it to false when the request fails.
             result = true;
 
             try
@@ -132,9 +131,10 @@ namespace update
                 // is made.
                 if (dc != null)
                 {
-                    // This WebClient branch sets no proxy and no timeout, unlike the branch below.
+                    // This WebClient branch sets no timeout, unlike the branch below.
                     using (WebClient client = new WebClient())
                     {
+                        if (!string.IsNullOrEmpty(proxyUrl)) client.Proxy = new WebProxy(proxyUrl);
                         System.Collections.Specialized.NameValueCollection values = new System.Collections.Specialized.NameValueCollection();
                         foreach (var kv in dc)
                         {
@@ -169,8 +169,8 @@ namespace update
             catch (Exception ex)
             {
                 update.Log.LogFile.WriteLog(srKC6QnZ2H(80) + url + srKC6QnZ2H(110), ex);
-                // An empty string is returned on failure, so callers cannot tell it apart from an
-                // empty body.
+                // An empty string is returned on failure, and the result flag reports the failure.
+                result = false;
                 return "";
             }
         }
