@@ -81,6 +81,7 @@ namespace update
             // Reading standard output asynchronously keeps the tool from blocking once its output
             // buffer fills.
             process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
 
             // 同期処理
             process.WaitForExit(); // コンソールアプリの終了を待機
