@@ -88,9 +88,9 @@ public class UsbPrint
         {
             return;
         }
-		// Takes the text's bytes in the system ANSI code page and reads them back in the utf8
-		// field's encoding, so characters can change here.
-		model = utf8.GetString(Encoding.Default.GetBytes(model));
+		// Takes the text's bytes in the utf8 field's encoding and reads them back in the same
+		// encoding, so only characters that encoding cannot represent change here.
+		model = utf8.GetString(utf8.GetBytes(model));
 		model = model + B4X.item1;
         // Unescape runs after the ending is appended, so escapes inside the ending expand too; an
         // unrecognized escape throws here instead of returning false.
