@@ -285,7 +285,10 @@ namespace CCWin
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			ImgList.Clear();
+			if (ImgList != null)
+			{
+				ImgList.Clear();
+			}
 			ImgList = null;
 			base.OnClosing(e);
 		}
