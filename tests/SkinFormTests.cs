@@ -155,7 +155,7 @@ public class SkinFormTests
         list.Add(a);
         Assert.Equal(1, list.Count);
         Assert.Same(f, a.OwnerForm);
-        Assert.Throws<IndexOutOfRangeException>(() => list.Insert(1, b));
+        Assert.Throws<IndexOutOfRangeException>(() => list.Insert(2, b));
         list.Insert(0, b);
         list.AddRange(new[] { c, a });
         Assert.Equal(new[] { b, a, c }, Enumerable.Range(0, list.Count).Select(i => list[i]));

@@ -209,9 +209,8 @@ namespace CCWin
         public void Insert(int index, CmSysButton item)
         {
             int i;
-            // The index must name an existing slot, so index == Count throws and an empty
-            // collection accepts no Insert.
-            if (index >= _count || index < 0)
+            // The index may name an existing slot or Count, which appends.
+            if (index > _count || index < 0)
                 throw new IndexOutOfRangeException();
             else if (item == null)
                 throw new ArgumentNullException("item");
