@@ -689,12 +689,12 @@ namespace CCWin.SkinControl
 				return;
 			}
 
-			// The menus below are chosen only when the last hit object is a GifBox. Otherwise the
-			// previously assigned menu stays.
-			if (!(this.SelectControl is GifBox))
+			// The menus below are not chosen when the click lands on an embedded object other
+			// than a GifBox. Then the previously assigned menu stays.
+			if (c != null && !(c is GifBox))
 				return;
 
-			GifBox gif = (this.SelectControl == null) ? null : (GifBox)this.SelectControl;
+			GifBox gif = c as GifBox;
 			if (this.ContextMenuMode == ChatBoxContextMenuMode.ForInput)
 			{
 				// The image is taken only when no text is selected, so Copy then copies the
