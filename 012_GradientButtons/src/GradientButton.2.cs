@@ -225,13 +225,13 @@ private void GradientButton_Paint(object sender, PaintEventArgs e)
     {
         Image image = this.BackgroundImage;
         Rectangle imageRect = bounds;
-        // Negative spare means the image overflows on that side. The tighter side decides the
-        // layout. For example, bounds 106x30 and image 120x20 give spareWidth -14 and spareHeight
-        // 10. The image is scaled to 106 by 106*20/120 = 17 (integer division) and placed at y
-        // (30-17)/2 = 6.
+        // Negative spare means the image overflows on that side. The side with the smaller
+        // bounds-to-image ratio decides the layout. For example, bounds 106x30 and image 120x20
+        // give spareWidth -14 and spareHeight 10. The image is scaled to 106 by 106*20/120 = 17
+        // (integer division) and placed at y (30-17)/2 = 6.
         int spareWidth = bounds.Width - image.Width;
         int spareHeight = bounds.Height - image.Height;
-        if (spareWidth < spareHeight)
+        if (bounds.Width * image.Height < bounds.Height * image.Width)
         {
             if (spareWidth <= 0)
             {
@@ -242,7 +242,7 @@ private void GradientButton_Paint(object sender, PaintEventArgs e)
             else
                 imageRect = new Rectangle(spareWidth / 2, spareHeight / 2, image.Width, image.Height);
         }
-        else if (spareHeight < spareWidth)
+        else if (bounds.Height * image.Width < bounds.Width * image.Height)
         {
             if (spareHeight <= 0)
             {
