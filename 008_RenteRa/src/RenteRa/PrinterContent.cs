@@ -16,9 +16,9 @@ namespace RenteRa
         /// </summary>
         public static Byte[] GetByte(string _content, Encoding _Encode)
         {
-            // The text is turned into bytes with the system default code page and read back with
-            // the target encoding before any marker search.
-            _content = _Encode.GetString(Encoding.Default.GetBytes(_content));
+            // The text is turned into bytes with the target encoding and read back with it before
+            // any marker search, so only characters that encoding cannot represent change here.
+            _content = _Encode.GetString(_Encode.GetBytes(_content));
 
             // First and last occurrences of each marker bound the code content. With a single
             // marker, both indexes are equal.
