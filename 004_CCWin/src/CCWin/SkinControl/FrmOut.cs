@@ -44,7 +44,11 @@ namespace CCWin.SkinControl
 		{
 			if (e.Button == MouseButtons.Right)
 			{
-				this.Close();
+				if (!this.overCloseButton)
+				{
+					this.Close();
+				}
+				return;
 			}
 			if (e.Button == MouseButtons.Left && e.X >= this.Width - 20 && e.Y <= 20)
 			{
@@ -588,8 +592,22 @@ namespace CCWin.SkinControl
 		{
 			for (int i = 0; i < 4; i++)
 			{
-				this.flashOn = !this.flashOn;
-				this.Invalidate();
+				if (this.IsDisposed || !this.IsHandleCreated)
+				{
+					return;
+				}
+				try
+				{
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+						this.flashOn = !this.flashOn;
+						this.Invalidate();
+					});
+				}
+				catch (InvalidOperationException)
+				{
+					return;
+				}
 				Thread.Sleep(250);
 			}
 		}
