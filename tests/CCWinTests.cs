@@ -125,6 +125,8 @@ public class CCWinTests
             Assert.Equal(1, clicks);   // raised on press
             Assert.True(button.IsChecked);
             button.Raise("up");
+            button.PerformClick();   // as the keyboard or a form's AcceptButton does
+            Assert.Equal(2, clicks);
             Assert.Equal(ControlState.Hover, button.ControlState);
             button.Raise("leave");
             Assert.Equal(ControlState.Normal, button.ControlState);

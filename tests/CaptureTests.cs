@@ -58,6 +58,21 @@ public class CaptureTests
     }
 
     [Fact]
+    public void FrmOutRightClickKeepsTheCornerMenuAndClosesElsewhere()
+    {
+        var frm = new FrmOut(new Bitmap(120, 80));
+        frm.Show();
+        Point corner = new Point(frm.Width - 5, 5), inside = new Point(30, 30);
+        Mouse(frm, "OnMouseMove", MouseButtons.None, corner);
+        Mouse(frm, "OnMouseClick", MouseButtons.Right, corner);
+        Assert.False(frm.IsDisposed);
+        Assert.NotNull(frm.ContextMenuStrip);
+        Mouse(frm, "OnMouseMove", MouseButtons.None, inside);
+        Mouse(frm, "OnMouseClick", MouseButtons.Right, inside);
+        Assert.True(frm.IsDisposed);
+    }
+
+    [Fact]
     public void FrmOutSavesTheImageInTheFormatChosenInTheDialog()
     {
         string path = Path.Combine(Path.GetTempPath(), "frmout_" + Guid.NewGuid().ToString("N") + ".bmp");

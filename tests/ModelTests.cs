@@ -23,6 +23,17 @@ public class ModelTests
             Assert.True(seen);
             button.Checked = false;
             Assert.False(seen);
+
+            // A 200x100 picture on the 107x31 button is fitted to its height, centred.
+            var picture = new System.Drawing.Bitmap(200, 100);
+            using (var g = System.Drawing.Graphics.FromImage(picture)) g.Clear(System.Drawing.Color.Red);
+            button.BackgroundImage = picture;
+            using (var shown = new System.Drawing.Bitmap(button.Width, button.Height))
+            {
+                button.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, button.Width, button.Height));
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), shown.GetPixel(53, 15).ToArgb());
+                Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), shown.GetPixel(5, 15).ToArgb());
+            }
         }
     }
 }

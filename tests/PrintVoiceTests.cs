@@ -170,6 +170,9 @@ public class PrintVoiceTests
             PrinterContent.GetByte("<QRCODE>pay:42<QRCODE>Thanks", enc));
         Assert.Equal(CommonHelper.BarCodes.GetBarCode(enc, "123456"), PrinterContent.GetByte("<BARCODE>123456<BARCODE>", enc));
         Assert.Empty(PrinterContent.GetByte("", enc));
+        // Chinese text reaches the printer in the printer's code page, whatever the system's is.
+        var gbk = Encoding.GetEncoding(936);
+        Assert.Equal(gbk.GetBytes("合计 12.50"), PrinterContent.GetByte("合计 12.50", gbk));
     }
 
     [Fact]

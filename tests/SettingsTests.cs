@@ -110,6 +110,8 @@ public class SettingsTests
         Assert.Equal(Keys.Control, back.RealKeyModifier);
         Assert.Equal(KeyModifiers.Ctrl, back.KeyModifier);
         Assert.Equal(Keys.Q, ConfigInfo.GetHotKeyFromChar(key.GetHotKeyCode()).Key);
+        // Every name of a key that has several is read.
+        Assert.All(new[] { "Enter", "Return", "PageUp", "Prior" }, n => Assert.NotEqual(Keys.None, ("Ctrl," + n).ConvertHotKey().Key));
     }
 
     [Fact]

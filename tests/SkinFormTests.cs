@@ -112,10 +112,17 @@ public class SkinFormTests
     public void Printscreen_pages_its_images_and_closes()
     {
         var images = new List<Image> { new Bitmap(640, 480), new Bitmap(300, 200) };
+        ((Bitmap)images[0]).SetPixel(0, 0, Color.Red);
         var f = new FrmPrintscreen(images, 0);
         f.Show();
         Application.DoEvents();
         Assert.Same(images[0], f.BackgroundImage);
+        // Turning left takes the top left corner to the bottom left, turning right brings it back.
+        var rotate = typeof(FrmPrintscreen).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).ToDictionary(x => x.Name, x => x.GetValue(f));
+        ((ToolStripButton)rotate["btnRotateLeft"]).PerformClick();
+        Assert.Equal(Color.Red.ToArgb(), ((Bitmap)images[0]).GetPixel(0, 639).ToArgb());
+        ((ToolStripButton)rotate["btnRotateRight"]).PerformClick();
+        Assert.Equal(Color.Red.ToArgb(), ((Bitmap)images[0]).GetPixel(0, 0).ToArgb());
         var next = (SkinButton)typeof(FrmPrintscreen).GetField("btnNext", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
         Mouse(next, "OnMouseDown", 5, 5);
         Assert.Same(images[1], f.BackgroundImage);
@@ -129,6 +136,10 @@ public class SkinFormTests
     [Fact]
     public void Skin_main_shows_its_back_window_behind_and_closes_with_it()
     {
+        var plain = new SkinMain();
+        plain.Show();   // without a back picture the back window stays empty
+        Assert.NotNull(plain.skin);
+        plain.Close();
         var back = new Bitmap(200, 150);
         using (var g = Graphics.FromImage(back)) g.Clear(Color.SteelBlue);
         var f = new SkinMain { SkinBack = back };
