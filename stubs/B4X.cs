@@ -1,4 +1,4 @@
-// Stand-in for the hidden-string holder that USBPrint reads (PLAN decision 1): each item is the
+// Stand-in for the hidden-string holder that USBPrint reads: each item is the
 // marker "#" + its number; nothing is decoded.
 namespace USBPrint
 {

@@ -1,5 +1,5 @@
 // Stand-ins for the obfuscator start-up hooks that the control library's controls call on
-// themselves (PLAN decision 1): they do nothing.
+// themselves: they do nothing.
 namespace CCWin.SkinControl
 {
     partial class SkinGroupBox { static void PrepareControl(object control) { } }

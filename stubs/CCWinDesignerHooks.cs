@@ -1,5 +1,5 @@
 // Stand-ins for the obfuscator start-up hooks that the control library's designers and
-// FileTransferItemText call (PLAN decision 1): they do nothing.
+// FileTransferItemText call: they do nothing.
 namespace DesignTimeSupport
 {
     internal static partial class DependencyBootstrapper { internal static void DupM09pzb1B7E() { } }

@@ -1,4 +1,4 @@
-// Stand-ins for the control library's obfuscator start-up hooks (PLAN decision 1): they do nothing.
+// Stand-ins for the control library's obfuscator start-up hooks: they do nothing.
 namespace DesignTimeSupport
 {
     internal static partial class DependencyBootstrapper

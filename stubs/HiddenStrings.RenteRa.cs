@@ -1,4 +1,4 @@
-// Stand-ins for the hidden-string decoders of 008 and 009 (PLAN decision 1): each returns the
+// Stand-ins for the hidden-string decoders of 008 and 009: each returns the
 // marker "#" + id; nothing is decoded. LabelPrinter's obfuscator start-up hook does nothing.
 namespace LocalizedStrings
 {

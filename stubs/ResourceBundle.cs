@@ -1,4 +1,4 @@
-// Stand-in for the control library's hidden-string holder (PLAN decision 1): returns the marker
+// Stand-in for the control library's hidden-string holder: returns the marker
 // "#" + id; nothing is decoded.
 namespace ResourceBundle
 {

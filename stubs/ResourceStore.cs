@@ -1,4 +1,4 @@
-// Stand-in for the control library's hidden-string holders (PLAN decision 1): each returns the
+// Stand-in for the control library's hidden-string holders: each returns the
 // marker "#" + id; nothing is decoded.
 namespace ResourceStore
 {

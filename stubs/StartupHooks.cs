@@ -1,5 +1,5 @@
-// Stand-ins for the obfuscator's start-up hooks that Program.cs and ConfigInfo call (PLAN
-// decision 1): each does nothing.
+// Stand-ins for the obfuscator's start-up hooks that Program.cs and ConfigInfo call: each does
+// nothing.
 namespace EmbeddedResources
 {
     internal static class ResourceLoader

@@ -1,4 +1,4 @@
-// Stand-in for OCRAPIThree's hidden-string lookup (PLAN decision 1): returns the marker
+// Stand-in for OCRAPIThree's hidden-string lookup: returns the marker
 // "#" + id; nothing is decoded.
 namespace ResourceLookup
 {

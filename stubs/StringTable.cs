@@ -1,4 +1,4 @@
-// Stand-ins for the hidden-string holders that Program.cs and ConfigInfo read (PLAN decision 1):
+// Stand-ins for the hidden-string holders that Program.cs and ConfigInfo read:
 // each returns a marker made of the id; nothing is decoded. ConfigInfo uses its strings as XML
 // node and attribute names, so its markers are valid XML names: "_" + id.
 namespace LEhRA44ZR9MtidsOPK

@@ -1,4 +1,4 @@
-// Stand-in for the updater's hidden-string decoder (PLAN decision 1): returns the marker
+// Stand-in for the updater's hidden-string decoder: returns the marker
 // "#" + id; nothing is decoded.
 namespace NKvX13dBpdEGTurWEr
 {

@@ -9,7 +9,7 @@ using CCWin.SkinClass;
 using CCWin.SkinControl;
 using Xunit;
 
-// The control library's rules (issue 6): path shapes, colour conversions, image helpers, the
+// The control library's rules: path shapes, colour conversions, image helpers, the
 // button's states and the text box's watermark.
 public class CCWinTests
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using CCWin.SkinControl;
 using Xunit;
 
-// The capture screens (issue 8): FrmCapture's selection with the mouse, and FrmOut's save.
+// The capture screens: FrmCapture's selection with the mouse, and FrmOut's save.
 // Their windows and dialog run alone: Mono's forms on parallel test threads disturb each other.
 [CollectionDefinition("capture windows", DisableParallelization = true)]
 public class CaptureWindows { }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using CCWin.SkinControl;
 using Xunit;
 
-// The rules of the library's calendar, soft keyboard, push panel and scroll bar (issue 9).
+// The rules of the library's calendar, soft keyboard, push panel and scroll bar.
 public class ControlRuleTests
 {
     private static object Call(object target, string method, params object[] args)

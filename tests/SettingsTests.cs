@@ -13,7 +13,7 @@ using Xunit;
 // here uses the same startup and AppData folders and they run one after another in this class.
 public class SettingsTests
 {
-    static readonly string Root = Path.Combine(Path.GetTempPath(), "issue3-" + Guid.NewGuid().ToString("N"));
+    static readonly string Root = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N"));
     static readonly string StartDir = Path.Combine(Root, "app");
     static readonly string AppData = Path.Combine(Root, "appdata");
     static readonly string DataDir = Path.Combine(AppData, "hulu");

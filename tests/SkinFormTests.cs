@@ -9,7 +9,7 @@ using CCWin;
 using CCWin.SkinControl;
 using Xunit;
 
-/// <summary>The library's skinned forms (issue 7), opened as windows under Xvfb.</summary>
+/// <summary>The library's skinned forms, opened as windows under Xvfb.</summary>
 [Collection("Windows")]
 public class SkinFormTests
 {

@@ -7,7 +7,7 @@ using CCWin;
 namespace Controls
 {
     /// <summary>
-    /// The example window's buttons that open the library's skinned forms (issue 7): each skin,
+    /// The example window's buttons that open the library's skinned forms: each skin,
     /// SkinMain, a MessageBoxForm for each button set (the button shows the result it returned) and
     /// FrmPrintscreen with two pictures.
     /// </summary>
