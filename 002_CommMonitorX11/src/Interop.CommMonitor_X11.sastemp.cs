@@ -21,7 +21,7 @@ namespace CommMonitorX11
             // container.
             Guid riid = new Guid(new byte[] { 0xca, 0xaf, 0x5e, 0x41, 0xdf, 0x72, 0x8f, 0x41, 0xb7, 0xa3, 0x17, 0x9e, 0x45, 0xbf, 0x97, 0x8a });
             this.m_ConnectionPointContainer.FindConnectionPoint(ref riid, out pCP);
-            this.m_ConnectionPoint = (IConnectionPoint)pCP;
+            this.m_ConnectionPoint = pCP;
             this.m_aEventSinkHelpers = new ArrayList();
         }
 

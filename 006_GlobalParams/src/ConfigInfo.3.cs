@@ -123,20 +123,20 @@ namespace GlobalParams
            GlobalStatic.Instance.ScanCodeAutoPay = XMLOperate.GetConfigValue("ScanCodeAutoPay") == "true";
 
            #region 快捷键
-           GlobalStatic.Instance.KeysReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoneyGlobal").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeysOrderDetail = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOrderDetailGlobal").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyHideShowKeyBoard = (M_HotKey)XMLOperate.GetConfigValue("KeyMapShowKeyGlobal").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyLockPort = (M_HotKey)XMLOperate.GetConfigValue("KeyMapLockPort").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyOpenTool = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenTools").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyNumberOne = (M_HotKey)XMLOperate.GetConfigValue("KeyNum1").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyNumberTwo = (M_HotKey)XMLOperate.GetConfigValue("KeyNum2").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyReFundPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapRefundPage").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeySumPage = (M_HotKey)XMLOperate.GetConfigValue("KeyMapSumPage").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyCloseForm = (M_HotKey)XMLOperate.GetConfigValue("KeyMapCloseForm").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyReceiveMoeny = (M_HotKey)XMLOperate.GetConfigValue("KeyMapReceiveMoney").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyOpenSet = (M_HotKey)XMLOperate.GetConfigValue("KeyMapOpenSet").GetHotKeyFromChar();
-           GlobalStatic.Instance.KeyDetailPort= (M_HotKey)XMLOperate.GetConfigValue("KeyMapDetailPortDialog").GetHotKeyFromChar(); 
-           GlobalStatic.Instance.KeyJiaojieban = (M_HotKey)XMLOperate.GetConfigValue("KeyMapJiaoJieBan").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeysReceiveMoeny = XMLOperate.GetConfigValue("KeyMapReceiveMoneyGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeysOrderDetail = XMLOperate.GetConfigValue("KeyMapOrderDetailGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyHideShowKeyBoard = XMLOperate.GetConfigValue("KeyMapShowKeyGlobal").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyLockPort = XMLOperate.GetConfigValue("KeyMapLockPort").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyOpenTool = XMLOperate.GetConfigValue("KeyMapOpenTools").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyNumberOne = XMLOperate.GetConfigValue("KeyNum1").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyNumberTwo = XMLOperate.GetConfigValue("KeyNum2").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyReFundPage = XMLOperate.GetConfigValue("KeyMapRefundPage").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeySumPage = XMLOperate.GetConfigValue("KeyMapSumPage").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyCloseForm = XMLOperate.GetConfigValue("KeyMapCloseForm").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyReceiveMoeny = XMLOperate.GetConfigValue("KeyMapReceiveMoney").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyOpenSet = XMLOperate.GetConfigValue("KeyMapOpenSet").GetHotKeyFromChar();
+           GlobalStatic.Instance.KeyDetailPort= XMLOperate.GetConfigValue("KeyMapDetailPortDialog").GetHotKeyFromChar(); 
+           GlobalStatic.Instance.KeyJiaojieban = XMLOperate.GetConfigValue("KeyMapJiaoJieBan").GetHotKeyFromChar();
            // The map is built after every hotkey field above has been assigned.
            GlobalStatic.Instance.M_HotKey_Maps = GetM_HotKey_Maps();
            #endregion

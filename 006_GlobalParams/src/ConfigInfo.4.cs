@@ -207,7 +207,7 @@ namespace GlobalParams
             // A blank string gives a default M_HotKey instead of parsing.
             if (string.IsNullOrWhiteSpace(key))
                 return new M_HotKey();
-            string[] vKeyGroup = (key as string).Split(new string[] { "|", "&" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] vKeyGroup = key.Split(new string[] { "|", "&" }, StringSplitOptions.RemoveEmptyEntries);
             return GetHotKey(vKeyGroup);
         }
 
@@ -215,7 +215,7 @@ namespace GlobalParams
         {
             if (string.IsNullOrWhiteSpace(keysChar))
                 return new M_HotKey();
-            string[] vKeyGroup = (keysChar as string).Split(new string[] { "|", "&", "," }, StringSplitOptions.RemoveEmptyEntries);
+            string[] vKeyGroup = keysChar.Split(new string[] { "|", "&", "," }, StringSplitOptions.RemoveEmptyEntries);
             return GetHotKey(vKeyGroup);
         }
 
@@ -245,7 +245,7 @@ namespace GlobalParams
                 // replaces the key taken from an earlier item.
                 if ((itemkeys & Keys.KeyCode) != Keys.None)
                 {
-                    v_rs.Key = (Keys)((itemkeys & Keys.KeyCode));
+                    v_rs.Key = (itemkeys & Keys.KeyCode);
                 }
             }
             return v_rs;

@@ -63,7 +63,7 @@ namespace GlobalParams
         {
             // An absent node is created holding an empty string, so callers get "" rather than
             // null when no port has been chosen.
-            get { return (String)configXml.GetOrCreateXmlNode("SerialPortScanCodeName", ""); }
+            get { return configXml.GetOrCreateXmlNode("SerialPortScanCodeName", ""); }
             set { configXml.UpdateXmlNode("SerialPortScanCodeName", value); }
         }
         /// <summary>

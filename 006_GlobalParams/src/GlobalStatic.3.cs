@@ -159,7 +159,7 @@ namespace GlobalParams
         public bool IsAutoRun
         {
             // Defaults to true when the key is absent.
-            get { return (bool)configXml.GetValue("IsAutoRun", true); }
+            get { return configXml.GetValue("IsAutoRun", true); }
             set { this.configXml.SetValue("IsAutoRun", value); }
         }
 
@@ -168,7 +168,7 @@ namespace GlobalParams
         /// </summary>
         public bool IsProtectProcess
         {
-            get { return (bool)configXml.GetValue("IsProtectProcess", true); }
+            get { return configXml.GetValue("IsProtectProcess", true); }
             set { this.configXml.SetValue("IsProtectProcess", value); }
         }
 
@@ -178,7 +178,7 @@ namespace GlobalParams
         public int IsXuanfuSizeType
         {
             // Defaults to size type 2 when the key is absent.
-            get { return (int)configXml.GetValue("IsXuanfuSizeType", 2); }
+            get { return configXml.GetValue("IsXuanfuSizeType", 2); }
             set { this.configXml.SetValue("IsXuanfuSizeType", value); }
         }
 
@@ -187,7 +187,7 @@ namespace GlobalParams
         /// </summary>
         public bool IsStartVoliceService
         {
-            get { return (bool)configXml.GetValue("IsStartVoliceService", true); }
+            get { return configXml.GetValue("IsStartVoliceService", true); }
             set { this.configXml.SetValue("IsStartVoliceService", value); }
         }
 
@@ -197,7 +197,7 @@ namespace GlobalParams
         public int SoundType
         {
             // 0 means computer speech and 1 means file playback, and the default is 0.
-            get { return (int)configXml.GetValue("SoundType", 0); }
+            get { return configXml.GetValue("SoundType", 0); }
             set { this.configXml.SetValue("SoundType", value); }
         }
 
@@ -212,7 +212,7 @@ namespace GlobalParams
                 // value set or read is returned.
                 if (isStarted)
                 {
-                    pageTimeout = (int)configXml.GetValue("SoundSpeed", 0);
+                    pageTimeout = configXml.GetValue("SoundSpeed", 0);
                     if (pageTimeout < -4)
                     {
                         pageTimeout = -4;
@@ -239,17 +239,17 @@ namespace GlobalParams
         /// <summary>
         /// 语句偏好设置支付方式
         /// </summary>
-        public int SoundAlipay { get { return (int)this.configXml.GetValue("SoundAlipay", 1); } set { this.configXml.SetValue("SoundAlipay", value); } }
+        public int SoundAlipay { get { return this.configXml.GetValue("SoundAlipay", 1); } set { this.configXml.SetValue("SoundAlipay", value); } }
 
         /// <summary>
         /// 语句偏好设置支付方式
         /// </summary>
-        public int SoundWX { get { return (int)this.configXml.GetValue("SoundWX", 1); } set { this.configXml.SetValue("SoundWX", value); } }
+        public int SoundWX { get { return this.configXml.GetValue("SoundWX", 1); } set { this.configXml.SetValue("SoundWX", value); } }
 
         /// <summary>
         /// 语句偏好设置
         /// </summary>
-        public int SoundYunShanFu { get { return (int)this.configXml.GetValue("IsSoundYunShanFu", 1); } set { this.configXml.SetValue("IsSoundYunShanFu", value); } }
+        public int SoundYunShanFu { get { return this.configXml.GetValue("IsSoundYunShanFu", 1); } set { this.configXml.SetValue("IsSoundYunShanFu", value); } }
 
 
 
@@ -258,7 +258,7 @@ namespace GlobalParams
         /// </summary>
         public bool ReceiveSuccessAutoClose
         {
-            get { return (bool)this.configXml.GetValue("ReceiveSuccessAutoClose", true); }
+            get { return this.configXml.GetValue("ReceiveSuccessAutoClose", true); }
             set { this.configXml.SetValue("ReceiveSuccessAutoClose", value); }
         }
 
@@ -267,7 +267,7 @@ namespace GlobalParams
         /// <summary>
         /// 打印成功之后关闭窗体的时间
         /// </summary>
-        public decimal CloseFormAutoTime { get { return (decimal)this.configXml.GetValue("CloseFormAutoTime", new decimal((double)1)); } set { this.configXml.SetValue("CloseFormAutoTime", value); } }
+        public decimal CloseFormAutoTime { get { return this.configXml.GetValue("CloseFormAutoTime", new decimal((double)1)); } set { this.configXml.SetValue("CloseFormAutoTime", value); } }
 
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace GlobalParams
             get
             {
                 // There is no default, so this returns whatever GetValue gives for a missing key.
-                return (string)this.configXml.GetValue("LPTPort");
+                return this.configXml.GetValue("LPTPort");
             }
             set
             {
@@ -301,7 +301,7 @@ namespace GlobalParams
         /// <summary>
         /// 打印机COM端口
         /// </summary>
-        public int PrinterPort { get { return (int)this.configXml.GetValue("PrinterPort", 0); } set { this.configXml.SetValue("PrinterPort", value); } }
+        public int PrinterPort { get { return this.configXml.GetValue("PrinterPort", 0); } set { this.configXml.SetValue("PrinterPort", value); } }
 
         /// <summary>
         /// 打印机IP地址
@@ -310,7 +310,7 @@ namespace GlobalParams
         {
             // There is no default, so a missing key yields whatever GetValue returns for absent
             // entries.
-            get { return (string)this.configXml.GetValue("IPAddress"); }
+            get { return this.configXml.GetValue("IPAddress"); }
             set { this.configXml.SetValue("IPAddress", value); }
         }
 
@@ -318,22 +318,22 @@ namespace GlobalParams
         /// <summary>
         /// 自动打小票退款小票
         /// </summary>
-        public bool PayPrintEnable { get { return (bool)this.configXml.GetValue("PSDY_IND", false); } set { this.configXml.SetValue("PSDY_IND", value); } }
+        public bool PayPrintEnable { get { return this.configXml.GetValue("PSDY_IND", false); } set { this.configXml.SetValue("PSDY_IND", value); } }
 
         /// <summary>
         /// 打印时间间隔
         /// </summary>
-        public int PayPrinterTime { get { return (int)this.configXml.GetValue("PSDY_IND_TIME", 1); } set { this.configXml.SetValue("PSDY_IND_TIME", value); } }
+        public int PayPrinterTime { get { return this.configXml.GetValue("PSDY_IND_TIME", 1); } set { this.configXml.SetValue("PSDY_IND_TIME", value); } }
 
         /// <summary>
         /// 自动打印退款小票
         /// </summary>
-        public bool RefundPrinterEnable { get { return (bool)this.configXml.GetValue("TKDY_IND", false); } set { this.configXml.SetValue("TKDY_IND", value); } }
+        public bool RefundPrinterEnable { get { return this.configXml.GetValue("TKDY_IND", false); } set { this.configXml.SetValue("TKDY_IND", value); } }
 
         /// <summary>
         /// 打印时间间隔
         /// </summary>
-        public int RefundPrinterTime { get { return (int)this.configXml.GetValue("TKDY_IND_TIME", 1); } set { this.configXml.SetValue("TKDY_IND_TIME", value); } }
+        public int RefundPrinterTime { get { return this.configXml.GetValue("TKDY_IND_TIME", 1); } set { this.configXml.SetValue("TKDY_IND_TIME", value); } }
 
         /// <summary>
         /// 打印机编码格式
@@ -374,8 +374,8 @@ namespace GlobalParams
         /// </summary>
         public bool IsPayWayBill
         {
-            get { return (bool)this.configXml.GetValue("IsPayWayBill", false); }
-            set { this.configXml.SetValue("IsPayWayBill", (bool)value); }
+            get { return this.configXml.GetValue("IsPayWayBill", false); }
+            set { this.configXml.SetValue("IsPayWayBill", value); }
         }
 
         /// <summary>
@@ -386,33 +386,33 @@ namespace GlobalParams
         /// <summary>
         /// X坐标
         /// </summary>
-        public int OCRX { get { return (int)this.configXml.GetValue("OCRX", 0); } set { this.configXml.SetValue("OCRX", (int)value); } }
+        public int OCRX { get { return this.configXml.GetValue("OCRX", 0); } set { this.configXml.SetValue("OCRX", value); } }
 
         /// <summary>
         /// Y坐标
         /// </summary>
-        public int OCRY { get { return (int)this.configXml.GetValue("OCRY", 0); } set { this.configXml.SetValue("OCRY", (int)value); } }
+        public int OCRY { get { return this.configXml.GetValue("OCRY", 0); } set { this.configXml.SetValue("OCRY", value); } }
 
         /// <summary>
         /// 宽度
         /// </summary>
-        public int OCRWidth { get { return (int)this.configXml.GetValue("OCRWidth", 0); } set { this.configXml.SetValue("OCRWidth", (int)value); } }
+        public int OCRWidth { get { return this.configXml.GetValue("OCRWidth", 0); } set { this.configXml.SetValue("OCRWidth", value); } }
 
         /// <summary>
         /// 高度
         /// </summary>
-        public int OCRHeight { get { return (int)this.configXml.GetValue("OCRHeight", 0); } set { this.configXml.SetValue("OCRHeight", (int)value); } }
+        public int OCRHeight { get { return this.configXml.GetValue("OCRHeight", 0); } set { this.configXml.SetValue("OCRHeight", value); } }
 
         /// <summary>
         /// 条码枪识别时间
         /// </summary>
-        public int OCRMillSecond { get { return (int)this.configXml.GetValue("OCRMillSecond", 700); } set { this.configXml.SetValue("OCRMillSecond", (int)value); } }
+        public int OCRMillSecond { get { return this.configXml.GetValue("OCRMillSecond", 700); } set { this.configXml.SetValue("OCRMillSecond", value); } }
 
 
         /// <summary>
         /// LED 串口通讯间隔时间
         /// </summary>
-        public int LedSerialPortTimeOut { get { return (int)this.configXml.GetValue("LedSerialATimeOut", 200); } set { this.configXml.SetValue("LedSerialATimeOut", (int)value); } }
+        public int LedSerialPortTimeOut { get { return this.configXml.GetValue("LedSerialATimeOut", 200); } set { this.configXml.SetValue("LedSerialATimeOut", value); } }
 
         /// <summary>
         /// LED 串口通讯金额显示
@@ -421,7 +421,7 @@ namespace GlobalParams
         {
             get
             {
-                return (string)this.configXml.GetValue("LedSerialMoney");
+                return this.configXml.GetValue("LedSerialMoney");
             }
             set
             {
@@ -432,7 +432,7 @@ namespace GlobalParams
         /// <summary>
         /// USB 检测器正则表达式
         /// </summary>
-        public string SerailMoitorSRegex { get { return (string)this.configXml.GetValue("SerailMoitorSRegex", this.formText); } set { this.configXml.SetValue("SerailMoitorSRegex", value); } }
+        public string SerailMoitorSRegex { get { return this.configXml.GetValue("SerailMoitorSRegex", this.formText); } set { this.configXml.SetValue("SerailMoitorSRegex", value); } }
 
         /// <summary>
         /// ocr GetText 方式 窗体类型
@@ -441,7 +441,7 @@ namespace GlobalParams
         {
             get
             {
-                return (string)this.configXml.GetValue("OCRWindowClassInfo");
+                return this.configXml.GetValue("OCRWindowClassInfo");
             }
             set
             {

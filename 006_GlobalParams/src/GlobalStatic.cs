@@ -254,7 +254,7 @@ namespace GlobalParams
 				// therefore looks unloaded and is read from the config again on every get.
 				if (this.startPoint == System.Drawing.Point.Empty)
 				{
-					this.startPoint = OtherHelper.String2Point((string)this.positionConfig.GetNodeValue("StartPoint"));
+					this.startPoint = OtherHelper.String2Point(this.positionConfig.GetNodeValue("StartPoint"));
 				}
 				// Even a cached point is passed through String2Point again, so each read returns
 				// the helper's adjusted form of the point and never the raw stored one.
@@ -278,7 +278,7 @@ namespace GlobalParams
                 // position config yet.
                 if (this.moneyReceivePoint.Equals(Point.Empty))
                 {
-                    this.moneyReceivePoint = OtherHelper.String2Point((string)this.positionConfig.GetNodeValue("MoneyReceiveStartPoint"));
+                    this.moneyReceivePoint = OtherHelper.String2Point(this.positionConfig.GetNodeValue("MoneyReceiveStartPoint"));
                 }
                 this.moneyReceivePoint = OtherHelper.String2Point(this.moneyReceivePoint);
                 return this.moneyReceivePoint;
@@ -298,7 +298,7 @@ namespace GlobalParams
             {
                 // There is no fallback, so an absent node gives whatever GetNodeValue returns for
                 // a missing key. Callers should allow for null.
-                return (string)this.configXml.GetNodeValue("IgnoreVersion");
+                return this.configXml.GetNodeValue("IgnoreVersion");
             }
             set
             {
@@ -310,7 +310,7 @@ namespace GlobalParams
 		{
 			get
 			{
-				return (string)this.configXml.GetNodeValue("ProxyIP");
+				return this.configXml.GetNodeValue("ProxyIP");
 			}
 			set
 			{
@@ -362,7 +362,7 @@ namespace GlobalParams
         {
             get
             {
-                return (string)this.configXml.GetNodeValue("UserName");
+                return this.configXml.GetNodeValue("UserName");
             }
             set
             {
@@ -380,7 +380,7 @@ namespace GlobalParams
 				{
 					return this.cachedUserPwd;
 				}
-				this.cachedUserPwd = (string)this.configXml.GetNodeValue("UserPwd");
+				this.cachedUserPwd = this.configXml.GetNodeValue("UserPwd");
 				return this.cachedUserPwd;
 			}
 			set

@@ -32,7 +32,7 @@ namespace GlobalResource
 		{
 			try
 			{
-				string resPath = (string)Path.Combine((string)path, "res.zip"); //由路径参数构造文件路径
+				string resPath = Path.Combine((string)path, "res.zip"); //由路径参数构造文件路径
 
 				if (File.Exists(resPath)) //判断初始化文件是否存在
 				{
@@ -89,7 +89,7 @@ namespace GlobalResource
 				{
 					// Each font file inside a directory is collected, e.g. "res\font\MSYH.TTC"
 					// under path, and its relative path becomes the registered font key.
-					string fontDir = (string)Path.Combine((string)path, dir); //查找字体文件
+					string fontDir = Path.Combine((string)path, dir); //查找字体文件
 					if (!Directory.Exists(fontDir))
 					{
 						continue;

@@ -230,7 +230,7 @@ namespace KeyBoardHelper
             handerControl = IntPtr.Zero;
             // The sentinel meaning "no value": all 96 mantissa bits set with the sign flag, which
             // is decimal.MinValue. The same value is returned by every failed lookup below.
-            ret = new decimal(-1, -1, -1, true, (byte)0);
+            ret = new decimal(-1, -1, -1, true, 0);
 
             if (finedHwnd != IntPtr.Zero)
             {
@@ -287,7 +287,7 @@ namespace KeyBoardHelper
 
                     if (hwnd == IntPtr.Zero)
                     {
-                        ret = new decimal(-1, -1, -1, true, (byte)0);
+                        ret = new decimal(-1, -1, -1, true, 0);
                         return false;
                     }
 
@@ -420,13 +420,13 @@ namespace KeyBoardHelper
 
                 Console.WriteLine("hcnt" + onlyNumber);
 
-                decimal d = new decimal(-1, -1, -1, true, (byte)0);
+                decimal d = new decimal(-1, -1, -1, true, 0);
 
                 if (decimal.TryParse(onlyNumber, out d) == false)
                 {
                     // A matching control whose text is not numeric ends the search at once,
                     // without trying other candidates.
-                    return new decimal(-1, -1, -1, true, (byte)0);
+                    return new decimal(-1, -1, -1, true, 0);
                 }
 
                 handerControl = item2;
@@ -434,7 +434,7 @@ namespace KeyBoardHelper
                 return d;
             }
 
-            return new decimal(-1, -1, -1, true, (byte)0);
+            return new decimal(-1, -1, -1, true, 0);
         }
 
         private bool checkRect(WinAPI.RECT rect)

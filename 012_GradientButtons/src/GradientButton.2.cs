@@ -37,7 +37,7 @@ namespace GradientButtons
         public GradientButton()
         {
             this.Size = new System.Drawing.Size(107, 31);
-            this.Font = new Font("Calibri", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new Font("Calibri", 9.75F, FontStyle.Bold, GraphicsUnit.Point, 0);
             // With Selectable off, a click does not move focus to this button. Focused is then
             // rarely true, so the focus outline seldom appears.
             this.SetStyle(ControlStyles.Selectable, false);
@@ -198,7 +198,7 @@ namespace GradientButtons
         }
 
         protected virtual void OnCheckChanged(CheckChangedEventArgs e) =>
-            (this.Events[CheckChangedEventKey] as EventHandler<CheckChangedEventArgs>)?.Invoke((object)this, e);
+            (this.Events[CheckChangedEventKey] as EventHandler<CheckChangedEventArgs>)?.Invoke(this, e);
 
 private void GradientButton_Paint(object sender, PaintEventArgs e)
 {
@@ -271,7 +271,7 @@ private void GradientButton_Paint(object sender, PaintEventArgs e)
             graphics.DrawRectangle(borderPen, bounds);
         }
     }
-    finally { ((IDisposable)borderPen).Dispose(); }
+    finally { borderPen.Dispose(); }
 
     var format = new StringFormat();
     ApplyTextAlign(format);

@@ -39,7 +39,7 @@ namespace RecognizeMoney
             list = new List<object>();
             // Lists the port names the system reports at the time of the call. The argument is not
             // used.
-            string[] obj = (string[])SerialPort.GetPortNames();
+            string[] obj = SerialPort.GetPortNames();
             list.AddRange(obj);
             return true;
         }

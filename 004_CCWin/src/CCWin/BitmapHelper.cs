@@ -50,9 +50,9 @@ namespace CCWin
                     {
                         // Format32bppArgb pixels lie in memory as blue, green, red, alpha, so
                         // num11 sums blue and num9 sums red; alpha is ignored.
-                        num11 += (int)(*ptr++);
-                        num10 += (int)(*ptr++);
-                        num9 += (int)(*ptr++);
+                        num11 += *ptr++;
+                        num10 += *ptr++;
+                        num9 += *ptr++;
                         ptr++;
                     }
                     ptr += num2;

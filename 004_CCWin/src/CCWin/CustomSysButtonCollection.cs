@@ -330,7 +330,7 @@ namespace CCWin
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return (object)this[index];
+                return this[index];
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set

@@ -247,28 +247,28 @@ namespace CCWin
             switch (_message.Buttons)
             {
                 case MessageBoxButtons.OKCancel:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.OkText, DialogResult.OK), CreateButton((string)MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.OkText, DialogResult.OK), CreateButton(MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
                     break;
 
                 case MessageBoxButtons.YesNo:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.YesText, DialogResult.Yes), CreateButton((string)MessageBoxLocalization.ButtonTexts.NoText, DialogResult.No) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.YesText, DialogResult.Yes), CreateButton(MessageBoxLocalization.ButtonTexts.NoText, DialogResult.No) };
                     break;
 
                 case MessageBoxButtons.YesNoCancel:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.YesText, DialogResult.Yes), CreateButton((string)MessageBoxLocalization.ButtonTexts.NoText, DialogResult.No), CreateButton((string)MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.YesText, DialogResult.Yes), CreateButton(MessageBoxLocalization.ButtonTexts.NoText, DialogResult.No), CreateButton(MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
                     break;
 
                 case MessageBoxButtons.AbortRetryIgnore:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.AbortText, DialogResult.Abort), CreateButton((string)MessageBoxLocalization.ButtonTexts.RetryText, DialogResult.Retry), CreateButton((string)MessageBoxLocalization.ButtonTexts.IgnoreText, DialogResult.Ignore) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.AbortText, DialogResult.Abort), CreateButton(MessageBoxLocalization.ButtonTexts.RetryText, DialogResult.Retry), CreateButton(MessageBoxLocalization.ButtonTexts.IgnoreText, DialogResult.Ignore) };
                     break;
 
                 case MessageBoxButtons.RetryCancel:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.RetryText, DialogResult.Retry), CreateButton((string)MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.RetryText, DialogResult.Retry), CreateButton(MessageBoxLocalization.ButtonTexts.CancelText, DialogResult.Cancel) };
                     break;
 
                 // 如果其他条件不满足则是添加一个确定按钮
                 default:
-                    _skinbtns = new[] { CreateButton((string)MessageBoxLocalization.ButtonTexts.OkText, DialogResult.OK) };
+                    _skinbtns = new[] { CreateButton(MessageBoxLocalization.ButtonTexts.OkText, DialogResult.OK) };
                     break;
             }
 
@@ -426,7 +426,7 @@ namespace CCWin
                 proposedSize.Width = 10;
             }
 
-            var szf = new Font(@"微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            var szf = new Font(@"微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, 134);
 
             textSize = TextRenderer.MeasureText(this.Message.Text, szf, proposedSize, TextFormatFlags.ExternalLeading | TextFormatFlags.WordBreak | TextFormatFlags.EndEllipsis | TextFormatFlags.HidePrefix);
             width = textSize.Width;

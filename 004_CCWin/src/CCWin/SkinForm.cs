@@ -28,7 +28,7 @@ namespace CCWin
             main.LocationChanged += (s, e) => Location = main.Location;
             LocationChanged += (s, e) => main.Location = Location;
             // The SkinMain stays in front of it (without a window manager X stacks the later one on top).
-            Shown += (s, e) => BeginInvoke((Action)main.BringToFront);
+            Shown += (s, e) => BeginInvoke(main.BringToFront);
             // Closing the owner closes the SkinMain it owns (Windows does so itself, Mono doesn't).
             FormClosed += (s, e) => { if (!main.IsDisposed) main.Close(); };
         }

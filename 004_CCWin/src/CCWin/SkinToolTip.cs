@@ -279,7 +279,7 @@ namespace CCWin
         /// <summary>
         /// 获取或设置图片。
         /// </summary>
-        [Category("Skin"), DefaultValue((string)null), Description("ICon图标。")]
+        [Category("Skin"), DefaultValue(null), Description("ICon图标。")]
         public System.Drawing.Image Image
         {
             get

@@ -41,7 +41,7 @@ namespace CCWin
             this.BorderColor = Color.Black;
             this.CaptionBackColorBottom = Color.FromArgb(119, 136, 154);
             this.CaptionBackColorTop = Color.FromArgb(120, 119, 136, 154);
-            this.CaptionFont = new System.Drawing.Font("微软雅黑", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.CaptionFont = new System.Drawing.Font("微软雅黑", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.CaptionHeight = 35;
             this.ClientSize = new Size(292, 263);
             this.CloseBoxSize = new Size(45, 20);

@@ -38,7 +38,7 @@ namespace CCWin
             this.BorderColor = Color.Black;
             this.CaptionBackColorBottom = Color.FromArgb(214, 219, 233);
             this.CaptionBackColorTop = Color.FromArgb(214, 219, 233);
-            this.CaptionFont = new Font("Microsoft YaHei UI", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.CaptionFont = new Font("Microsoft YaHei UI", 11.25F, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.CaptionHeight = 35;
             this.ClientSize = new Size(292, 263);
             CloseBoxSize = new Size(45, 20);

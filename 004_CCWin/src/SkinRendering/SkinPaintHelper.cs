@@ -103,11 +103,11 @@ namespace SkinRendering
                             // This covers only the leading basePosition fraction, truncated to an
                             // int. A height of 20 at 0.45 gives 9 pixels. The path uses
                             // RoundStyle.Top whatever the panel's own style is.
-                            highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+                            highlightRect.Height = (int)(highlightRect.Height * basePosition);
                         }
                         else
                         {
-                            highlightRect.Width = (int)((float)rect.Width * basePosition);
+                            highlightRect.Width = (int)(rect.Width * basePosition);
                         }
                         GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(highlightRect, radius, RoundStyle.Top, false);
                         try
@@ -142,13 +142,13 @@ namespace SkinRendering
                             // The glass area starts where the highlight ends and is twice the
                             // remaining length. A rect at Y=0 with height 20 and basePosition 0.45
                             // gives Y=9 and height 22, which reaches past the bottom edge.
-                            glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-                            glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+                            glassRect.Y = rect.Y + rect.Height * basePosition;
+                            glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
                         }
                         else
                         {
-                            glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-                            glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+                            glassRect.X = rect.X + rect.Width * basePosition;
+                            glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
                         }
                         // Center alpha 170 for rounded panels. The square branch below uses 200.
                         DrawGlassEffect(graphics, glassRect, 170, 0);
@@ -216,11 +216,11 @@ namespace SkinRendering
                         Rectangle highlightRect = rect;
                         if (mode == LinearGradientMode.Vertical)
                         {
-                            highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+                            highlightRect.Height = (int)(highlightRect.Height * basePosition);
                         }
                         else
                         {
-                            highlightRect.Width = (int)((float)rect.Width * basePosition);
+                            highlightRect.Width = (int)(rect.Width * basePosition);
                         }
                         SolidBrush highlightBrush = new SolidBrush(ColorFromArgb(128, 255, 255, 255));
                         try
@@ -240,13 +240,13 @@ namespace SkinRendering
                         RectangleF glassRect = ToRectangleF(rect);
                         if (mode == LinearGradientMode.Vertical)
                         {
-                            glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-                            glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+                            glassRect.Y = rect.Y + rect.Height * basePosition;
+                            glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
                         }
                         else
                         {
-                            glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-                            glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+                            glassRect.X = rect.X + rect.Width * basePosition;
+                            glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
                         }
                         DrawGlassEffect(graphics, glassRect, 200, 0);
                     }

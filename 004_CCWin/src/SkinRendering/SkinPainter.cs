@@ -103,13 +103,13 @@ namespace SkinRendering {
 						RectangleF glassRect = ToRectangleF(rect);
 						if (mode == LinearGradientMode.Vertical)
 						{
-							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						DrawGlassEffect(graphics, glassRect, 170, 0);
 						// The white highlight covers the leading basePosition share, truncated: 20
@@ -119,11 +119,11 @@ namespace SkinRendering {
 							Rectangle highlightRect = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								highlightRect.Width = (int)((float)rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
 							GraphicsPath highlightPath = (GraphicsPath)CreateRoundPath(highlightRect, roundWidth, RoundStyle.Top, correction: false);
 							try
@@ -210,13 +210,13 @@ namespace SkinRendering {
 						RectangleF glassRect = ToRectangleF(rect);
 						if (mode == LinearGradientMode.Vertical)
 						{
-							glassRect.Y = (float)rect.Y + (float)rect.Height * basePosition;
-							glassRect.Height = ((float)rect.Height - (float)rect.Height * basePosition) * 2f;
+							glassRect.Y = rect.Y + rect.Height * basePosition;
+							glassRect.Height = (rect.Height - rect.Height * basePosition) * 2f;
 						}
 						else
 						{
-							glassRect.X = (float)rect.X + (float)rect.Width * basePosition;
-							glassRect.Width = ((float)rect.Width - (float)rect.Width * basePosition) * 2f;
+							glassRect.X = rect.X + rect.Width * basePosition;
+							glassRect.Width = (rect.Width - rect.Width * basePosition) * 2f;
 						}
 						DrawGlassEffect(graphics, glassRect, 200, 0);
 						// The square variant adds the highlight only above alpha 80 and uses a
@@ -226,11 +226,11 @@ namespace SkinRendering {
 							Rectangle highlightRect = rect;
 							if (mode == LinearGradientMode.Vertical)
 							{
-								highlightRect.Height = (int)((float)highlightRect.Height * basePosition);
+								highlightRect.Height = (int)(highlightRect.Height * basePosition);
 							}
 							else
 							{
-								highlightRect.Width = (int)((float)rect.Width * basePosition);
+								highlightRect.Width = (int)(rect.Width * basePosition);
 							}
 							SolidBrush highlightBrush = new SolidBrush(MakeColor(128, 255, 255, 255));
 							try

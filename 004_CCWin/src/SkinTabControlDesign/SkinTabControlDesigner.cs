@@ -179,7 +179,7 @@ namespace SkinTabControlDesign
 
 		private static string GetResourceString(int id)
 		{
-			return (string)ResourceStore.ResourceLookup.LookupResourceValue(id);
+			return ResourceStore.ResourceLookup.LookupResourceValue(id);
 		}
 	}
 }

@@ -62,9 +62,9 @@ namespace RenteRa
             TargetIP = GlobalStatic.Instance.PrinterIP;
 
             //获取本机端口
-            ListenPort = (int)GlobalStatic.Instance.TransBaurateOrPort;
+            ListenPort = GlobalStatic.Instance.TransBaurateOrPort;
 
-            TargetPort = (int)GlobalStatic.Instance.PrinterPort;//获取目标端口
+            TargetPort = GlobalStatic.Instance.PrinterPort;//获取目标端口
         }
         #endregion
 

@@ -126,7 +126,7 @@ namespace App.Designers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static string GetLocalizedString(int id)
 		{
-			return (string)StringResolver.AkW7StR7CY(id);
+			return StringResolver.AkW7StR7CY(id);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

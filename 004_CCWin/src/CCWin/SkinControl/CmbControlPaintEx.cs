@@ -28,9 +28,9 @@ namespace CCWin.SkinControl
             var pen = new Pen(color,2);
            
             lineArry[2]= new PointF(rect.Right - (float)rect.Width / 4, rect.Y + rect.Height / 4.5f);
-            lineArry[0] = new PointF(rect.X + (float)rect.Width / 4.5f, rect.Y + rect.Height / 2.5f);
+            lineArry[0] = new PointF(rect.X + rect.Width / 4.5f, rect.Y + rect.Height / 2.5f);
 
-            lineArry[1] = new PointF(rect.X + (float)rect.Width / 2.5f, rect.Bottom - (float)rect.Height / 3);
+            lineArry[1] = new PointF(rect.X + rect.Width / 2.5f, rect.Bottom - (float)rect.Height / 3);
            
             
             // The pen is disposed even if drawing throws.
@@ -257,8 +257,8 @@ namespace CCWin.SkinControl
                         // The smaller of the two ratios fits the whole image. For example, a
                         // 200x100 box and a 100x100 image give ratios of 2 and 1, so the result is
                         // 100x100 at X = 50.
-                        float num = ((float)relativeLocation.Width) / ((float)size.Width);
-                        float num2 = ((float)relativeLocation.Height) / ((float)size.Height);
+                        float num = relativeLocation.Width / ((float)size.Width);
+                        float num2 = relativeLocation.Height / ((float)size.Height);
                         if (num >= num2)
                         {
                             rectangle.Height = relativeLocation.Height;

@@ -12,7 +12,7 @@ namespace CCWin.SkinControl
         private Point _MousePoint;
         private Rectangle _MouseRectangle;
 
-        private Bitmap pic = (Bitmap)Properties.Resources.ChooseColor;//载入caise图片资源
+        private Bitmap pic = Properties.Resources.ChooseColor;//载入caise图片资源
         private Color b_color;
         private IContainer components = null;
 
@@ -117,7 +117,7 @@ namespace CCWin.SkinControl
         protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            g.DrawImage((Bitmap)Properties.Resources.ChooseColor, new Rectangle(0, 0, 165, 35));//绘制颜色链
+            g.DrawImage(Properties.Resources.ChooseColor, new Rectangle(0, 0, 165, 35));//绘制颜色链
             g.DrawRectangle(Pens.SteelBlue, 0, 0, 164, 34);
             SolidBrush br = new SolidBrush(_SelectedColor);
             //绘制已选颜色的图片

@@ -196,8 +196,8 @@ namespace CCWin.SkinControl
 				}
 				// Size always comes from imageSize * zoom plus the 2 px border. For example, 400
 				// wide at zoom 1.2 gives 482.
-				this.Width = (int)((float)this.imageSize.Width * this.zoom + 2f);
-				this.Height = (int)((float)this.imageSize.Height * this.zoom + 2f);
+				this.Width = (int)(this.imageSize.Width * this.zoom + 2f);
+				this.Height = (int)(this.imageSize.Height * this.zoom + 2f);
 			}
 			base.OnMouseWheel(e);
 		}
@@ -228,13 +228,13 @@ namespace CCWin.SkinControl
 						"*",
 						this.sourceImage.Height,
 						"\t",
-						((double)(this.Width - 2) / (double)this.sourceImage.Width).ToString("P0"),
+						((this.Width - 2) / (double)this.sourceImage.Width).ToString("P0"),
 						"\r\n\r\nX2 ",
 						this.Width - 2,
 						"*",
 						this.Height - 2,
 						"\t",
-						((double)(this.Height - 2) / (double)this.sourceImage.Height).ToString("P0"),
+						((this.Height - 2) / (double)this.sourceImage.Height).ToString("P0"),
 						"\r\n\r\n\r\n2015年5月25日 17:07:40\r\n\r"
 					});
 					stringFormat.SetTabStops(0f, new float[]
@@ -253,7 +253,7 @@ namespace CCWin.SkinControl
 					stringFormat.Alignment = StringAlignment.Far;
 					graphics.FillRectangle(solidBrush, rect);
 					graphics.DrawString("", this.Font, Brushes.Wheat, (RectangleF)rect, stringFormat);
-					graphics.DrawString("缩放", this.Font, Brushes.Wheat, (float)(rect.X + 12), (float)rect.Y);
+					graphics.DrawString("缩放", this.Font, Brushes.Wheat, rect.X + 12, rect.Y);
 					graphics.FillRectangle(solidBrush, this.Width - 21, 1, 20, 20);
 					if (this.overCloseButton)
 					{
@@ -301,28 +301,28 @@ namespace CCWin.SkinControl
 				this.Height = height;
 				// The integer division truncates. At zoom 2, going from Height 202 to 201 stores
 				// (199)/2 = 99.
-				this.imageSize.Height = (int)((float)(height - 2) / this.zoom);
+				this.imageSize.Height = (int)((height - 2) / this.zoom);
 				break;
 			}
 			case 'g':
 			{
 				int height = this.Height + 1;
 				this.Height = height;
-				this.imageSize.Height = (int)((float)(height - 2) / this.zoom);
+				this.imageSize.Height = (int)((height - 2) / this.zoom);
 				break;
 			}
 			case 'f':
 			{
 				int width = this.Width - 1;
 				this.Width = width;
-				this.imageSize.Width = (int)((float)(width - 2) / this.zoom);
+				this.imageSize.Width = (int)((width - 2) / this.zoom);
 				break;
 			}
 			case 'h':
 			{
 				int width = this.Width + 1;
 				this.Width = width;
-				this.imageSize.Width = (int)((float)(width - 2) / this.zoom);
+				this.imageSize.Width = (int)((width - 2) / this.zoom);
 				break;
 			}
 			}
@@ -389,8 +389,8 @@ namespace CCWin.SkinControl
 			{
 				this.Width = frmSize.ImageSize.Width + 2;
 				this.Height = frmSize.ImageSize.Height + 2;
-				this.imageSize.Width = (int)(((float)this.Width - 2f) / this.zoom);
-				this.imageSize.Height = (int)(((float)this.Height - 2f) / this.zoom);
+				this.imageSize.Width = (int)((this.Width - 2f) / this.zoom);
+				this.imageSize.Height = (int)((this.Height - 2f) / this.zoom);
 			}
 		}
 		private void contactMenuItem_Click(object sender, EventArgs e)

@@ -77,7 +77,7 @@ namespace CCWin.SkinControl
             // window.
             if (this._MouseDown && distance >= 4)
             {
-                Form form = (Form)this;
+                Form form = this;
                 // Moves the form by the cursor's offset from the grab point, keeping that point
                 // under the cursor.
                 Point point = new Point(this.Location.X + e.Location.X - this._Point.X, this.Location.Y + e.Location.Y - this._Point.Y);

@@ -267,7 +267,7 @@ namespace CCWin.SkinControl
                 nccalcsize_params.rgrc0.Bottom -= this.m_borderWidth;
                 Marshal.StructureToPtr(nccalcsize_params, m.LParam, false);
             }
-            m.Result = (IntPtr) Result.FALSE;
+            m.Result = Result.FALSE;
         }
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected virtual void WmNcPaint(ref Message m)

@@ -158,7 +158,7 @@ namespace CCWin.SkinControl
 			// event is only passed on once the cursor is outside Bounds, measured in the form's
 			// client coordinates.
 			Point   pnt   =   Cursor.Position;
-			Form   frm   =   (Form)this.FindForm();
+			Form   frm   = this.FindForm();
 			pnt   =   frm.PointToClient(pnt);
 			Rectangle   bnds   =   this.Bounds;
 			if   (!(bnds.Contains(pnt)))

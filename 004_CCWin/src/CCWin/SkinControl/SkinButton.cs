@@ -625,7 +625,7 @@ namespace CCWin.SkinControl
             {
                 // This compares references, so a different Image object always repaints, even one
                 // with the same pixels.
-                if ((object)mouseBack != value)
+                if (mouseBack != value)
                 {
                     mouseBack = value;
                     Invalidate();
@@ -646,7 +646,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                if (((object)downBack != value))
+                if ((downBack != value))
                 {
                     downBack = value;
                     Invalidate();
@@ -667,7 +667,7 @@ namespace CCWin.SkinControl
             }
             set
             {
-                if ((object)normlBack != value)
+                if (normlBack != value)
                 {
 
                     normlBack = value;
@@ -915,7 +915,7 @@ namespace CCWin.SkinControl
                         {
                             if (gp != null)
                             {
-                                ((IDisposable)(gp)).Dispose();
+                                gp.Dispose();
                             }
                         }
                         image = grayimage;
@@ -1004,7 +1004,7 @@ namespace CCWin.SkinControl
                     newImge = Image;
                     if (ImageList != null && ImageIndex != -1)
                     {
-                        newImge = (Image)ImageList.Images[ImageIndex];
+                        newImge = ImageList.Images[ImageIndex];
                     }
 
                     if (IsChecked && CheckedImage != null)
@@ -1027,7 +1027,7 @@ namespace CCWin.SkinControl
                         {
                             if (gp != null)
                             {
-                                ((IDisposable)(gp)).Dispose();
+                                gp.Dispose();
                             }
                         }
                     }
@@ -1288,7 +1288,7 @@ namespace CCWin.SkinControl
             {
                 if (brush != null)
                 {
-                    ((IDisposable)(brush)).Dispose();
+                    brush.Dispose();
                 }
             }
         }
@@ -1434,7 +1434,7 @@ namespace CCWin.SkinControl
             {
                 if (g != null)
                 {
-                    ((IDisposable)(g)).Dispose();
+                    g.Dispose();
                 }
             }
             return image;
@@ -1558,7 +1558,7 @@ namespace CCWin.SkinControl
             for (int i = 0; i < 10; i++)
             {
                 // The opacity runs i/9, so frame 0 has no glow and frame 9 has full glow.
-                frames.Add(CreateBackgroundFrame(false, true, true, true, ((float)i) / 9f));
+                frames.Add(CreateBackgroundFrame(false, true, true, true, i / 9f));
             }
         }
 

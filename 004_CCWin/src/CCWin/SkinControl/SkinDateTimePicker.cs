@@ -194,9 +194,9 @@ namespace CCWin.SkinControl
             // 
             // textbox
             // 
-            this.textbox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
+            this.textbox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.textbox.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.textbox.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.textbox.Location = new System.Drawing.Point(3, 3);

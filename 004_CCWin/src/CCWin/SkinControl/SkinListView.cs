@@ -619,7 +619,7 @@ namespace CCWin.SkinControl
                 return;
             }
 
-            text = (string)ResourceStore.ResourceLookup.LookupResourceValue(5916);
+            text = ResourceStore.ResourceLookup.LookupResourceValue(5916);
             isSubItem_EllipsisWord = false;
             r = rec;
             foreach (ListViewItem.ListViewSubItem subItem in item.SubItems)

@@ -137,7 +137,7 @@ namespace CCWin.SkinControl
                 bool inMonth = Dates[i].Month == month;
                 Control cell = GetChildControl("Label" + i);
                 cell.Text = inMonth ? Dates[i].Day.ToString() : "";
-                cell.Tag = inMonth ? (object)Dates[i] : null;
+                cell.Tag = inMonth ? Dates[i] : null;
                 cell.Enabled = inMonth;
                 cell.ForeColor = (i % 7 == 0 || i % 7 == 6) ? Color.FromArgb(255, 128, 128) : Color.FromArgb(44, 74, 137);
             }
@@ -376,7 +376,7 @@ namespace CCWin.SkinControl
             // 
             // label_Today
             // 
-            this.label_Today.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,((byte)(134)));
+            this.label_Today.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.label_Today.Location = new System.Drawing.Point(0, 157);
             this.label_Today.Name = "label_Today";
             this.label_Today.Size = new System.Drawing.Size(180, 18);
@@ -387,7 +387,7 @@ namespace CCWin.SkinControl
             // label_Title
             // 
             this.label_Title.AutoSize = true;
-            this.label_Title.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,((byte)(134)));
+            this.label_Title.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 134);
             this.label_Title.Location = new System.Drawing.Point(44, 4);
             this.label_Title.Name = "label_Title";
             this.label_Title.Size = new System.Drawing.Size(59, 12);

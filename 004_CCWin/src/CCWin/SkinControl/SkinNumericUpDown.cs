@@ -378,7 +378,7 @@ namespace CCWin.SkinControl
             }
             else
             {
-                rectangle.Width = (int)((float)rect.Width * basePosition);
+                rectangle.Width = (int)(rect.Width * basePosition);
             }
             // The Transparent end colours are replaced by InterpolationColors. With basePosition
             // 0.45 the stops fall at 0, 0.45, 0.50 and 1, which gives a sharp step between the
@@ -427,19 +427,19 @@ namespace CCWin.SkinControl
             int num2 = Math.Max(colorBase.R + r, 0);
             int num3 = Math.Max(colorBase.G + g, 0);
             int num4 = Math.Max(colorBase.B + b, 0);
-            if (a + (int)colorBase.A > 255)
+            if (a + colorBase.A > 255)
             {
                 num = 255;
             }
-            if (r + (int)colorBase.R > 255)
+            if (r + colorBase.R > 255)
             {
                 num2 = 255;
             }
-            if (g + (int)colorBase.G > 255)
+            if (g + colorBase.G > 255)
             {
                 num3 = 255;
             }
-            if (b + (int)colorBase.B > 255)
+            if (b + colorBase.B > 255)
             {
                 num4 = 255;
             }

@@ -126,7 +126,7 @@ namespace CCWin.SkinControl
                 // free, and is never shorter than 10. Example: a max length of 100 at 95% gives
                 // 95, which leaves only 5 free, so it becomes 90. With a max length of 15 at 50%,
                 // the result is 7, and the 10 floor wins.
-                int num = (int)((float)this.MiddleButtonMaxLength() * (float)this.MiddleButtonLengthPercentage / 100f);
+                int num = (int)(this.MiddleButtonMaxLength() * (float)this.MiddleButtonLengthPercentage / 100f);
                 if (this.MiddleButtonMaxLength() - num < 10)
                 {
                     num = this.MiddleButtonMaxLength() - 10;
@@ -486,7 +486,7 @@ namespace CCWin.SkinControl
         {
             if (xtheme == null)
             {
-                throw new ArgumentNullException((string)ResourceLookup.LookupResourceValue(14808));
+                throw new ArgumentNullException(ResourceLookup.LookupResourceValue(14808));
             }
             // Null is rejected above, so XTheme's lazy default is never reinstated here.
             this.xtheme = xtheme;

@@ -60,7 +60,7 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string LookupString(int id)
         {
-            return (string)ResourceBundle.StringResolver.AkW7StR7CY(id);
+            return ResourceBundle.StringResolver.AkW7StR7CY(id);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void InitializeStatics()
