@@ -9,7 +9,7 @@ namespace GlobalParams
         public static readonly string c_PrinterFilePath = Path.DirectorySeparatorChar + "Printer";
         /// <summary>数据目录, joined to the startup path</summary>
         public static readonly string c_DataPath = Path.DirectorySeparatorChar + "Data";
-        /// <summary>配置文件的根节点 (ConfigInfo.4 and ConfigXml address it as "Setup")</summary>
+        /// <summary>配置文件的根节点 (ConfigInfo.ClearTableHotKeys.cs and ConfigXml address it as "Setup")</summary>
         public const string c_SetUpConfig = "Setup";
         public const string c_SetUpIni = "Setup";
         /// <summary>支付方式节点 (GetPayWays reads its children as PayFlag)</summary>

@@ -7,7 +7,7 @@ using Welbeno;
 
 namespace GlobalParams
 {
-    /// <summary>The settings that ConfigInfo reads and GlobalStatic.cs-.6 do not hold, and their helpers.</summary>
+    /// <summary>The settings that ConfigInfo reads and GlobalStatic's other pieces do not hold, and their helpers.</summary>
     public partial class GlobalStatic
     {
         internal const string Config_Hotkey_NodeName = "M_HotKey_Maps";
@@ -73,7 +73,7 @@ namespace GlobalParams
         public string FormWindowDisplay_Read { get { return configXml.GetValue("FormWindowDisplay_Read"); } set { configXml.SetValue("FormWindowDisplay_Read", value); } }
         public int FormErrorRange_Read { get { return configXml.GetValue("FormErrorRange_Read", 20); } set { configXml.SetValue("FormErrorRange_Read", value); } }
 
-        // GlobalStatic.6's node and attribute helpers.
+        // GlobalStatic.LocationIot.cs' node and attribute helpers.
         private static object GetConfigXmlNode(object config, object name) { return ((ConfigXml)config).GetXmlNode((string)name); }
         private static object GetOrCreateXmlNode2(object config, object name) { return ((ConfigXml)config).GetOrCreateXmlNode((string)name); }
         private static object GetXmlAttributes(object node) { return ((XmlNode)node).Attributes; }

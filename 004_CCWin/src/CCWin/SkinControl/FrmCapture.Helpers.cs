@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace CCWin.SkinControl
 {
     /// <summary>
-    /// The helpers that FrmCapture (FrmCapture.cs, .2, .3, .4, .5) calls and none of its copies
-    /// holds, in the form of the ones in FrmCapture.4.cs. The images are those that the other
+    /// The helpers that FrmCapture (FrmCapture.cs and its built pieces) calls and none of its
+    /// copies holds, in the form of the ones in FrmCapture.Accessors.cs. The images are those that the other
     /// copy's designer file (FrmCapture.Designer.cs) gives the same controls.
     /// </summary>
     public partial class FrmCapture
