@@ -33,8 +33,8 @@ namespace update
                 // HTTPS request in the process, not just this download.
                 System.Net.ServicePointManager.ServerCertificateValidationCallback = new System.Net.Security.RemoteCertificateValidationCallback(CheckValidationResult);
 
-                FileInfo xcrlfile = new FileInfo(savePath);
-                DirectoryInfo dirInfo = xcrlfile.Directory;
+                FileInfo saveFile = new FileInfo(savePath);
+                DirectoryInfo dirInfo = saveFile.Directory;
                 if (!dirInfo.Exists)
                 {
                     dirInfo.Create();
@@ -60,28 +60,28 @@ namespace update
 
                     using (HttpWebResponse response = request.GetResponse() as HttpWebResponse)
                     {
-                        using (Stream ns = response.GetResponseStream())
+                        using (Stream responseStream = response.GetResponseStream())
                         {
                             byte[] bytes = new byte[1024];
 
-                            int osize = 0;
+                            int bytesRead = 0;
                             
 
                             while (true)
                             {
-                                osize = ns.Read(bytes, 0, bytes.Length);
+                                bytesRead = responseStream.Read(bytes, 0, bytes.Length);
 
                                 // Read returns 0 only at end of stream, which ends the loop.
-                                if (osize <= 0)
+                                if (bytesRead <= 0)
                                 {
                                     break;
                                 }
 
-                                fs.Write(bytes, 0, osize);
+                                fs.Write(bytes, 0, bytesRead);
 
                                 // Read timeout, also in milliseconds, applies to the following
                                 // Read calls.
-                                ns.ReadTimeout = 100000;
+                                responseStream.ReadTimeout = 100000;
                             }
                         }
                     }
@@ -101,19 +101,19 @@ namespace update
         /// <summary>
         /// Accepts a server certificate only when the platform reports no policy errors.
         /// </summary>
-        private static bool CheckValidationResult(object o, Object x, Object y, System.Net.Security.SslPolicyErrors z)
+        private static bool CheckValidationResult(object sender, Object certificate, Object chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
         {
-            return z == System.Net.Security.SslPolicyErrors.None;
+            return sslPolicyErrors == System.Net.Security.SslPolicyErrors.None;
         }
 
         /// <summary>
         /// 向服务端请求数据
         /// </summary>
         /// <param name="url">请求地址</param>
-        /// <param name="dc">提交的表单数据</param>
+        /// <param name="formData">提交的表单数据</param>
         /// <param name="result">结果标志</param>
         /// <returns></returns>
-        public static string GetData(string url, Dictionary<string, string> dc, out bool result)
+        public static string GetData(string url, Dictionary<string, string> formData, out bool result)
         {
             // Set before the try; the catch below sets it to false when the request fails.
             result = true;
@@ -129,14 +129,14 @@ namespace update
                 string strResText = "";
                 // With form data the values are sent through WebClient; without it a plain request
                 // is made.
-                if (dc != null)
+                if (formData != null)
                 {
                     // This WebClient branch sets no timeout, unlike the branch below.
                     using (WebClient client = new WebClient())
                     {
                         if (!string.IsNullOrEmpty(proxyUrl)) client.Proxy = new WebProxy(proxyUrl);
                         System.Collections.Specialized.NameValueCollection values = new System.Collections.Specialized.NameValueCollection();
-                        foreach (var kv in dc)
+                        foreach (var kv in formData)
                         {
                             values.Add(kv.Key, kv.Value);
                         }

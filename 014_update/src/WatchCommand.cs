@@ -16,57 +16,57 @@ namespace update
         /// </summary>
         public static void Start()
         {
-            string shfile = "";
-            string backupFile = "";
-            FileSystemWatcher fileSysWath;
+            string signalFolder = "";
+            string signalFile = "";
+            FileSystemWatcher watcher;
             if (string.IsNullOrWhiteSpace(GlobalParam.WatchFileDir))
             {
                 return;
             }
 
-            shfile = Path.Combine(GlobalParam.WatchFileDir, srKC6QnZ2H(220));
+            signalFolder = Path.Combine(GlobalParam.WatchFileDir, srKC6QnZ2H(220));
 
-            if (!Directory.Exists(shfile))
+            if (!Directory.Exists(signalFolder))
             {
-                Directory.CreateDirectory(shfile);
+                Directory.CreateDirectory(signalFolder);
             }
 
-            backupFile = Path.Combine(shfile, srKC6QnZ2H(238));
+            signalFile = Path.Combine(signalFolder, srKC6QnZ2H(238));
 
             // A signal file left from an earlier run is removed, so only a newly written one
             // triggers the shutdown.
-            if (File.Exists(backupFile))
+            if (File.Exists(signalFile))
             {
-                File.Delete(backupFile);
+                File.Delete(signalFile);
             }
 
-            fileSysWath = new FileSystemWatcher();
-            fileSysWath.Path = shfile;
+            watcher = new FileSystemWatcher();
+            watcher.Path = signalFolder;
 
-            fileSysWath.Filter = srKC6QnZ2H(258);
+            watcher.Filter = srKC6QnZ2H(258);
 
-            fileSysWath.EnableRaisingEvents = true;
+            watcher.EnableRaisingEvents = true;
 
             // Set after EnableRaisingEvents, so changing the filter restarts the watcher already
             // running.
-            fileSysWath.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastAccess | NotifyFilters.CreationTime | NotifyFilters.Security;
+            watcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.FileName | NotifyFilters.DirectoryName | NotifyFilters.Attributes | NotifyFilters.Size | NotifyFilters.LastAccess | NotifyFilters.CreationTime | NotifyFilters.Security;
 
-            fileSysWath.IncludeSubdirectories = false;
+            watcher.IncludeSubdirectories = false;
 
             //注册监听事件
-            fileSysWath.Changed += new FileSystemEventHandler(shfile_Changed);
+            watcher.Changed += new FileSystemEventHandler(SignalFolder_Changed);
         }
 
         /// <summary>
         /// May be raised several times for one write; it acts only while the signal file exists.
         /// </summary>
-        static void shfile_Changed(object sender, FileSystemEventArgs e)
+        static void SignalFolder_Changed(object sender, FileSystemEventArgs e)
         {
             string outFile = "";
             outFile = Path.Combine(GlobalParam.WatchFileDir, srKC6QnZ2H(220));
 
-            string backupFile = Path.Combine(outFile, srKC6QnZ2H(238));
-            if (!File.Exists(backupFile))
+            string signalFile = Path.Combine(outFile, srKC6QnZ2H(238));
+            if (!File.Exists(signalFile))
             {
                 return;
             }
@@ -75,23 +75,23 @@ namespace update
             // process.
             GlobalParam.IsCloseWatchDog = true;
             Process[] localAll = Process.GetProcesses();
-            string influeDBFile = Path.GetFileNameWithoutExtension(GlobalParam.WatchFileNamePath);
-            int jj = 0;
+            string watchedProcessName = Path.GetFileNameWithoutExtension(GlobalParam.WatchFileNamePath);
+            int index = 0;
 
-            while (jj < localAll.Length)
+            while (index < localAll.Length)
             {
                 // Process names are compared without extension and case-insensitively; only the
                 // first match is killed.
-                if (localAll[jj].ProcessName.ToUpper() == influeDBFile.ToUpper())
+                if (localAll[index].ProcessName.ToUpper() == watchedProcessName.ToUpper())
                 {
-                    localAll[jj].Kill();
+                    localAll[index].Kill();
                     break;
                 }
 
-                jj++;
+                index++;
             }
 
-            File.Delete(backupFile);
+            File.Delete(signalFile);
             // Ends the whole process right after the signal file is removed.
             Environment.Exit(0);
         }
