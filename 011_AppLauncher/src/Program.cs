@@ -7,7 +7,7 @@ namespace AppLauncher
     internal static class Program
     {
         [STAThread]
-        private static void Main(string[] o)
+        private static void Main(string[] args)
         {
             OCR3_4.Form1 form;
             EmbeddedResources.ResourceLoader.EnsureInitialized();
@@ -16,7 +16,7 @@ namespace AppLauncher
                 Process currentProcess = Process.GetCurrentProcess();
                 // Runs before settings load and before the window opens, so any other copy is
                 // closed first.
-                handlerProcess(currentProcess);
+                CloseOtherCopies(currentProcess);
                 GlobalParams.GlobalMemory.AppStartFile = System.Windows.Forms.Application.ExecutablePath;
                 GlobalParams.GlobalMemory.AppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                 GlobalParams.ConfigInfo.IsSave = false;
@@ -38,18 +38,18 @@ namespace AppLauncher
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void handlerProcess(object o)
+        private static void CloseOtherCopies(object o)
         {
             Process current = (Process)o;
             // Lower-cased so the name match ignores case.
-            string text = current.ProcessName.ToLower();
-            if (text.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+            string ownName = current.ProcessName.ToLower();
+            if (ownName.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
             {
-                text = text.Substring(0, text.Length - 4);
+                ownName = ownName.Substring(0, ownName.Length - 4);
             }
-            if (text.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
+            if (ownName.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
             {
-                text = text.Substring(0, text.Length - 7);
+                ownName = ownName.Substring(0, ownName.Length - 7);
             }
             Process[] processes = Process.GetProcesses();
             for (int num = 0; num < processes.Length; num++)
@@ -61,18 +61,18 @@ namespace AppLauncher
                     // so startup still goes on while the other copy runs.
                     try
                     {
-                        string text2 = process.ProcessName.ToLower();
-                        if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
+                        string otherName = process.ProcessName.ToLower();
+                        if (otherName.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(246)))
                         {
-                            text2 = text2.Substring(0, text2.Length - 4);
+                            otherName = otherName.Substring(0, otherName.Length - 4);
                         }
-                        if (text2.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
+                        if (otherName.EndsWith(LEhRA44ZR9MtidsOPK.StringTable.WEUSyi0N2(258)))
                         {
-                            text2 = text2.Substring(0, text2.Length - 7);
+                            otherName = otherName.Substring(0, otherName.Length - 7);
                         }
                         // Both names were normalised the same way, so only another copy of this
                         // program matches; the Id check keeps the running copy alive.
-                        if (text2 == text && process.Id != current.Id)
+                        if (otherName == ownName && process.Id != current.Id)
                         {
                             process.Kill();
                         }

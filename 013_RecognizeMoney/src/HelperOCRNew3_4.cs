@@ -18,8 +18,8 @@ namespace RecognizeMoney
         private bool isOK = false;
 
         //启动OPOS进程
-        private Thread thStr = null;
-        private Thread thStr1 = null;
+        private Thread readAmountThread = null;
+        private Thread ocrProcessWatchThread = null;
 
         /// <summary>
         /// 响应事件
@@ -38,13 +38,13 @@ namespace RecognizeMoney
             RunOCR();
 
             //启动线程监测进程名称获取金额的值
-            this.thStr = new Thread(new ThreadStart(ListenOCR));
-            thStr.Priority = ThreadPriority.Highest;
-            thStr.Start();
+            this.readAmountThread = new Thread(new ThreadStart(ListenOCR));
+            readAmountThread.Priority = ThreadPriority.Highest;
+            readAmountThread.Start();
 
-            this.thStr1 = new Thread(new ThreadStart(isExists));
-            thStr1.Priority = ThreadPriority.Highest;
-            thStr1.Start();
+            this.ocrProcessWatchThread = new Thread(new ThreadStart(isExists));
+            ocrProcessWatchThread.Priority = ThreadPriority.Highest;
+            ocrProcessWatchThread.Start();
         }
 
         /// <summary>
@@ -75,16 +75,16 @@ namespace RecognizeMoney
             //结束财务OPOS
             try
             {
-                if (null != this.thStr1)
+                if (null != this.ocrProcessWatchThread)
                 {
-                    this.thStr1.Abort();
-                    this.thStr1 = null;
+                    this.ocrProcessWatchThread.Abort();
+                    this.ocrProcessWatchThread = null;
                 }
 
-                if (null != this.thStr)
+                if (null != this.readAmountThread)
                 {
-                    thStr.Abort();
-                    this.thStr = null;
+                    readAmountThread.Abort();
+                    this.readAmountThread = null;
                 }
 
                 System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcesses();

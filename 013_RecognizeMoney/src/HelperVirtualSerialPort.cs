@@ -21,9 +21,9 @@ namespace RecognizeMoney
         public event RecognizeHandle RecognizeEvent;
 
         //创建串口1
-        private System.IO.Ports.SerialPort sOpen1 = null;
+        private System.IO.Ports.SerialPort inputPort = null;
         //创建串口2
-        private System.IO.Ports.SerialPort sOpen2 = null;
+        private System.IO.Ports.SerialPort echoPort = null;
 
         //正则表达式
         private string patternMoney = "";
@@ -121,16 +121,16 @@ namespace RecognizeMoney
                 }
                 // A restart closes and releases the old input port before a new one takes the same
                 // name.
-                if (sOpen1 != null)
+                if (inputPort != null)
                 {
-                    sOpen1.Close();
-                    sOpen1.Dispose();
-                    sOpen1 = null;
+                    inputPort.Close();
+                    inputPort.Dispose();
+                    inputPort = null;
                 }
-                sOpen1 = new SerialPort();
-                sOpen1.PortName = portNameInOut;
-                sOpen1.BaudRate = _baurateIn;
-                sOpen1.Open();
+                inputPort = new SerialPort();
+                inputPort.PortName = portNameInOut;
+                inputPort.BaudRate = _baurateIn;
+                inputPort.Open();
 
                 // Polling starts only after the input port has opened. If Open throws, the catch
                 // below logs the error and no timer is created.
@@ -154,16 +154,16 @@ namespace RecognizeMoney
                 {
                     return;
                 }
-                if (sOpen2 != null)
+                if (echoPort != null)
                 {
-                    sOpen2.Close();
-                    sOpen2.Dispose();
-                    sOpen2 = null;
+                    echoPort.Close();
+                    echoPort.Dispose();
+                    echoPort = null;
                 }
-                sOpen2 = new SerialPort();
-                sOpen2.PortName = portNameOutInOut;
-                sOpen2.BaudRate = _baurateOut;
-                sOpen2.Open();
+                echoPort = new SerialPort();
+                echoPort.PortName = portNameOutInOut;
+                echoPort.BaudRate = _baurateOut;
+                echoPort.Open();
                 #endregion
 
             }
@@ -186,7 +186,7 @@ namespace RecognizeMoney
                 // 200 ms.
                 int _LedSerialPortTimeOut = GlobalStatic.Instance.LedSerialPortTimeOut <= 0 ? 200 : GlobalStatic.Instance.LedSerialPortTimeOut;
                 Thread.Sleep(_LedSerialPortTimeOut);
-                List<Byte> rLst = new List<byte>();
+                List<Byte> receivedBytes = new List<byte>();
                 Byte[] allBuffer = new Byte[1024];
                 int count = 0;
                 int ret = 0;
@@ -194,10 +194,10 @@ namespace RecognizeMoney
                 {
                     while (true)
                     {
-                        sOpen1.ReadTimeout = 100;
+                        inputPort.ReadTimeout = 100;
                         //读取通讯端口对象的输入缓冲区中的数字
-                        ret = sOpen1.Read(allBuffer, 0, allBuffer.Length);//ret:读取到的实际数
-                        //循环赋值到rLst中
+                        ret = inputPort.Read(allBuffer, 0, allBuffer.Length);//ret:读取到的实际数
+                        //循环赋值到receivedBytes中
                         if (ret <= 0)
                         {
                             break;
@@ -205,7 +205,7 @@ namespace RecognizeMoney
                         count = 0;
                         while (count < ret)
                         {
-                            rLst.Add(allBuffer[count]);
+                            receivedBytes.Add(allBuffer[count]);
                             count++;
                         }
                     }
@@ -213,22 +213,22 @@ namespace RecognizeMoney
                 catch
                 {
                 }
-                string textMoney = Encoding.Default.GetString(rLst.ToArray());
-                LoggerManagerHelp.AddInfo("返回信息：" + BitConverter.ToString(rLst.ToArray()));
+                string textMoney = Encoding.Default.GetString(receivedBytes.ToArray());
+                LoggerManagerHelp.AddInfo("返回信息：" + BitConverter.ToString(receivedBytes.ToArray()));
                 LoggerManagerHelp.AddInfo("虚拟串口提示返回信息：" + textMoney);
                 try
                 {
-                    if (sOpen2 != null)
+                    if (echoPort != null)
                     {
-                        if (!sOpen2.IsOpen)
+                        if (!echoPort.IsOpen)
                         {
-                            sOpen2.Open();
+                            echoPort.Open();
                         }
                     }
-                    if (sOpen2 != null && sOpen2.IsOpen)
+                    if (echoPort != null && echoPort.IsOpen)
                     {
-                        LoggerManagerHelp.AddInfo("反写的串口：" + sOpen2.PortName + "||反写内容：" + BitConverter.ToString(rLst.ToArray()));
-                        sOpen2.Write(rLst.ToArray(), 0, rLst.Count);
+                        LoggerManagerHelp.AddInfo("反写的串口：" + echoPort.PortName + "||反写内容：" + BitConverter.ToString(receivedBytes.ToArray()));
+                        echoPort.Write(receivedBytes.ToArray(), 0, receivedBytes.Count);
                     }
                 }
                 catch { }
@@ -260,16 +260,16 @@ namespace RecognizeMoney
         /// </summary>
         public void StopService()
         {
-            if (sOpen1 != null)
+            if (inputPort != null)
             {
-                sOpen1.Close();
+                inputPort.Close();
             }
-            sOpen1 = null;
-            if (sOpen2 != null)
+            inputPort = null;
+            if (echoPort != null)
             {
-                sOpen2.Close();
+                echoPort.Close();
             }
-            sOpen2 = null;
+            echoPort = null;
             // Handlers are detached and the timer stopped after the ports are released. A tick
             // already running can still touch the ports until it finishes.
             if (_readSerialTimer != null)
@@ -297,7 +297,7 @@ namespace RecognizeMoney
                 // The wait lets the display output arrive in full before reading, so one message
                 // is not split across two ticks. A setting of zero or less falls back to 200 ms.
                 Thread.Sleep(_LedSerialPortTimeOut);
-                List<Byte> rLst = new List<byte>();
+                List<Byte> receivedBytes = new List<byte>();
                 Byte[] allBuffer = new Byte[1024];
                 int count = 0;
                 int ret = 0;
@@ -308,10 +308,10 @@ namespace RecognizeMoney
                         // With a 100 ms read timeout, the loop ends by TimeoutException once the
                         // input buffer stays empty. The empty catch below is the normal exit, and
                         // bytes gathered so far are kept.
-                        sOpen1.ReadTimeout = 100;
+                        inputPort.ReadTimeout = 100;
                         //读取通讯端口对象的输入缓冲区中的数字
-                        ret = sOpen1.Read(allBuffer, 0, allBuffer.Length);//ret:读取到的实际数
-                        //循环赋值到rLst中
+                        ret = inputPort.Read(allBuffer, 0, allBuffer.Length);//ret:读取到的实际数
+                        //循环赋值到receivedBytes中
                         if (ret <= 0)
                         {
                             break;
@@ -319,7 +319,7 @@ namespace RecognizeMoney
                         count = 0;
                         while (count < ret)
                         {
-                            rLst.Add(allBuffer[count]);
+                            receivedBytes.Add(allBuffer[count]);
                             count++;
                         }
                     }
@@ -328,12 +328,12 @@ namespace RecognizeMoney
                 {
                 }
                 // A tick with no data neither echoes nor matches, so idle ticks raise no event.
-                if (rLst.Count <= 0)
+                if (receivedBytes.Count <= 0)
                 {
                     return;
                 }
-                string textMoney = Encoding.Default.GetString(rLst.ToArray());
-                LoggerManagerHelp.AddInfo("返回信息：" + BitConverter.ToString(rLst.ToArray()));
+                string textMoney = Encoding.Default.GetString(receivedBytes.ToArray());
+                LoggerManagerHelp.AddInfo("返回信息：" + BitConverter.ToString(receivedBytes.ToArray()));
                 LoggerManagerHelp.AddInfo("虚拟串口提示返回信息：" + textMoney);
 
 
@@ -343,20 +343,20 @@ namespace RecognizeMoney
                     // StartService.
                     if (GlobalStatic.Instance.VirtualPortNameOut != "fake.com")
                     {
-                        if (sOpen2 != null)
+                        if (echoPort != null)
                         {
-                            if (!sOpen2.IsOpen)
+                            if (!echoPort.IsOpen)
                             {
                                 // The echo port is reopened on demand. Any failure here is
                                 // swallowed so that it never stops the amount from being
                                 // recognized.
-                                sOpen2.Open();
+                                echoPort.Open();
                             }
                         }
-                        if (sOpen2 != null && sOpen2.IsOpen)
+                        if (echoPort != null && echoPort.IsOpen)
                         {
-                            LoggerManagerHelp.AddInfo("反写的串口：" + sOpen2.PortName + "||反写内容：" + BitConverter.ToString(rLst.ToArray()));
-                            sOpen2.Write(rLst.ToArray(), 0, rLst.Count);
+                            LoggerManagerHelp.AddInfo("反写的串口：" + echoPort.PortName + "||反写内容：" + BitConverter.ToString(receivedBytes.ToArray()));
+                            echoPort.Write(receivedBytes.ToArray(), 0, receivedBytes.Count);
                         }
                     }
                 }
