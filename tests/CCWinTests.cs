@@ -43,7 +43,7 @@ public class CCWinTests
         Assert.InRange(back.B, 49, 50);
 
         var red = new RGB { R = 255 };
-        Assert.Equal(54, ColorConverterEx.RgbToGray(red).R);                       // BT907 is the default
+        Assert.Equal(54, ColorConverterEx.RgbToGray(red).R);                       // BT709 is the default
         Assert.Equal(127, ColorConverterEx.RgbToGray(red, GrayscaleStyle.RMY).G);
         Assert.Equal(76, ColorConverterEx.RgbToGray(red, GrayscaleStyle.Y).B);
     }

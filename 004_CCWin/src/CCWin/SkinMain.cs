@@ -19,11 +19,11 @@ namespace CCWin
         private bool _mobile = true;
         private bool boolSkin;
         private bool closeAni = true;
-        private double OP;
+        private double targetOpacity;
         private bool openAni = true;
         private List<IntPtr> HBitMaps;
         private IContainer components;
-        private System.Windows.Forms.Timer tmr;
+        private System.Windows.Forms.Timer fadeInTimer;
 
         public SkinMain()
         {
@@ -36,7 +36,7 @@ namespace CCWin
             // This stays false whatever SkinShowInTaskbar holds.
             base.ShowInTaskbar = false;
             // On dispose, the handles collected in HBitMaps are released.
-            base.Disposed += new EventHandler(this.test);
+            base.Disposed += new EventHandler(this.SkinMain_Disposed);
         }
 
         [Description("是否启用窗口淡入淡出"), DefaultValue(true), Category("Skin")]
@@ -219,7 +219,7 @@ namespace CCWin
                 base.OnClosing(e);
                 if (this.Special)
                 {
-                    this.tmr.Start();
+                    this.fadeInTimer.Start();
                 }
                 else
                 {
@@ -244,11 +244,11 @@ namespace CCWin
                 }
                 else
                 {
-                    // On the first show, the target opacity is saved in OP and the window starts
-                    // invisible so the timer can fade it in. OP is only set when Special is on.
+                    // On the first show, the target opacity is saved in targetOpacity and the window starts
+                    // invisible so the timer can fade it in. targetOpacity is only set when Special is on.
                     if (this.Special)
                     {
-                        this.OP = this.Opacity;
+                        this.targetOpacity = this.Opacity;
                         this.Opacity = 0.0;
                     }
                     // The region is shaped before boolSkin is set, so SkinBack and OnSizeChanged
@@ -295,16 +295,16 @@ namespace CCWin
             base.OnMouseDown(e);
         }
 
-        private void test(object a, EventArgs b)
+        private void SkinMain_Disposed(object sender, EventArgs e)
         {
             CommonHelperMelmeza.DisposeObject(this.HBitMaps);
         }
 
-        private void tmr_Tick(object sender, EventArgs e)
+        private void fadeInTimer_Tick(object sender, EventArgs e)
         {
             if (!this.Special)
             {
-                this.tmr.Stop();
+                this.fadeInTimer.Stop();
                 return;
             }
             if (base.DesignMode)
@@ -315,20 +315,20 @@ namespace CCWin
             // fade-in ends, so the next Start from OnClosing fades out.
             if (this.openAni)
             {
-                // Each tick adds 0.1 and clamps to OP. With OP at 1.0 this takes about ten 10 ms
+                // Each tick adds 0.1 and clamps to targetOpacity. With targetOpacity at 1.0 this takes about ten 10 ms
                 // ticks.
-                if (this.Opacity < this.OP)
+                if (this.Opacity < this.targetOpacity)
                 {
                     this.Opacity += 0.1;
-                    if (this.Opacity >= this.OP)
+                    if (this.Opacity >= this.targetOpacity)
                     {
-                        this.Opacity = this.OP;
+                        this.Opacity = this.targetOpacity;
                     }
                 }
                 else
                 {
-                    this.Opacity = this.OP;
-                    this.tmr.Stop();
+                    this.Opacity = this.targetOpacity;
+                    this.fadeInTimer.Stop();
                     this.openAni = false;
                 }
             }
@@ -408,11 +408,11 @@ namespace CCWin
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.tmr = new System.Windows.Forms.Timer(this.components);
+            this.fadeInTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
-            this.tmr.Enabled = true;
-            this.tmr.Interval = 10;
-            this.tmr.Tick += new EventHandler(this.tmr_Tick);
+            this.fadeInTimer.Enabled = true;
+            this.fadeInTimer.Interval = 10;
+            this.fadeInTimer.Tick += new EventHandler(this.fadeInTimer_Tick);
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = SystemColors.Control;

@@ -242,8 +242,8 @@ namespace CCWin.Imaging
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void RgbToGray(RGB source, RGB dest)
         {
-            // BT907 is the default weighting.
-            RgbToGray(source, dest, GrayscaleStyle.BT907);
+            // BT709 is the default weighting.
+            RgbToGray(source, dest, GrayscaleStyle.BT709);
         }
 
         /// <summary>
@@ -255,8 +255,8 @@ namespace CCWin.Imaging
             byte gray;
             switch (style)
             {
-                case GrayscaleStyle.BT907:
-                    gray = GetGrayValue(source, BT907_COFFICIENT);
+                case GrayscaleStyle.BT709:
+                    gray = GetGrayValue(source, BT709_COFFICIENT);
                     break;
                 case GrayscaleStyle.RMY:
                     gray = GetGrayValue(source, RMY_COFFICIENT);
@@ -273,7 +273,7 @@ namespace CCWin.Imaging
         }
 
         //RGB转灰度
-        private static readonly int[] BT907_COFFICIENT = { 2125, 7154, 721, 10000 };
+        private static readonly int[] BT709_COFFICIENT = { 2125, 7154, 721, 10000 };
 
         private static readonly int[] RMY_COFFICIENT = { 5000, 4190, 810, 10000 };
         private static readonly int[] Y_COFFICIENT = { 299, 587, 114, 1000 };

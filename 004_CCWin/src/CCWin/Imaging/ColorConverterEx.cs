@@ -194,8 +194,8 @@ namespace CCWin.Imaging
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void RgbToGray(RGB source, RGB dest)
         {
-            // With no style given, BT907 weighting is used.
-            ColorConverterEx.RgbToGray(source, dest, GrayscaleStyle.BT907);
+            // With no style given, BT709 weighting is used.
+            ColorConverterEx.RgbToGray(source, dest, GrayscaleStyle.BT709);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -205,7 +205,7 @@ namespace CCWin.Imaging
             byte gray = 127;
             switch (style)
             {
-                case GrayscaleStyle.BT907:
+                case GrayscaleStyle.BT709:
                     gray = ComputeGray(source, Bt907Coefficients);
                     break;
                 case GrayscaleStyle.RMY:

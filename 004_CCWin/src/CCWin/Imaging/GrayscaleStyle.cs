@@ -5,7 +5,7 @@ namespace CCWin.Imaging
     /// </summary>
     public enum GrayscaleStyle
     {
-        BT907 = 0,
+        BT709 = 0,
         RMY = 1,
         Y = 2,
     }

@@ -35,17 +35,17 @@ namespace CCWin.SkinControl
                 throw new ArgumentException("spokeNum bigger than the length of colorArray.", "spokeNum");
             }
             SolidBrush backBrush = new SolidBrush(backColor);
-            NewSmoothModeGraphics gTm = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
+            NewSmoothModeGraphics highSpeedScope = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
             try {
                 g.FillRectangle(backBrush, rect);
             } finally {
-                gTm.Dispose();
+                highSpeedScope.Dispose();
                 backBrush.Dispose();
             }
             Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
             // Math.Cos and Math.Sin take radians. For example, 90 degrees becomes about 1.571.
             startAngle = (float)(startAngle * 2 * Math.PI / 360);
-            NewSmoothModeGraphics gUZum = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
+            NewSmoothModeGraphics antiAliasScope = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
             // This is the even angular step between spokes. For example, 12 spokes gives 2π/12 ≈
             // 0.524 rad (30°).
             double d2a = Math.PI * 2 / spokeNum;
@@ -75,7 +75,7 @@ namespace CCWin.SkinControl
             }
             finally
             {
-                gUZum.Dispose();
+                antiAliasScope.Dispose();
             }
         }
 
@@ -86,11 +86,11 @@ namespace CCWin.SkinControl
         public static void RenderChromeOneQuarter(Graphics g, Rectangle rect, Color backColor, float startAngle, int radius, Color baseColor)
         {
             SolidBrush backBrush = new SolidBrush(backColor);
-            NewSmoothModeGraphics gTm = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
+            NewSmoothModeGraphics highSpeedScope = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
             try {
                 g.FillRectangle(backBrush, rect);
             } finally {
-                gTm.Dispose();
+                highSpeedScope.Dispose();
                 backBrush.Dispose();
             }
             // This is a square of side radius centred in rect. For example, rect 0,0,100,60 with
@@ -101,7 +101,7 @@ namespace CCWin.SkinControl
             {
                 linePen.StartCap = LineCap.Round;
                 linePen.EndCap = LineCap.Round;
-                NewSmoothModeGraphics gTm2 = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
+                NewSmoothModeGraphics antiAliasScope = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
                 try
                 {
                     // DrawArc takes degrees, so startAngle is used here without conversion. The
@@ -110,7 +110,7 @@ namespace CCWin.SkinControl
                 }
                 finally
                 {
-                    gTm2.Dispose();
+                    antiAliasScope.Dispose();
                 }
             }
             finally
@@ -126,11 +126,11 @@ namespace CCWin.SkinControl
         public static void RenderDiamondRing(Graphics g, Rectangle rect, Color backColor, float startAngle, int radius, Color baseColor, Color diamondColor)
         {
             SolidBrush backBrush = new SolidBrush(backColor);
-            NewSmoothModeGraphics gTm = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
+            NewSmoothModeGraphics highSpeedScope = new NewSmoothModeGraphics(g, SmoothingMode.HighSpeed);
             try {
                 g.FillRectangle(backBrush, rect);
             } finally {
-                gTm.Dispose();
+                highSpeedScope.Dispose();
                 backBrush.Dispose();
             }
             Point center = new Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
@@ -144,7 +144,7 @@ namespace CCWin.SkinControl
             // The dot is 4 px across and centred on point.
             float num4 = 4f;
             var rect2 = new RectangleF(point.X - num4 / 2f, point.Y - num4 / 2f, num4, num4);
-            NewSmoothModeGraphics gTm2 = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
+            NewSmoothModeGraphics antiAliasScope = new NewSmoothModeGraphics(g, SmoothingMode.AntiAlias);
             try
             {
                 Pen pen = new Pen(baseColor);
@@ -168,7 +168,7 @@ namespace CCWin.SkinControl
             }
             finally
             {
-                gTm2.Dispose();
+                antiAliasScope.Dispose();
             }
         }
     }

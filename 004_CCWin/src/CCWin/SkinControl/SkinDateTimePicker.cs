@@ -24,7 +24,7 @@ namespace CCWin.SkinControl
         /// frame is painted.
         /// </summary>
         enum PickerState { Normal = 1, MousePass = 2, MouseDown = 3 }
-        PickerState sqlimage = PickerState.Normal;
+        PickerState pickerState = PickerState.Normal;
         //窗体
         SkinDropDown dropdown;
         private SkinMonthCalendar skinMonth;
@@ -180,7 +180,7 @@ namespace CCWin.SkinControl
             Graphics g = e.Graphics;
             // The PickerState number goes straight in as the frame index with a frame count of 3,
             // so the enum values 1 to 3 must stay in step with that count and with the image.
-            ImageDrawRect.DrawRect(g, bmp, rectImageBtn, Rectangle.FromLTRB(10, 10, 30, 10), (int)sqlimage, 3);
+            ImageDrawRect.DrawRect(g, bmp, rectImageBtn, Rectangle.FromLTRB(10, 10, 30, 10), (int)pickerState, 3);
             base.OnPaint(e);
 
             
@@ -220,7 +220,7 @@ namespace CCWin.SkinControl
 
         private void SkinDateTimePicker_MouseEnter(object a,EventArgs b)
         {
-            sqlimage = PickerState.MousePass;
+            pickerState = PickerState.MousePass;
             Invalidate();
         }
        
@@ -234,7 +234,7 @@ namespace CCWin.SkinControl
                 // Closing runs Dropdown_Closed, which sets the Normal look, so MousePass is set
                 // afterwards to keep the hover look while the pointer is still over the control.
                 SkinDropDownClose();
-                sqlimage = PickerState.MousePass;
+                pickerState = PickerState.MousePass;
               
                 Invalidate();
             }
@@ -251,7 +251,7 @@ namespace CCWin.SkinControl
             // Every way of closing runs this handler, which resets the state and reports the text.
             dropdown.Closed += Dropdown_Closed;
             
-                sqlimage = PickerState.MouseDown;
+                pickerState = PickerState.MouseDown;
 
                 Invalidate();   
             }
@@ -262,7 +262,7 @@ namespace CCWin.SkinControl
             // While the calendar is open the pressed look stays even after the pointer leaves.
             if (!show)
             {
-                sqlimage = PickerState.Normal;
+                pickerState = PickerState.Normal;
                 Invalidate();
             }
         }
@@ -271,7 +271,7 @@ namespace CCWin.SkinControl
             // Losing focus resets the look only when the calendar is closed.
             if (!show)
             {
-                sqlimage = PickerState.Normal;
+                pickerState = PickerState.Normal;
                 Invalidate();
             }
         }
@@ -282,7 +282,7 @@ namespace CCWin.SkinControl
         private void Dropdown_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
             show = false;
-            sqlimage = PickerState.Normal;
+            pickerState = PickerState.Normal;
             Invalidate();
             // This is raised on every close, even when the text has not changed.
             if (SelectedValueChange != null)
@@ -300,7 +300,7 @@ namespace CCWin.SkinControl
                 dropdown.Close();
             }
             // The look is reset even when no drop-down was ever opened.
-            sqlimage = PickerState.Normal;
+            pickerState = PickerState.Normal;
             Invalidate();
         }
         #endregion
