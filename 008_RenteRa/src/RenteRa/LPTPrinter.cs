@@ -22,7 +22,7 @@ namespace RenteRa
         int dwShareMode,  //共享模式
         int lpSecurityAttributes, //指向安全属性的指针
         int dwCreationDisposition, //如何创建
-        int dwFlagsAⅷtributes, //文件属性
+        int dwFlagsAndAttributes, //文件属性
         int hTemplateFile //用于复制文件句柄
        );
 
