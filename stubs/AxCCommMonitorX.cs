@@ -1,7 +1,7 @@
 // Stand-in for the serial-port monitor ActiveX control's host wrapper (AxCommMonitorX11.AxCCommMonitorX),
 // which can't be had here. StartMonitor watches each port named in "A;B": what is written to a
 // port is read from the path that its name gives on this machine (stubs/PortSource.cs), and each
-// block is raised, as the control raises a write (I/O code 4), through 001's
+// block is raised, as the control raises a write (I/O code 4), through AxCommMonitorX11's
 // AxCCommMonitorXEventMulticaster as OnMonitor (the bytes) and OnHex (the same as hex text).
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Stand-ins for the hidden-string decoders of 008 and 009: each returns the
-// marker "#" + id; nothing is decoded. LabelPrinter's obfuscator start-up hook does nothing.
+// Stand-ins for the hidden-string decoders of RenteRa, DocumentPrinting, LabelPrinting and
+// TeltaBex: each returns the marker "#" + id; nothing is decoded. LabelPrinter's obfuscator start-up hook does nothing.
 namespace LocalizedStrings
 {
     internal static class Messages
