@@ -341,97 +341,97 @@ namespace KeyBoardHelper
 
             // The first control in depth-first order that fits wins. Later matches are never
             // looked at.
-            foreach (IntPtr item2 in childList)
+            foreach (IntPtr childHwnd in childList)
             {
-                WinAPI.RECT rect3 = default(WinAPI.RECT);
-                WinAPI.GetWindowRect(item2, ref rect3);
+                WinAPI.RECT childRect = default(WinAPI.RECT);
+                WinAPI.GetWindowRect(childHwnd, ref childRect);
 
                 // Screen coordinates become offsets from the top window's corner. With the window
                 // at (100,200) and the child at (130,250,230,270), this gives (30,50,130,70).
-                rect3.Left = rect3.Left - rect.Left;
-                rect3.Top = rect3.Top - rect.Top;
-                rect3.Right = rect3.Right - rect.Left;
-                rect3.Bottom = rect3.Bottom - rect.Top;
+                childRect.Left = childRect.Left - rect.Left;
+                childRect.Top = childRect.Top - rect.Top;
+                childRect.Right = childRect.Right - rect.Left;
+                childRect.Bottom = childRect.Bottom - rect.Top;
 
                 string loaction = GlobalStatic.Instance.FormLoaction_Read;
-                int v7 = GlobalStatic.Instance.FormErrorRange_Read;
+                int errorRange = GlobalStatic.Instance.FormErrorRange_Read;
 
                 // The location is "Left,Top,Right,Bottom". Unless there are exactly four parts,
                 // every target stays 0.
-                var v2 = loaction.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                var locationParts = loaction.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-                int v3 = 0;
-                int v4 = 0;
-                int v5 = 0;
-                int v6 = 0;
+                int targetLeft = 0;
+                int targetTop = 0;
+                int targetRight = 0;
+                int targetBottom = 0;
 
-                if (v2.Length == 4)
+                if (locationParts.Length == 4)
                 {
-                    v3 = v2[0].ToInt(0);
-                    v4 = v2[1].ToInt(0);
-                    v5 = v2[2].ToInt(0);
-                    v6 = v2[3].ToInt(0);
+                    targetLeft = locationParts[0].ToInt(0);
+                    targetTop = locationParts[1].ToInt(0);
+                    targetRight = locationParts[2].ToInt(0);
+                    targetBottom = locationParts[3].ToInt(0);
                 }
 
-                // The tolerance v7 is inclusive on both sides. With a target of 30 and v7 of 2,
-                // any Left from 28 to 32 passes.
-                if (rect3.Left > v3 + v7)
-                {
-                    continue;
-                }
-
-                if (rect3.Left < v3 - v7)
+                // The tolerance errorRange is inclusive on both sides. With a target of 30 and an
+                // errorRange of 2, any Left from 28 to 32 passes.
+                if (childRect.Left > targetLeft + errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Top > v4 + v7)
+                if (childRect.Left < targetLeft - errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Top < v4 - v7)
+                if (childRect.Top > targetTop + errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Right > v5 + v7)
+                if (childRect.Top < targetTop - errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Right < v5 - v7)
+                if (childRect.Right > targetRight + errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Bottom > v6 + v7)
+                if (childRect.Right < targetRight - errorRange)
                 {
                     continue;
                 }
 
-                if (rect3.Bottom < v6 - v7)
+                if (childRect.Bottom > targetBottom + errorRange)
                 {
                     continue;
                 }
 
-                var v = getTextAny(item2, true);
-                var onlyNumber = CharDeal.OnlyNumber(v);
+                if (childRect.Bottom < targetBottom - errorRange)
+                {
+                    continue;
+                }
+
+                var controlText = getTextAny(childHwnd, true);
+                var onlyNumber = CharDeal.OnlyNumber(controlText);
 
                 Console.WriteLine("hcnt" + onlyNumber);
 
-                decimal d = new decimal(-1, -1, -1, true, 0);
+                decimal amount = new decimal(-1, -1, -1, true, 0);
 
-                if (decimal.TryParse(onlyNumber, out d) == false)
+                if (decimal.TryParse(onlyNumber, out amount) == false)
                 {
                     // A matching control whose text is not numeric ends the search at once,
                     // without trying other candidates.
                     return new decimal(-1, -1, -1, true, 0);
                 }
 
-                handerControl = item2;
+                handerControl = childHwnd;
 
-                return d;
+                return amount;
             }
 
             return new decimal(-1, -1, -1, true, 0);
@@ -440,41 +440,41 @@ namespace KeyBoardHelper
         private bool checkRect(WinAPI.RECT rect)
         {
             string loaction = GlobalStatic.Instance.FormLoaction_Read;
-            int v7 = GlobalStatic.Instance.FormErrorRange_Read;
+            int errorRange = GlobalStatic.Instance.FormErrorRange_Read;
 
-            var v2 = loaction.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+            var locationParts = loaction.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-            int v3 = 0;
-            int v4 = 0;
-            int v5 = 0;
-            int v6 = 0;
+            int targetLeft = 0;
+            int targetTop = 0;
+            int targetRight = 0;
+            int targetBottom = 0;
 
-            if (v2.Length == 4)
+            if (locationParts.Length == 4)
             {
-                v3 = v2[0].ToInt(0);
-                v4 = v2[1].ToInt(0);
-                v5 = v2[2].ToInt(0);
-                v6 = v2[3].ToInt(0);
+                targetLeft = locationParts[0].ToInt(0);
+                targetTop = locationParts[1].ToInt(0);
+                targetRight = locationParts[2].ToInt(0);
+                targetBottom = locationParts[3].ToInt(0);
             }
 
             // Same inclusive tolerance test as the loop in findControlByRect, applied to a
             // rectangle already made relative.
-            if (rect.Left < v3 - v7 || rect.Left > v3 + v7)
+            if (rect.Left < targetLeft - errorRange || rect.Left > targetLeft + errorRange)
             {
                 return false;
             }
 
-            if (rect.Top < v4 - v7 || rect.Top > v4 + v7)
+            if (rect.Top < targetTop - errorRange || rect.Top > targetTop + errorRange)
             {
                 return false;
             }
 
-            if (rect.Right < v5 - v7 || rect.Right > v5 + v7)
+            if (rect.Right < targetRight - errorRange || rect.Right > targetRight + errorRange)
             {
                 return false;
             }
 
-            if (rect.Bottom < v6 - v7 || rect.Bottom > v6 + v7)
+            if (rect.Bottom < targetBottom - errorRange || rect.Bottom > targetBottom + errorRange)
             {
                 return false;
             }

@@ -35,110 +35,110 @@ namespace TeltaBex
 
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string Hyphenated(string o)
+        private string Hyphenated(string digits)
         {
-            string _WHatever;
-            string _TRester;
+            string _Group;
+            string _Rest;
             int _LenthAmount;
-            string _DecimalString;
-            _LenthAmount = o.Length;
-            _DecimalString = "";
+            string _Words;
+            _LenthAmount = digits.Length;
+            _Words = "";
             if (_LenthAmount <= 4)
             {
-                _DecimalString = ConvertGroup(o);
+                _Words = ConvertGroup(digits);
             }
             else if (_LenthAmount <= 8)
             {
                 // Groups are cut from the right in fours. For example, "123456789" gives "6789",
                 // then "2345", then "1" as the highest group.
-                _WHatever = o.Substring(_LenthAmount - 4, 4);
-                _DecimalString = ConvertGroup(_WHatever);
-                _TRester = o.Substring(0, _LenthAmount - 4);
-                _DecimalString = ConvertGroup(_TRester) + GetLocalizedText(266) + _DecimalString;
+                _Group = digits.Substring(_LenthAmount - 4, 4);
+                _Words = ConvertGroup(_Group);
+                _Rest = digits.Substring(0, _LenthAmount - 4);
+                _Words = ConvertGroup(_Rest) + GetLocalizedText(266) + _Words;
                 // The tidy passes run only after all groups are joined, so they also match across
                 // group borders.
-                _DecimalString = _DecimalString.Replace(GetLocalizedText(272), GetLocalizedText(280));
+                _Words = _Words.Replace(GetLocalizedText(272), GetLocalizedText(280));
             }
             else if (_LenthAmount <= 12)
             {
-                _WHatever = o.Substring(_LenthAmount - 4, 4);
-                _DecimalString = ConvertGroup(_WHatever);
-                _WHatever = o.Substring(_LenthAmount - 8, 4);
-                _DecimalString = ConvertGroup(_WHatever) + GetLocalizedText(266) + _DecimalString;
-                _TRester = o.Substring(0, _LenthAmount - 8);
-                _DecimalString = ConvertGroup(_TRester) + GetLocalizedText(286) + _DecimalString;
-                _DecimalString = _DecimalString.Replace(GetLocalizedText(292), GetLocalizedText(286));
-                _DecimalString = _DecimalString.Replace(GetLocalizedText(300), GetLocalizedText(280));
-                _DecimalString = _DecimalString.Replace(GetLocalizedText(272), GetLocalizedText(280));
+                _Group = digits.Substring(_LenthAmount - 4, 4);
+                _Words = ConvertGroup(_Group);
+                _Group = digits.Substring(_LenthAmount - 8, 4);
+                _Words = ConvertGroup(_Group) + GetLocalizedText(266) + _Words;
+                _Rest = digits.Substring(0, _LenthAmount - 8);
+                _Words = ConvertGroup(_Rest) + GetLocalizedText(286) + _Words;
+                _Words = _Words.Replace(GetLocalizedText(292), GetLocalizedText(286));
+                _Words = _Words.Replace(GetLocalizedText(300), GetLocalizedText(280));
+                _Words = _Words.Replace(GetLocalizedText(272), GetLocalizedText(280));
                 // String.Replace scans once left to right and does not rescan text it has just
                 // inserted. The repeated pass catches runs that the first pass created or left
                 // overlapping, so removing it can leave doubled words.
-                _DecimalString = _DecimalString.Replace(GetLocalizedText(272), GetLocalizedText(280));
+                _Words = _Words.Replace(GetLocalizedText(272), GetLocalizedText(280));
             }
 
-            _LenthAmount = _DecimalString.Length;
+            _LenthAmount = _Words.Length;
             // Guards the two-character Substring below. An empty or one-character result is
             // returned unchanged.
             if (_LenthAmount < 2)
             {
-                return _DecimalString;
+                return _Words;
             }
 
             // Only the last two characters are checked, and at most one of the four endings is
             // rewritten.
-            _TRester = _DecimalString.Substring(_LenthAmount - 2, 2);
-            if (_TRester == GetLocalizedText(308))
+            _Rest = _Words.Substring(_LenthAmount - 2, 2);
+            if (_Rest == GetLocalizedText(308))
             {
-                _DecimalString = _DecimalString.Substring(0, _LenthAmount - 2) + GetLocalizedText(340);
+                _Words = _Words.Substring(0, _LenthAmount - 2) + GetLocalizedText(340);
             }
-            else if (_TRester == GetLocalizedText(316))
+            else if (_Rest == GetLocalizedText(316))
             {
-                _DecimalString = _DecimalString.Substring(0, _LenthAmount - 2) + GetLocalizedText(346);
+                _Words = _Words.Substring(0, _LenthAmount - 2) + GetLocalizedText(346);
             }
-            else if (_TRester == GetLocalizedText(324))
+            else if (_Rest == GetLocalizedText(324))
             {
-                _DecimalString = _DecimalString.Substring(0, _LenthAmount - 2) + GetLocalizedText(266);
+                _Words = _Words.Substring(0, _LenthAmount - 2) + GetLocalizedText(266);
             }
-            else if (_TRester == GetLocalizedText(332))
+            else if (_Rest == GetLocalizedText(332))
             {
-                _DecimalString = _DecimalString.Substring(0, _LenthAmount - 2) + GetLocalizedText(286);
+                _Words = _Words.Substring(0, _LenthAmount - 2) + GetLocalizedText(286);
             }
 
-            return _DecimalString;
+            return _Words;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string ConvertDecimalPart(string o)
+        private string ConvertDecimalPart(string digits)
         {
             string _DIgit, _building;
             _DIgit = GetLocalizedText(352);
             // A single decimal character is read as its digit word alone, without separator word
             // 352. Longer text reads the separator, then the first two digits one by one; any
             // later characters are not read.
-            if (o.Length == 1)
+            if (digits.Length == 1)
             {
-                _DIgit = MoneyConverter(o);
+                _DIgit = MoneyConverter(digits);
                 return _DIgit;
             }
 
-            _building = o.Substring(0, 1);
+            _building = digits.Substring(0, 1);
             _DIgit = _DIgit + MoneyConverter(_building);
 
-            _building = o.Substring(1, 1);
+            _building = digits.Substring(1, 1);
 
             _DIgit = _DIgit + MoneyConverter(_building);
             return _DIgit;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string ConvertGroup(string o)
+        private string ConvertGroup(string digits)
         {
             int _leNgth;
             string _BUILD;
             _BUILD = "";
-            _leNgth = o.Length;
+            _leNgth = digits.Length;
 
             if (_leNgth == 1)
             {
-                _BUILD = MoneyConverter(o);
+                _BUILD = MoneyConverter(digits);
 
             }
             else
@@ -148,13 +148,13 @@ namespace TeltaBex
                 switch (_leNgth)
                 {
                     case 2:
-                        _BUILD = Convert2Digit(o);
+                        _BUILD = Convert2Digit(digits);
                         break;
                     case 3:
-                        _BUILD = ConvertThreeDigits(o);
+                        _BUILD = ConvertThreeDigits(digits);
                         break;
                     case 4:
-                        _BUILD = ConvertFourDigits(o);
+                        _BUILD = ConvertFourDigits(digits);
                         break;
                 }
             }
@@ -163,16 +163,16 @@ namespace TeltaBex
             return _BUILD;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string ConvertFourDigits(string o)
+        private string ConvertFourDigits(string digits)
         {
             string _W, _X, _Y, _Z, _BUILD;
             bool _stringj;
             string _multiply;
             int _COUNT;
-            _W = o.Substring(0, 1);
-            _X = o.Substring(1, 1);
-            _Y = o.Substring(2, 1);
-            _Z = o.Substring(3, 1);
+            _W = digits.Substring(0, 1);
+            _X = digits.Substring(1, 1);
+            _Y = digits.Substring(2, 1);
+            _Z = digits.Substring(3, 1);
             _BUILD = "";
             // Each digit is followed by its place word, and the last digit by none. The
             // replacements below tidy this raw text in order, each pass seeing the output of the
@@ -190,9 +190,9 @@ namespace TeltaBex
             _BUILD = _BUILD.Replace(GetLocalizedText(272), GetLocalizedText(280));
 
             _stringj = true;
-            if (o.Length > 1)
+            if (digits.Length > 1)
             {
-                _multiply = o.Substring(1);
+                _multiply = digits.Substring(1);
                 for (_COUNT = 0; _COUNT < _multiply.Length; _COUNT++)
                 {
                     if (_multiply[_COUNT] != '0')
@@ -204,7 +204,7 @@ namespace TeltaBex
 
             // When the first digit is not '0' and every later digit is, e.g. "3000", all text 280
             // is stripped so only the leading digit and its unit remain. "0000" keeps it.
-            if (_stringj && o[0] != '0')
+            if (_stringj && digits[0] != '0')
             {
                 _BUILD = _BUILD.Replace(GetLocalizedText(280), "");
             }
@@ -212,25 +212,25 @@ namespace TeltaBex
             return _BUILD;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string ConvertThreeDigits(string o)
+        private string ConvertThreeDigits(string digits)
         {
             string _W, _X, _Y, _BUILD;
             bool _stringj;
             string _multiply;
             int _PLUs;
 
-            _W = o.Substring(0, 1);
-            _X = o.Substring(1, 1);
-            _Y = o.Substring(2, 1);
+            _W = digits.Substring(0, 1);
+            _X = digits.Substring(1, 1);
+            _Y = digits.Substring(2, 1);
             _BUILD = "";
             _BUILD = _BUILD + MoneyConverter(_W) + GetLocalizedText(340);
             _BUILD = _BUILD + MoneyConverter(_X) + GetLocalizedText(366);
             _BUILD = _BUILD + MoneyConverter(_Y);
 
             _stringj = true;
-            if (o.Length > 1)
+            if (digits.Length > 1)
             {
-                _multiply = o.Substring(1);
+                _multiply = digits.Substring(1);
                 for (_PLUs = 0; _PLUs < _multiply.Length; _PLUs++)
                 {
                     if (_multiply[_PLUs] != '0')
@@ -246,7 +246,7 @@ namespace TeltaBex
             _BUILD = _BUILD.Replace(GetLocalizedText(272), GetLocalizedText(280));
 
             // Same rule as in ConvertFourDigits, for three digits, e.g. "500".
-            if (_stringj && o[0] != '0')
+            if (_stringj && digits[0] != '0')
             {
                 _BUILD = _BUILD.Replace(GetLocalizedText(280), "");
             }
