@@ -79,17 +79,17 @@ namespace CCWin
         protected override void OnLoad(EventArgs e)
         {
             currentImage = this.BackgroundImage;
-            // ShowCursor posts its change to btnZoom.Visible to the UI thread.
+            // HideZoomLabelLoop posts its change to btnZoom.Visible to the UI thread.
             CheckForIllegalCrossThreadCalls = false;
-            Thread th = new Thread(new ThreadStart(ShowCursor));
+            Thread th = new Thread(new ThreadStart(HideZoomLabelLoop));
             th.IsBackground = true;
             th.Start();
             // Sizes the window to the picture and centres it on the working area of its screen.
             this.Size = currentImage.Size;
             Rectangle rec = Screen.GetWorkingArea(this);
-            W = rec.Width;
-            H = rec.Height;
-            this.Location = new Point((W - this.Width) / 2, (H - this.Height) / 2);
+            screenWidth = rec.Width;
+            screenHeight = rec.Height;
+            this.Location = new Point((screenWidth - this.Width) / 2, (screenHeight - this.Height) / 2);
             base.OnLoad(e);
         }
         #endregion
@@ -206,7 +206,7 @@ namespace CCWin
         }
 
         #region 实际大小
-        private void fullview_Click(object sender, EventArgs e)
+        private void btnOriginalSize_Click(object sender, EventArgs e)
         {
             // This shows an unscaled copy and resets the label, so the next wheel step starts from
             // 100%.
@@ -217,14 +217,14 @@ namespace CCWin
         }
         #endregion
 
-        int W, H;
+        int screenWidth, screenHeight;
         System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Hides the zoom label every 500 ms, so it stays visible only briefly after each wheel
         /// step.
         /// </summary>
-        private void ShowCursor()
+        private void HideZoomLabelLoop()
         {
             while (true)
             {
@@ -517,7 +517,7 @@ namespace CCWin
             this.btnOriginalSize.Size = new Size(33, 24);
             this.btnOriginalSize.Text = "toolStripButton";
             this.btnOriginalSize.ToolTipText = "实际大小";
-            this.btnOriginalSize.Click += new EventHandler(this.fullview_Click);
+            this.btnOriginalSize.Click += new EventHandler(this.btnOriginalSize_Click);
             // 
             // Btn_FullView
             // 

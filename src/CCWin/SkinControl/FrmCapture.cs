@@ -242,7 +242,7 @@ namespace CCWin.SkinControl
             }
         }
 
-        private void OnFormLoad(object a, EventArgs b)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             this.InitializeControls();
             // The cursor and clipboard flags are read only here, so they must be set before the
@@ -264,21 +264,21 @@ namespace CCWin.SkinControl
         /// While the form is disabled it gets no mouse events of its own, so this global hook feeds
         /// it the cursor position and wakes it up.
         /// </summary>
-        private void OnMouseHook(object a, MHookEventArgs b)
+        private void OnMouseHook(object sender, MHookEventArgs e)
         {
             if (!this.Enabled)
             {
                 SetImageInfoPoint(this.imageBox, MousePosition.X, MousePosition.Y);
             }
             // The first left or right press enables the form and turns on the operation dots.
-            if (GetMouseButton(b) == ButtonStatus.LeftDown || GetMouseButton(b) == ButtonStatus.RightDown)
+            if (GetMouseButton(e) == ButtonStatus.LeftDown || GetMouseButton(e) == ButtonStatus.RightDown)
             {
                 this.Enabled = true;
                 SetIsDrawOperationDot(this.imageBox, true);
             }
             // A right-button release with no region drawn yet cancels the whole capture. The
             // cancel is queued so it runs after this callback returns.
-            if (GetMouseButton(b) == ButtonStatus.RightUp && !GetIsDrawn(this.imageBox))
+            if (GetMouseButton(e) == ButtonStatus.RightUp && !GetIsDrawn(this.imageBox))
             {
                 this.BeginInvoke(new MethodInvoker(this.CancelCapture));
             }
@@ -297,7 +297,7 @@ namespace CCWin.SkinControl
             this.LayoutPanels();
         }
 
-        private void OnImageMouseEvent(object a, MouseEventArgs b)
+        private void OnImageMouseEvent(object sender, MouseEventArgs e)
         {
             // The toolbar stays visible only for the move or default cursor. Any other cursor
             // hides it.
@@ -307,16 +307,16 @@ namespace CCWin.SkinControl
             }
             // Drawing starts only on a left press inside an existing selection while a tool button
             // is checked.
-            if (b.Button == MouseButtons.Left && GetIsDrawn(this.imageBox) && this.AnyButtonChecked())
+            if (e.Button == MouseButtons.Left && GetIsDrawn(this.imageBox) && this.AnyButtonChecked())
             {
                 Rectangle rectangle = GetSelectedRectangle(this.imageBox);
-                if (rectangle.Contains(b.Location))
+                if (rectangle.Contains(e.Location))
                 {
                     // The text tool places the colour text box at the click point. Returning early
                     // leaves dragStartPoint unchanged.
                     if (GetToolButtonSelected(this.CursorButton))
                     {
-                        this.colorTextBox.Location = b.Location;
+                        this.colorTextBox.Location = e.Location;
                         this.colorTextBox.Visible = true;
                         this.colorTextBox.Focus();
                         return;
@@ -327,7 +327,7 @@ namespace CCWin.SkinControl
                 }
             }
             // Every other press records where the drag begins.
-            this.dragStartPoint = b.Location;
+            this.dragStartPoint = e.Location;
         }
     }
 }

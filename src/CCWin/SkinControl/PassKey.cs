@@ -28,17 +28,17 @@ namespace CCWin.SkinControl
 			base.UpdateStyles();
 		}
 
-		private void CloseButton_Click(object a, EventArgs b)
+		private void CloseButton_Click(object sender, EventArgs e)
 		{
 			base.Close();
 		}
 
-		private void CancelButton_Click(object a, EventArgs b)
+		private void CancelButton_Click(object sender, EventArgs e)
 		{
 			base.Close();
 		}
 
-		private void BackspaceButton_Click(object a, EventArgs b)
+		private void BackspaceButton_Click(object sender, EventArgs e)
 		{
 			// Backspace on an empty text box leaves it unchanged.
 			if (this.targetTextBox.Text.Length > 0)
@@ -47,15 +47,15 @@ namespace CCWin.SkinControl
 			}
 		}
 
-		private void KeyButton_Click(object a, EventArgs b)
+		private void KeyButton_Click(object sender, EventArgs e)
 		{
-			SkinButton skinButton = (SkinButton)a;
+			SkinButton skinButton = (SkinButton)sender;
 			// Appends the button's current label, so caps and shift changes are reflected in the
 			// typed text.
 			this.targetTextBox.AppendText(skinButton.Text);
 		}
 
-		private void CapsLockButton_Click(object a, EventArgs b)
+		private void CapsLockButton_Click(object sender, EventArgs e)
 		{
 			// Caps and shift toggle the same case flag, so pressing both returns the "symbol" keys
 			// to lower case.
@@ -92,7 +92,7 @@ namespace CCWin.SkinControl
 			this.capsLockButton.MouseBack = this.capsMouseImage;
 		}
 
-		private void ShiftButton_Click(object a, EventArgs b)
+		private void ShiftButton_Click(object sender, EventArgs e)
 		{
 			this.isUpperCase = !this.isUpperCase;
 			this.shiftPressed = !this.shiftPressed;
@@ -142,7 +142,7 @@ namespace CCWin.SkinControl
 			this.shiftButton.MouseBack = this.shiftMouseImage;
 		}
 
-		private void PassKey_FormClosing(object a, FormClosingEventArgs b)
+		private void PassKey_FormClosing(object sender, FormClosingEventArgs e)
 		{
 		}
 

@@ -224,7 +224,7 @@ namespace CCWin.SkinControl
             Invalidate();
         }
        
-        private void SkinDateTimePicker_MouseDown(object a, MouseEventArgs b)
+        private void SkinDateTimePicker_MouseDown(object sender, MouseEventArgs e)
         {
             // The show flag turns each press into a toggle: the first press opens the calendar and
             // the next one closes it.
@@ -257,7 +257,7 @@ namespace CCWin.SkinControl
             }
         }
 
-        private void SkinDateTimePicker_MouseLeave(object a, EventArgs b)
+        private void SkinDateTimePicker_MouseLeave(object sender, EventArgs e)
         {
             // While the calendar is open the pressed look stays even after the pointer leaves.
             if (!show)
@@ -266,7 +266,7 @@ namespace CCWin.SkinControl
                 Invalidate();
             }
         }
-        private void SkinDateTimePicker_Leave(object a, EventArgs b)
+        private void SkinDateTimePicker_Leave(object sender, EventArgs e)
         {
             // Losing focus resets the look only when the calendar is closed.
             if (!show)

@@ -679,9 +679,9 @@ namespace CCWin.SkinControl
 
         #region 单机鼠标时颜色变动
         //在文本框内按下鼠标左键
-        private void SkinTextBox_MouseDown(object a, MouseEventArgs b)
+        private void SkinTextBox_MouseDown(object sender, MouseEventArgs e)
         {
-            if (b.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left)
             {
                 MouseState = ControlState.Pressed;
                 this.Invalidate();
