@@ -2,12 +2,12 @@
 // FileTransferItemText call: they do nothing.
 namespace DesignTimeSupport
 {
-    internal static partial class DependencyBootstrapper { internal static void DupM09pzb1B7E() { } }
+    internal static partial class DependencyBootstrapper { internal static void RunDesignerSetup() { } }
 }
 
 namespace ComponentRegistry
 {
-    internal static partial class Initializer { internal static void kLjw4iIsCLsZtxc4lksN0j() { } }
+    internal static partial class Initializer { internal static void InitializeDesignerStatics() { } }
 }
 
 namespace App.Designers

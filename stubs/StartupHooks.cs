@@ -20,9 +20,9 @@ namespace GlobalParams
 {
     public partial class ConfigInfo
     {
-        private static void bLZRSEmjlPBPSrpmxpM() { }
-        private static void Nnq181mLNatA3QhO0gJ() { }
-        private static void LhptM4mCFMdeDZTyPQd(object o) { }
-        private static void rkTWiU3vj() { }
+        private static void InitializeStatics() { }
+        private static void EnsureInitialized() { }
+        private static void InitializeInstance(object instance) { }
+        private static void RunHelperHook() { }
     }
 }

@@ -180,8 +180,8 @@ namespace GlobalParams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ConfigInfo()
 		{
-			Nnq181mLNatA3QhO0gJ();
-			LhptM4mCFMdeDZTyPQd(this);
+			EnsureInitialized();
+			InitializeInstance(this);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -189,8 +189,8 @@ namespace GlobalParams
 		{
 			// These two calls run before any field below is assigned. The last four fields depend
 			// on ReadString.
-			bLZRSEmjlPBPSrpmxpM();
-			Nnq181mLNatA3QhO0gJ();
+			InitializeStatics();
+			EnsureInitialized();
 			startPoint = new Point(0, 0);
 			moneyReceivePoint = default(Point);
 			backupFilePath = "";
@@ -320,7 +320,7 @@ namespace GlobalParams
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void CallHelper()
 		{
-			rkTWiU3vj();
+			RunHelperHook();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -120,7 +120,7 @@ namespace App.Designers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RunSetup()
 		{
-			DependencyBootstrapper.DupM09pzb1B7E();
+			DependencyBootstrapper.RunDesignerSetup();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -132,7 +132,7 @@ namespace App.Designers
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void InitializeStatics()
 		{
-			Initializer.kLjw4iIsCLsZtxc4lksN0j();
+			Initializer.InitializeDesignerStatics();
 		}
 	}
 }
