@@ -24,9 +24,9 @@ namespace CCWin
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static SmoothingMode GetSmoothingMode(object a)
+        internal static SmoothingMode GetSmoothingMode(object graphics)
         {
-            return ((Graphics) a).SmoothingMode;
+            return ((Graphics) graphics).SmoothingMode;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -37,9 +37,9 @@ namespace CCWin
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetSmoothingMode(object a, SmoothingMode b)
+        internal static void SetSmoothingMode(object graphics, SmoothingMode mode)
         {
-            ((Graphics) a).SmoothingMode = b;
+            ((Graphics) graphics).SmoothingMode = mode;
         }
     }
 }

@@ -29,40 +29,40 @@ namespace CCWin
             {
                 BitmapData bitmapData = bitmap.LockBits(rectangle, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 
-                int num = 4;
+                int bytesPerPixel = 4;
                 // Padding bytes after each row's pixels, skipped so the pointer starts the next
                 // row.
-                int num2 = bitmapData.Stride - bitmapData.Width * num;
-                int num3 = width * height;
+                int rowPadding = bitmapData.Stride - bitmapData.Width * bytesPerPixel;
+                int pixelCount = width * height;
                 byte* ptr = (byte*)(void*)bitmapData.Scan0;
 
-                long num9;
-                long num10;
-                long num11;
+                long redSum;
+                long greenSum;
+                long blueSum;
 
                 // Sums are long because 255 per channel overflows int beyond about 8.4 million
                 // pixels.
-                num9 = num10 = num11 = 0;
+                redSum = greenSum = blueSum = 0;
 
                 for (int i = 0; i < height; i++)
                 {
                     for (int j = 0; j < width; j++)
                     {
-                        // Format32bppArgb pixels lie in memory as blue, green, red, alpha, so
-                        // num11 sums blue and num9 sums red; alpha is ignored.
-                        num11 += *ptr++;
-                        num10 += *ptr++;
-                        num9 += *ptr++;
+                        // Format32bppArgb pixels lie in memory as blue, green, red, alpha; alpha is
+                        // ignored.
+                        blueSum += *ptr++;
+                        greenSum += *ptr++;
+                        redSum += *ptr++;
                         ptr++;
                     }
-                    ptr += num2;
+                    ptr += rowPadding;
                 }
                 bitmap.UnlockBits(bitmapData);
                 // A zero-pixel image divides by zero here and ends in the grey fallback.
-                num11 /= num3;
-                num10 /= num3;
-                num9 /= num3;
-                return Color.FromArgb(255, (int)num9, (int)num10, (int)num11);
+                blueSum /= pixelCount;
+                greenSum /= pixelCount;
+                redSum /= pixelCount;
+                return Color.FromArgb(255, (int)redSum, (int)greenSum, (int)blueSum);
             }
             catch
             {

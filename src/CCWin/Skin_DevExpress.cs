@@ -44,9 +44,9 @@ namespace CCWin
         /// null throws NullReferenceException.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void DisposeObject(object a)
+        internal static void DisposeObject(object obj)
         {
-            ((IDisposable)a).Dispose();
+            ((IDisposable)obj).Dispose();
         }
         /// <summary>
         /// Layout is suspended first and resumed last, so the many property changes below do not
@@ -91,131 +91,131 @@ namespace CCWin
             ResumeControlLayout(this, false);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SuspendControlLayout(object a)
+        internal static void SuspendControlLayout(object control)
         {
-            ((System.Windows.Forms.Control)a).SuspendLayout();
+            ((System.Windows.Forms.Control)control).SuspendLayout();
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAutoScaleDimensions(object a, System.Drawing.SizeF b)
+        internal static void SetAutoScaleDimensions(object control, System.Drawing.SizeF dimensions)
         {
-            ((System.Windows.Forms.ContainerControl)a).AutoScaleDimensions = b;
+            ((System.Windows.Forms.ContainerControl)control).AutoScaleDimensions = dimensions;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetAutoScaleMode(object a, System.Windows.Forms.AutoScaleMode b)
+        internal static void SetAutoScaleMode(object control, System.Windows.Forms.AutoScaleMode mode)
         {
-            ((System.Windows.Forms.ContainerControl)a).AutoScaleMode = b;
+            ((System.Windows.Forms.ContainerControl)control).AutoScaleMode = mode;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Drawing.Color GetWhiteColor()
         {
-            System.Drawing.Color ret_arg = System.Drawing.Color.White; return ret_arg;
+            System.Drawing.Color result = System.Drawing.Color.White; return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetBackColor(object a, System.Drawing.Color b)
+        internal static void SetBackColor(object control, System.Drawing.Color color)
         {
-            ((System.Windows.Forms.Control)a).BackColor = b;
+            ((System.Windows.Forms.Control)control).BackColor = color;
         }
         /// <summary>
         /// Each component must be within 0 to 255, or FromArgb throws ArgumentException.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static System.Drawing.Color MakeColor(int a, int b, int c)
+        internal static System.Drawing.Color MakeColor(int red, int green, int blue)
         {
-            System.Drawing.Color ret_arg = System.Drawing.Color.FromArgb(a, b, c); return ret_arg;
+            System.Drawing.Color result = System.Drawing.Color.FromArgb(red, green, blue); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetClientSize(object a, System.Drawing.Size b)
+        internal static void SetClientSize(object form, System.Drawing.Size size)
         {
-            ((System.Windows.Forms.Form)a).ClientSize = b;
+            ((System.Windows.Forms.Form)form).ClientSize = size;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseDownBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.KMLUBsBXDi(); return ret_arg;
+            object result = CCWin.Properties.Resources.KMLUBsBXDi(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseMouseBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.sgEU68c8gq(); return ret_arg;
+            object result = CCWin.Properties.Resources.sgEU68c8gq(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetCloseNormalBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.llUUil5BH4(); return ret_arg;
+            object result = CCWin.Properties.Resources.llUUil5BH4(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxDownBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.yuKLBD5AcY(); return ret_arg;
+            object result = CCWin.Properties.Resources.yuKLBD5AcY(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxMouseBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.swcL6IV6o2(); return ret_arg;
+            object result = CCWin.Properties.Resources.swcL6IV6o2(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMaxNormalBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.eiYLislkXW(); return ret_arg;
+            object result = CCWin.Properties.Resources.eiYLislkXW(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniDownBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.ISuLqXXvgI(); return ret_arg;
+            object result = CCWin.Properties.Resources.ISuLqXXvgI(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniMouseBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.mfOLewxLGx(); return ret_arg;
+            object result = CCWin.Properties.Resources.mfOLewxLGx(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetMiniNormalBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.qmJLxyVJnb(); return ret_arg;
+            object result = CCWin.Properties.Resources.qmJLxyVJnb(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetLocalizedString(int a)
+        internal static object GetLocalizedString(int resourceId)
         {
             // The lookup result is returned untyped. Callers cast it to string, so a non-string
             // value throws InvalidCastException there, while null passes the cast.
-            object ret_arg = ResourceStore.ResourceLookup.LookupResourceValue(a); return ret_arg;
+            object result = ResourceStore.ResourceLookup.LookupResourceValue(resourceId); return result;
         }
         /// <summary>
         /// The cast allows a null value, which becomes a null Name.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlName(object a, object b)
+        internal static void SetControlName(object control, object name)
         {
-            ((System.Windows.Forms.Control)a).Name = (string)b;
+            ((System.Windows.Forms.Control)control).Name = (string)name;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreDownBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.h67vsCG3TW(); return ret_arg;
+            object result = CCWin.Properties.Resources.h67vsCG3TW(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreMouseBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.GX8vq1HuQv(); return ret_arg;
+            object result = CCWin.Properties.Resources.GX8vq1HuQv(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object GetRestoreNormalBackImage()
         {
-            object ret_arg = CCWin.Properties.Resources.e1rveL2VIn(); return ret_arg;
+            object result = CCWin.Properties.Resources.e1rveL2VIn(); return result;
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SetControlText(object a, object b)
+        internal static void SetControlText(object control, object text)
         {
-            ((System.Windows.Forms.Control)a).Text = (string)b;
+            ((System.Windows.Forms.Control)control).Text = (string)text;
         }
         /// <summary>
         /// The flag is passed straight to ResumeLayout, where true also performs any pending layout
         /// immediately.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ResumeControlLayout(object a, bool b)
+        internal static void ResumeControlLayout(object control, bool performLayout)
         {
-            ((System.Windows.Forms.Control)a).ResumeLayout(b);
+            ((System.Windows.Forms.Control)control).ResumeLayout(performLayout);
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void InitializeStaticResources()

@@ -282,38 +282,38 @@ namespace CCWin.Imaging
         /// 根据色相分量计算RGB通道值。
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static double HueToRgb(double d1, double d2, double d3)
+        private static double HueToRgb(double low, double high, double hueValue)
         {
             // Callers pass hue ±1/3 with hue in 0..1, so the value lies in -1/3..4/3. A single
             // wrap step is enough.
-            if (d3 < 0)
+            if (hueValue < 0)
             {
-                d3++;
+                hueValue++;
             }
 
-            if (d3 > 1)
+            if (hueValue > 1)
             {
-                d3--;
+                hueValue--;
             }
 
-            // The curve rises from d1 to d2 over the first sixth, holds d2 up to one half, falls
-            // back to d1 by two thirds, then stays at d1.
-            if (6d * d3 < 1)
+            // The curve rises from low to high over the first sixth, holds high up to one half, falls
+            // back to low by two thirds, then stays at low.
+            if (6d * hueValue < 1)
             {
-                return d1 + (d2 - d1) * 6 * d3;
+                return low + (high - low) * 6 * hueValue;
             }
 
-            if (2d * d3 < 1)
+            if (2d * hueValue < 1)
             {
-                return d2;
+                return high;
             }
 
-            if (3d * d3 < 2d)
+            if (3d * hueValue < 2d)
             {
-                return d1 + (d2 - d1) * (2D / 3 - d3) * 6;
+                return low + (high - low) * (2D / 3 - hueValue) * 6;
             }
 
-            return d1;
+            return low;
         }
 
         /// <summary>

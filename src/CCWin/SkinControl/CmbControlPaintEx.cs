@@ -191,22 +191,22 @@ namespace CCWin.SkinControl
                             // None layout is placed relative to the clip origin, and the source is
                             // read 1:1 in pixels from the image's top-left corner.
                             destRect.Offset(clipRect.Location);
-                            Rectangle rectangle5 = destRect;
-                            rectangle5.Intersect(clipRect);
-                            Rectangle rectangle6 = new Rectangle(Point.Empty, rectangle5.Size);
-                            g.DrawImage(backgroundImage, rectangle5, rectangle6.X, rectangle6.Y, rectangle6.Width, rectangle6.Height, GraphicsUnit.Pixel);
+                            Rectangle visibleRect = destRect;
+                            visibleRect.Intersect(clipRect);
+                            Rectangle sourceRect = new Rectangle(Point.Empty, visibleRect.Size);
+                            g.DrawImage(backgroundImage, visibleRect, sourceRect.X, sourceRect.Y, sourceRect.Width, sourceRect.Height, GraphicsUnit.Pixel);
                             return;
                         }
 
                     default:
                         {
-                            Rectangle rectangle3 = destRect;
-                            rectangle3.Intersect(clipRect);
+                            Rectangle visibleRect = destRect;
+                            visibleRect.Intersect(clipRect);
                             // The source starts as far into the image as the visible part starts
                             // into destRect, so the crop matches what is on screen. For example,
                             // destRect.X = 10 and clipRect.X = 30 gives a source X of 20.
-                            Rectangle rectangle4 = new Rectangle(new Point(rectangle3.X - destRect.X, rectangle3.Y - destRect.Y), rectangle3.Size);
-                            g.DrawImage(backgroundImage, rectangle3, rectangle4.X, rectangle4.Y, rectangle4.Width, rectangle4.Height, GraphicsUnit.Pixel);
+                            Rectangle sourceRect = new Rectangle(new Point(visibleRect.X - destRect.X, visibleRect.Y - destRect.Y), visibleRect.Size);
+                            g.DrawImage(backgroundImage, visibleRect, sourceRect.X, sourceRect.Y, sourceRect.Width, sourceRect.Height, GraphicsUnit.Pixel);
                             return;
                         }
                 }

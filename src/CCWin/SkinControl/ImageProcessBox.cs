@@ -216,12 +216,12 @@ namespace CCWin.SkinControl
         }
 
         /// <summary>The rectangle between two corners, whichever they are, clamped to the box.</summary>
-        private Rectangle MakeRect(Point a, Point b)
+        private Rectangle MakeRect(Point corner1, Point corner2)
         {
-            int left = Math.Max(0, Math.Min(a.X, b.X));
-            int top = Math.Max(0, Math.Min(a.Y, b.Y));
-            int right = Math.Min(ClientSize.Width, Math.Max(a.X, b.X));
-            int bottom = Math.Min(ClientSize.Height, Math.Max(a.Y, b.Y));
+            int left = Math.Max(0, Math.Min(corner1.X, corner2.X));
+            int top = Math.Max(0, Math.Min(corner1.Y, corner2.Y));
+            int right = Math.Min(ClientSize.Width, Math.Max(corner1.X, corner2.X));
+            int bottom = Math.Min(ClientSize.Height, Math.Max(corner1.Y, corner2.Y));
             return new Rectangle(left, top, Math.Max(0, right - left), Math.Max(0, bottom - top));
         }
 
@@ -314,9 +314,9 @@ namespace CCWin.SkinControl
                 if (IsShowInfo)
                 {
                     string size = rect.Width + " x " + rect.Height;
-                    Size text = TextRenderer.MeasureText(size, Font);
-                    int y = rect.Top - text.Height - 2 < 0 ? rect.Top + 2 : rect.Top - text.Height - 2;
-                    g.FillRectangle(Brushes.Black, rect.Left, y, text.Width, text.Height);
+                    Size textSize = TextRenderer.MeasureText(size, Font);
+                    int y = rect.Top - textSize.Height - 2 < 0 ? rect.Top + 2 : rect.Top - textSize.Height - 2;
+                    g.FillRectangle(Brushes.Black, rect.Left, y, textSize.Width, textSize.Height);
                     TextRenderer.DrawText(g, size, Font, new Point(rect.Left, y), ForeColor);
                 }
             }

@@ -30,33 +30,33 @@ namespace CCWin.SkinControl
 
             private SkinComboBox owner;
 
-            public WatermarkNativeWindow(SkinComboBox a)
+            public WatermarkNativeWindow(SkinComboBox comboBox)
             {
-                owner = a;
+                owner = comboBox;
                 base.ReleaseHandle();
                 // Hooks the edit child's messages. In DropDownList style there is no edit child,
                 // and OnHandleCreated never builds this window in that style.
                 base.AssignHandle(owner.GetEditHandle());
             }
 
-            protected override void WndProc(ref Message a)
+            protected override void WndProc(ref Message m)
             {
-                IntPtr b;
-                IntPtr c;
-                base.WndProc(ref a);
+                IntPtr hWnd;
+                IntPtr hdc;
+                base.WndProc(ref m);
                 // 15 is WM_PAINT. The default edit painting runs first, so the hint text is drawn
                 // over it rather than erased by it.
-                if (a.Msg == 15)
+                if (m.Msg == 15)
                 {
-                    b = a.HWnd;
+                    hWnd = m.HWnd;
                     // The DC from GetDC must go back through ReleaseDC on the same window, which
                     // the finally below always does, even if drawing throws.
-                    c = GetDC(b);
-                    if (c != IntPtr.Zero)
+                    hdc = GetDC(hWnd);
+                    if (hdc != IntPtr.Zero)
                     {
                         try
                         {
-                            using (Graphics e = Graphics.FromHdc(c))
+                            using (Graphics g = Graphics.FromHdc(hdc))
                             {
                                 // The hint appears only while the edit text is empty and the
                                 // control is unfocused.
@@ -64,23 +64,23 @@ namespace CCWin.SkinControl
                                 {
                                     if (!owner.Focused && !string.IsNullOrEmpty(owner.WaterText))
                                     {
-                                        TextFormatFlags f = TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter;
+                                        TextFormatFlags flags = TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter;
                                         if (owner.RightToLeft == RightToLeft.Yes)
                                         {
-                                            f |= TextFormatFlags.Right | TextFormatFlags.RightToLeft;
+                                            flags |= TextFormatFlags.Right | TextFormatFlags.RightToLeft;
                                         }
 
                                         // The DC belongs to the edit window, so the rectangle
                                         // starts at its own origin (0,0) and takes only the size
                                         // of the text bounds.
-                                        TextRenderer.DrawText(e, owner.WaterText, new Font("Segoe UI", 8.5f), new Rectangle(0, 0, owner.GetTextBounds().Width, owner.GetTextBounds().Height), owner.WaterColor, f);
+                                        TextRenderer.DrawText(g, owner.WaterText, new Font("Segoe UI", 8.5f), new Rectangle(0, 0, owner.GetTextBounds().Width, owner.GetTextBounds().Height), owner.WaterColor, flags);
                                     }
                                 }
                             }
                         }
                         finally
                         {
-                            ReleaseDC(b, c);
+                            ReleaseDC(hWnd, hdc);
                         }
                     }
                 }
@@ -382,31 +382,31 @@ namespace CCWin.SkinControl
         [SpecialName]
         internal Rectangle GetTextBounds()
         {
-            Rectangle a;
-            RECT b;
+            Rectangle bounds;
+            RECT rect;
             if (DropDownStyle == ComboBoxStyle.DropDownList)
             {
                 // DropDownList has no edit window, so the text area is computed: three pixels in
                 // from every side, less the button. Width 120 with a 17-pixel button gives
                 // Rectangle(3, 3, 97, Height-6).
-                a = new Rectangle(3, 3, Width - GetButtonRectangle().Width - 6, Height - 6);
+                bounds = new Rectangle(3, 3, Width - GetButtonRectangle().Width - 6, Height - 6);
                 if (RightToLeft == RightToLeft.Yes)
                 {
                     // With right-to-left layout the button sits on the left, so the text area
                     // starts after the button's right edge.
-                    a.X = a.X + GetButtonRectangle().Right;
+                    bounds.X = bounds.X + GetButtonRectangle().Right;
                 }
 
-                return a;
+                return bounds;
             }
 
             // Otherwise the edit child's screen rectangle is mapped to client coordinates. Before
             // a handle exists the result is empty, so nothing is excluded.
             if (IsHandleCreated && GetEditHandle() != IntPtr.Zero)
             {
-                b = default(RECT);
-                NativeMethods.GetWindowRect(GetEditHandle(), ref b);
-                return RectangleToClient(b.Rect);
+                rect = default(RECT);
+                NativeMethods.GetWindowRect(GetEditHandle(), ref rect);
+                return RectangleToClient(rect.Rect);
             }
 
             return Rectangle.Empty;
@@ -415,65 +415,65 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
-            Graphics a;
-            LinearGradientBrush b;
-            Rectangle c;
-            Pen f;
-            SolidBrush g;
-            string h;
-            Color i;
-            StringFormat m;
+            Graphics g;
+            LinearGradientBrush gradientBrush;
+            Rectangle highlightRect;
+            Pen borderPen;
+            SolidBrush backBrush;
+            string itemText;
+            Color textColor;
+            StringFormat format;
             base.OnDrawItem(e);
             // Index is -1 when there is no item to draw, for example an empty list or no
             // selection.
             if (e.Index != -1)
             {
-                a = e.Graphics;
-                a.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+                g = e.Graphics;
+                g.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
                 if ((e.State & DrawItemState.Selected) != 0)
                 {
-                    b = new LinearGradientBrush(e.Bounds, MouseColor, mouseGradientColor, LinearGradientMode.Vertical);
+                    gradientBrush = new LinearGradientBrush(e.Bounds, MouseColor, mouseGradientColor, LinearGradientMode.Vertical);
                     // The highlight is inset one pixel. Bounds (0,20,100,18) give (1,21,97,15),
                     // and DrawRectangle then outlines x 1..98 and y 21..36.
-                    c = new Rectangle(1, e.Bounds.Y + 1, e.Bounds.Width - 3, e.Bounds.Height - 3);
-                    a.FillRectangle(b, c);
-                    f = new Pen(ItemBorderColor);
-                    a.DrawRectangle(f, c);
+                    highlightRect = new Rectangle(1, e.Bounds.Y + 1, e.Bounds.Width - 3, e.Bounds.Height - 3);
+                    g.FillRectangle(gradientBrush, highlightRect);
+                    borderPen = new Pen(ItemBorderColor);
+                    g.DrawRectangle(borderPen, highlightRect);
                 }
                 else
                 {
-                    g = new SolidBrush(DropBackColor);
-                    a.FillRectangle(g, e.Bounds);
+                    backBrush = new SolidBrush(DropBackColor);
+                    g.FillRectangle(backBrush, e.Bounds);
                 }
 
                 // GetItemText applies DisplayMember or formatting, so the drawn text matches what
                 // the control would show.
-                h = GetItemText(Items[e.Index]);
+                itemText = GetItemText(Items[e.Index]);
                 if ((e.State & DrawItemState.Selected) != DrawItemState.None)
                 {
-                    i = ItemHoverForeColor;
+                    textColor = ItemHoverForeColor;
                 }
                 else
                 {
-                    i = ForeColor;
+                    textColor = ForeColor;
                 }
 
-                m = new StringFormat();
-                m.LineAlignment = StringAlignment.Center;
-                a.DrawString(h, Font, new SolidBrush(i), e.Bounds, m);
+                format = new StringFormat();
+                format.LineAlignment = StringAlignment.Center;
+                g.DrawString(itemText, Font, new SolidBrush(textColor), e.Bounds, format);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnHandleCreated(EventArgs e)
         {
-            NativeMethods.ComboBoxInfo a;
+            NativeMethods.ComboBoxInfo comboBoxInfo;
             base.OnHandleCreated(e);
-            a = new NativeMethods.ComboBoxInfo();
+            comboBoxInfo = new NativeMethods.ComboBoxInfo();
             // COMBOBOXINFO must carry its own size before GetComboBoxInfo will fill it.
-            a.cbSize = Marshal.SizeOf(a);
-            NativeMethods.GetComboBoxInfo(Handle, ref a);
-            editHandle = a.hwndEdit;
+            comboBoxInfo.cbSize = Marshal.SizeOf(comboBoxInfo);
+            NativeMethods.GetComboBoxInfo(Handle, ref comboBoxInfo);
+            editHandle = comboBoxInfo.hwndEdit;
             // Only DropDown and Simple styles have an edit child to hold the hint text.
             if (DropDownStyle != ComboBoxStyle.DropDownList)
             {
@@ -497,21 +497,21 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnCreateControl()
         {
-            NativeMethods.ComboBoxInfo a;
+            NativeMethods.ComboBoxInfo comboBoxInfo;
             base.OnCreateControl();
-            a = QueryComboBoxInfo();
-            editHandle = a.hwndEdit;
+            comboBoxInfo = QueryComboBoxInfo();
+            editHandle = comboBoxInfo.hwndEdit;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            Point a;
-            Rectangle b;
+            Point location;
+            Rectangle buttonRect;
             base.OnMouseMove(e);
-            a = e.Location;
-            b = GetButtonRectangle();
-            if (b.Contains(a))
+            location = e.Location;
+            buttonRect = GetButtonRectangle();
+            if (buttonRect.Contains(location))
             {
                 SetControlState(ControlState.Hover);
             }
@@ -524,14 +524,14 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseEnter(EventArgs e)
         {
-            Point a;
-            Rectangle b;
+            Point cursorPoint;
+            Rectangle buttonRect;
             base.OnMouseEnter(e);
             // EventArgs has no location, so the cursor is mapped into client coordinates to test
             // the button.
-            a = PointToClient(Cursor.Position);
-            b = GetButtonRectangle();
-            if (b.Contains(a))
+            cursorPoint = PointToClient(Cursor.Position);
+            buttonRect = GetButtonRectangle();
+            if (buttonRect.Contains(cursorPoint))
             {
                 SetControlState(ControlState.Hover);
             }
@@ -556,8 +556,8 @@ namespace CCWin.SkinControl
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void WndProc(ref Message m)
         {
-            var a = m.Msg;
-            if (a == 15)
+            var msg = m.Msg;
+            if (msg == 15)
             {
                 WmPaint(ref m);
                 return;
@@ -567,13 +567,13 @@ namespace CCWin.SkinControl
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void WmPaint(ref Message a)
+        private void WmPaint(ref Message m)
         {
-            PAINTSTRUCT b;
+            PAINTSTRUCT paintStruct;
             // Simple style gets plain system painting with no skin.
             if (DropDownStyle == ComboBoxStyle.Simple)
             {
-                base.WndProc(ref a);
+                base.WndProc(ref m);
                 return;
             }
 
@@ -581,230 +581,230 @@ namespace CCWin.SkinControl
             {
                 if (isPainting)
                 {
-                    base.WndProc(ref a);
+                    base.WndProc(ref m);
                     return;
                 }
 
-                b = default(PAINTSTRUCT);
+                paintStruct = default(PAINTSTRUCT);
                 // WM_PAINT is sent to this window, which is also the HWND drawn on. A nested paint
                 // during the custom pass falls back to default painting instead of recursing into
                 // RenderComboBox.
                 isPainting = true;
                 // BeginPaint and EndPaint validate the update region. Without them Windows would
                 // keep resending WM_PAINT, because the default handler never runs on this path.
-                NativeMethods.BeginPaint(a.HWnd, ref b);
-                RenderComboBox(ref a);
-                NativeMethods.EndPaint(a.HWnd, ref b);
+                NativeMethods.BeginPaint(m.HWnd, ref paintStruct);
+                RenderComboBox(ref m);
+                NativeMethods.EndPaint(m.HWnd, ref paintStruct);
                 isPainting = false;
-                a.Result = Result.TRUE;
+                m.Result = Result.TRUE;
             }
             else
             {
                 // DropDownList lets the control paint its selected item first. The frame and
                 // button are then drawn on top, leaving the text area alone.
-                base.WndProc(ref a);
-                RenderComboBox(ref a);
+                base.WndProc(ref m);
+                RenderComboBox(ref m);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderComboBox(ref Message a)
+        private void RenderComboBox(ref Message m)
         {
-            Rectangle b, c;
-            Graphics f;
-            ControlState e;
+            Rectangle bounds, buttonRect;
+            Graphics g;
+            ControlState state;
             // The system's pressed state of the drop-down button wins over the hover or normal
             // state tracked from mouse events.
-            e = IsButtonDown() ? ControlState.Pressed : GetControlState();
-            f = Graphics.FromHwnd(a.HWnd);
+            state = IsButtonDown() ? ControlState.Pressed : GetControlState();
+            g = Graphics.FromHwnd(m.HWnd);
             try
             {
-                b = new Rectangle(Point.Empty, Size);
-                c = GetButtonRectangle();
+                bounds = new Rectangle(Point.Empty, Size);
+                buttonRect = GetButtonRectangle();
                 // The order matters: background first, then button, then border, so the one-pixel
                 // border sits on top of the button's edges.
-                RenderComboBoxBackground(f, b, c);
-                RenderButton(f, GetButtonRectangle(), e);
-                RenderBorder(f, b);
+                RenderComboBoxBackground(g, bounds, buttonRect);
+                RenderButton(g, GetButtonRectangle(), state);
+                RenderBorder(g, bounds);
             }
             finally
             {
-                if (f != null)
+                if (g != null)
                 {
-                    f.Dispose();
+                    g.Dispose();
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderBorder(Graphics a, Rectangle b)
+        private void RenderBorder(Graphics g, Rectangle bounds)
         {
-            Pen e;
-            Color c;
-            c = Enabled ? borderColor : SystemColors.ControlDarkDark;
-            e = new Pen(c);
+            Pen pen;
+            Color color;
+            color = Enabled ? borderColor : SystemColors.ControlDarkDark;
+            pen = new Pen(color);
             try
             {
                 // A one-pixel pen draws the right and bottom edges at X+Width and Y+Height. For a
                 // 120x24 control the rectangle becomes 119x23, so the edges land on x=119 and
                 // y=23, inside the client area.
-                b.Width -= 1;
-                b.Height -= 1;
-                a.DrawRectangle(e, b);
+                bounds.Width -= 1;
+                bounds.Height -= 1;
+                g.DrawRectangle(pen, bounds);
             }
             finally
             {
-                if (e != null)
+                if (pen != null)
                 {
-                    e.Dispose();
+                    pen.Dispose();
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderComboBoxBackground(Graphics a, Rectangle b, Rectangle c)
+        private void RenderComboBoxBackground(Graphics g, Rectangle bounds, Rectangle buttonRect)
         {
-            SolidBrush f;
-            Color e;
-            e = Enabled ? BackColor : SystemColors.Control;
-            f = new SolidBrush(e);
+            SolidBrush brush;
+            Color fillColor;
+            fillColor = Enabled ? BackColor : SystemColors.Control;
+            brush = new SolidBrush(fillColor);
             try
             {
                 // Shrinking both rectangles by one pixel keeps the fill off the border row.
                 // Excluding the text bounds keeps it from overwriting the edit child or the drawn
                 // selected item.
-                c.Inflate(-1, -1);
-                b.Inflate(-1, -1);
-                using (var g = new Region(b))
+                buttonRect.Inflate(-1, -1);
+                bounds.Inflate(-1, -1);
+                using (var region = new Region(bounds))
                 {
-                    g.Exclude(c);
-                    g.Exclude(GetTextBounds());
-                    a.FillRegion(f, g);
+                    region.Exclude(buttonRect);
+                    region.Exclude(GetTextBounds());
+                    g.FillRegion(brush, region);
                 }
             }
             finally
             {
-                if (f != null)
+                if (brush != null)
                 {
-                    f.Dispose();
+                    brush.Dispose();
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderButton(Graphics a, Rectangle b, ControlState c)
+        private void RenderButton(Graphics g, Rectangle bounds, ControlState state)
         {
-            Color e, f, g, h;
-            Rectangle i;
+            Color buttonBaseColor, innerBorderColor, buttonBorderColor, buttonArrowColor;
+            Rectangle buttonRect;
             // A near-white colour at alpha 160 of 255, passed through to the background renderer.
-            f = Color.FromArgb(160, 250, 250, 250);
-            g = Enabled ? borderColor : SystemColors.ControlDarkDark;
-            h = Enabled ? arrowColor : SystemColors.ControlDarkDark;
-            i = b;
+            innerBorderColor = Color.FromArgb(160, 250, 250, 250);
+            buttonBorderColor = Enabled ? borderColor : SystemColors.ControlDarkDark;
+            buttonArrowColor = Enabled ? arrowColor : SystemColors.ControlDarkDark;
+            buttonRect = bounds;
             if (!Enabled)
             {
-                e = SystemColors.ControlDark;
+                buttonBaseColor = SystemColors.ControlDark;
             }
             else
             {
-                switch (c)
+                switch (state)
                 {
                     case ControlState.Hover:
                         // Hover and pressed colours are derived from baseColor. The pressed
                         // offsets are larger than the hover ones, so the two states differ
                         // visibly.
-                        e = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -33, -22, -13);
+                        buttonBaseColor = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -33, -22, -13);
                         break;
                     case ControlState.Pressed:
-                        e = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -65, -47, -25);
+                        buttonBaseColor = SkinRendering.SkinPaintHelper.AdjustColor(baseColor, 0, -65, -47, -25);
                         break;
                     default:
-                        e = baseColor;
+                        buttonBaseColor = baseColor;
                         break;
                 }
             }
 
             // Keeps the button face one pixel inside the area returned by the system, clear of the
             // border drawn later.
-            i.Inflate(-1, -1);
-            DrawRoundedButton(a, i, e, g, f, h, RoundStyle.None, true, false, ArrowDirection.Down, LinearGradientMode.Vertical);
+            buttonRect.Inflate(-1, -1);
+            DrawRoundedButton(g, buttonRect, buttonBaseColor, buttonBorderColor, innerBorderColor, buttonArrowColor, RoundStyle.None, true, false, ArrowDirection.Down, LinearGradientMode.Vertical);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void DrawRoundedButton(Graphics a, Rectangle b, Color c, Color e, Color f, Color g, RoundStyle h, bool i, bool m, ArrowDirection n, LinearGradientMode o)
+        internal void DrawRoundedButton(Graphics g, Rectangle bounds, Color baseColor, Color borderColor, Color innerBorderColor, Color arrowColor, RoundStyle style, bool drawBorder, bool drawGlass, ArrowDirection arrowDirection, LinearGradientMode mode)
         {
-            SolidBrush p;
-            SkinRendering.SkinPaintHelper.RenderGradientLayers(a, b, c, e, f, h, 0, 0.45f, i, m, o);
-            p = new SolidBrush(g);
+            SolidBrush arrowBrush;
+            SkinRendering.SkinPaintHelper.RenderGradientLayers(g, bounds, baseColor, borderColor, innerBorderColor, style, 0, 0.45f, drawBorder, drawGlass, mode);
+            arrowBrush = new SolidBrush(arrowColor);
 
             try
             {
-                DrawArrowShape(a, b, n, p);
+                DrawArrowShape(g, bounds, arrowDirection, arrowBrush);
             }
             finally
             {
-                if (p != null)
+                if (arrowBrush != null)
                 {
-                    p.Dispose();
+                    arrowBrush.Dispose();
                 }
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void DrawArrowShape(Graphics a, Rectangle b, ArrowDirection c, Brush e)
+        internal void DrawArrowShape(Graphics g, Rectangle bounds, ArrowDirection arrowDirection, Brush brush)
         {
-            Point f;
-            Point[] g;
-            ArrowDirection h;
-            Point[] i, m, n, o;
+            Point center;
+            Point[] points;
+            ArrowDirection direction;
+            Point[] leftPoints, upPoints, rightPoints, downPoints;
             // Integer division sets the arrow centre. A 17x20 rectangle at (100,2) has centre
             // (108,12), so the down arrow is (106,11), (111,11), (108,14).
-            f = new Point(b.Left + b.Width / 2, b.Top + b.Height / 2);
-            g = null;
-            h = c;
-            switch (h)
+            center = new Point(bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2);
+            points = null;
+            direction = arrowDirection;
+            switch (direction)
             {
                 case ArrowDirection.Left:
-                    i = new Point[3];
-                    i[0] = new Point(f.X + 2, f.Y - 3);
-                    i[1] = new Point(f.X + 2, f.Y + 3);
-                    i[2] = new Point(f.X - 1, f.Y);
-                    g = i;
+                    leftPoints = new Point[3];
+                    leftPoints[0] = new Point(center.X + 2, center.Y - 3);
+                    leftPoints[1] = new Point(center.X + 2, center.Y + 3);
+                    leftPoints[2] = new Point(center.X - 1, center.Y);
+                    points = leftPoints;
                     break;
                 case ArrowDirection.Up:
-                    m = new Point[3];
-                    m[0] = new Point(f.X - 3, f.Y + 2);
-                    m[1] = new Point(f.X + 3, f.Y + 2);
-                    m[2] = new Point(f.X, f.Y - 2);
-                    g = m;
+                    upPoints = new Point[3];
+                    upPoints[0] = new Point(center.X - 3, center.Y + 2);
+                    upPoints[1] = new Point(center.X + 3, center.Y + 2);
+                    upPoints[2] = new Point(center.X, center.Y - 2);
+                    points = upPoints;
                     break;
                 case ArrowDirection.Right:
-                    n = new Point[3];
-                    n[0] = new Point(f.X - 2, f.Y - 3);
-                    n[1] = new Point(f.X - 2, f.Y + 3);
-                    n[2] = new Point(f.X + 1, f.Y);
-                    g = n;
+                    rightPoints = new Point[3];
+                    rightPoints[0] = new Point(center.X - 2, center.Y - 3);
+                    rightPoints[1] = new Point(center.X - 2, center.Y + 3);
+                    rightPoints[2] = new Point(center.X + 1, center.Y);
+                    points = rightPoints;
                     break;
                 // Any direction other than Left, Up or Right draws the down arrow.
                 default:
-                    o = new Point[3];
-                    o[0] = new Point(f.X - 2, f.Y - 1);
-                    o[1] = new Point(f.X + 3, f.Y - 1);
-                    o[2] = new Point(f.X, f.Y + 2);
-                    g = o;
+                    downPoints = new Point[3];
+                    downPoints[0] = new Point(center.X - 2, center.Y - 1);
+                    downPoints[1] = new Point(center.X + 3, center.Y - 1);
+                    downPoints[2] = new Point(center.X, center.Y + 2);
+                    points = downPoints;
                     break;
             }
 
-            a.FillPolygon(e, g);
+            g.FillPolygon(brush, points);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private NativeMethods.ComboBoxInfo QueryComboBoxInfo()
         {
-            NativeMethods.ComboBoxInfo a = new NativeMethods.ComboBoxInfo();
-            a.cbSize = Marshal.SizeOf(a);
-            NativeMethods.GetComboBoxInfo(Handle, ref a);
-            return a;
+            NativeMethods.ComboBoxInfo comboBoxInfo = new NativeMethods.ComboBoxInfo();
+            comboBoxInfo.cbSize = Marshal.SizeOf(comboBoxInfo);
+            NativeMethods.GetComboBoxInfo(Handle, ref comboBoxInfo);
+            return comboBoxInfo;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -818,8 +818,8 @@ namespace CCWin.SkinControl
         {
             // Each call asks the system afresh, so the rectangle follows resizes and style changes
             // without caching.
-            var a = QueryComboBoxInfo();
-            return a.rcButton.Rect;
+            var comboBoxInfo = QueryComboBoxInfo();
+            return comboBoxInfo.rcButton.Rect;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -654,12 +654,12 @@ namespace CCWin.SkinControl
         /// 绘制每个subitem
         /// </summary>
         /// <param name="a"></param>
-        private void DrawListViewSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs a)
+        private void DrawListViewSubItem(System.Windows.Forms.DrawListViewSubItemEventArgs e)
         {
-            Rectangle rec = a.Bounds;
-            ListViewItemStates states = a.ItemState;
-            System.Drawing.Graphics g = a.Graphics;
-            ListViewItem item = a.Item;
+            Rectangle rec = e.Bounds;
+            ListViewItemStates states = e.ItemState;
+            System.Drawing.Graphics g = e.Graphics;
+            ListViewItem item = e.Item;
             bool selected, hasImage, isFirstColumn;
             int imageIndex;
 
@@ -680,7 +680,7 @@ namespace CCWin.SkinControl
             imageIndex = -1;
             // Only the first column shows the item image, taken from ImageIndex or, when that is
             // -1, from ImageKey.
-            if (a.ColumnIndex == 0)
+            if (e.ColumnIndex == 0)
             {
                 isFirstColumn = true;
                 if (item.ImageList != null)
@@ -749,7 +749,7 @@ namespace CCWin.SkinControl
                             g.DrawLine(p, points[0], points[3]);
                             g.DrawLine(p, points[2], points[3]);
                         }
-                        if (a.ColumnIndex == this.getHeaderCount() - 1)
+                        if (e.ColumnIndex == this.getHeaderCount() - 1)
                         {
                             // The right edge of the last column moves one pixel in so it falls
                             // inside the cell.
@@ -769,7 +769,7 @@ namespace CCWin.SkinControl
             }
             else
             {
-                if (a.ItemIndex % 2 == 0)
+                if (e.ItemIndex % 2 == 0)
                     bgColor = this._rowBackColor1;
                 else
                     bgColor = this._rowBackColor2;
@@ -780,7 +780,7 @@ namespace CCWin.SkinControl
                 }
             }
 
-            flags = this.GetFormatFlags(a.Header.TextAlign);
+            flags = this.GetFormatFlags(e.Header.TextAlign);
 
             if (hasImage)
             {
@@ -804,7 +804,7 @@ namespace CCWin.SkinControl
 
             // Cells without an image indent their text by 3 pixels.
             rec.X += 3;
-            TextRenderer.DrawText(g, a.SubItem.Text, a.SubItem.Font, rec, a.SubItem.ForeColor, flags);
+            TextRenderer.DrawText(g, e.SubItem.Text, e.SubItem.Font, rec, e.SubItem.ForeColor, flags);
         }
 
         protected System.Windows.Forms.TextFormatFlags GetFormatFlags(System.Windows.Forms.HorizontalAlignment align)

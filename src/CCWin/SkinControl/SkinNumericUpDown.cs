@@ -423,27 +423,27 @@ namespace CCWin.SkinControl
         {
             // Each channel is offset and then clamped to 0..255. For example 255 + 9 gives 255,
             // and 0 - 35 gives 0.
-            int num = Math.Max(colorBase.A + a, 0);
-            int num2 = Math.Max(colorBase.R + r, 0);
-            int num3 = Math.Max(colorBase.G + g, 0);
-            int num4 = Math.Max(colorBase.B + b, 0);
+            int alpha = Math.Max(colorBase.A + a, 0);
+            int red = Math.Max(colorBase.R + r, 0);
+            int green = Math.Max(colorBase.G + g, 0);
+            int blue = Math.Max(colorBase.B + b, 0);
             if (a + colorBase.A > 255)
             {
-                num = 255;
+                alpha = 255;
             }
             if (r + colorBase.R > 255)
             {
-                num2 = 255;
+                red = 255;
             }
             if (g + colorBase.G > 255)
             {
-                num3 = 255;
+                green = 255;
             }
             if (b + colorBase.B > 255)
             {
-                num4 = 255;
+                blue = 255;
             }
-            return Color.FromArgb(num, num2, num3, num4);
+            return Color.FromArgb(alpha, red, green, blue);
         }
 
         private class ButtonNativeWindow : NativeWindow, IDisposable

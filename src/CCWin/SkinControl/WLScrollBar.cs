@@ -1035,28 +1035,28 @@ namespace CCWin.SkinControl
         /// 取得坐标所在的部位
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private ScrollHitPart GetHitPart(Point a)
+        private ScrollHitPart GetHitPart(Point location)
         {
             // Side buttons are tested first, so they take precedence over anything overlapping
             // them. The thumb counts only while it is visible. Otherwise, a click falls through to
             // the track rectangles.
-            if (this.GetBeforeSideButtonBounds().Contains(a))
+            if (this.GetBeforeSideButtonBounds().Contains(location))
             {
                 return ScrollHitPart.BeforeSideButton;
             }
-            if (this.GetAfterSideButtonBounds().Contains(a))
+            if (this.GetAfterSideButtonBounds().Contains(location))
             {
                 return ScrollHitPart.AfterSideButton;
             }
-            if (this.GetMiddleButtonBounds().Contains(a) && this.IsMiddleButtonVisible())
+            if (this.GetMiddleButtonBounds().Contains(location) && this.IsMiddleButtonVisible())
             {
                 return ScrollHitPart.MiddleButton;
             }
-            if (this.GetBeforeTrackBounds().Contains(a))
+            if (this.GetBeforeTrackBounds().Contains(location))
             {
                 return ScrollHitPart.MiddleButton1;
             }
-            if (this.GetAfterTrackBounds().Contains(a))
+            if (this.GetAfterTrackBounds().Contains(location))
             {
                 return ScrollHitPart.MiddleButton2;
             }
@@ -1069,15 +1069,15 @@ namespace CCWin.SkinControl
         /// 鼠标按下后触发
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void HandleMouseDown(Point a)
+        private void HandleMouseDown(Point location)
         {
-            ScrollHitPart part = GetHitPart(a);
+            ScrollHitPart part = GetHitPart(location);
             if (part == ScrollHitPart.MiddleButton)
             {
                 // Pressing the thumb only starts a drag. It changes no value and does not start
                 // the repeat timer.
                 isMiddleButtonPressed = true;
-                lastDragLocation = a;
+                lastDragLocation = location;
                 return;
             }
             if (part == ScrollHitPart.NoWhere)
@@ -1086,7 +1086,7 @@ namespace CCWin.SkinControl
             }
             isSideOrTrackPressed = true;
             pressedPart = part;
-            mouseLocation = a;
+            mouseLocation = location;
             // One step is applied right away. The timer then supplies the repeats.
             ChangeValueByPart(part);
             repeatTimer.Enabled = true;
@@ -1096,10 +1096,10 @@ namespace CCWin.SkinControl
         /// 侧按钮与滑槽相同方向滚动条修改值的方法
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ChangeValueByPart(ScrollHitPart a)
+        private void ChangeValueByPart(ScrollHitPart part)
         {
             int num = 0;
-            switch (a)
+            switch (part)
             {
                 case ScrollHitPart.BeforeSideButton:
                     num = -this.SmallChange;
@@ -1134,16 +1134,16 @@ namespace CCWin.SkinControl
         /// 按下侧按钮或滑槽后记录鼠标位置
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdateMouseLocation(Point a)
+        private void UpdateMouseLocation(Point location)
         {
-            this.mouseLocation = a;
+            this.mouseLocation = location;
         }
 
         /// <summary>
         /// 拖动中间滑块
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void DragMiddleButton(Point a)
+        private void DragMiddleButton(Point location)
         {
             int offset;
             if (this.BarOrientation == Orientation.Vertical)
@@ -1151,33 +1151,33 @@ namespace CCWin.SkinControl
                 // Points outside the thumb's travel are ignored, and lastDragLocation is not
                 // updated for them. The next accepted point's offset therefore covers all the
                 // movement made since the last accepted point.
-                if (a.Y < this.MiddleButtonMinPositionDot())
+                if (location.Y < this.MiddleButtonMinPositionDot())
                 {
                     return;
                 }
-                if (a.Y > (this.MiddleButtonMaxPositionDot + this.MiddleButtonLength))
+                if (location.Y > (this.MiddleButtonMaxPositionDot + this.MiddleButtonLength))
                 {
                     return;
                 }
-                offset = a.Y - this.lastDragLocation.Y;
+                offset = location.Y - this.lastDragLocation.Y;
             }
             else
             {
-                if (a.X < this.MiddleButtonMinPositionDot())
+                if (location.X < this.MiddleButtonMinPositionDot())
                 {
                     return;
                 }
-                if (a.X > (this.MiddleButtonMaxPositionDot + this.MiddleButtonLength))
+                if (location.X > (this.MiddleButtonMaxPositionDot + this.MiddleButtonLength))
                 {
                     return;
                 }
-                offset = a.X - this.lastDragLocation.X;
+                offset = location.X - this.lastDragLocation.X;
             }
             if (offset != 0)
             {
                 this.MoveMiddleButton(offset);
             }
-            this.lastDragLocation = a;
+            this.lastDragLocation = location;
         }
 
         /// <summary>
@@ -1202,14 +1202,14 @@ namespace CCWin.SkinControl
         /// 按坐标设置对应按钮的状态
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetButtonStateAt(Point a, SkinButtonState state)
+        private void SetButtonStateAt(Point location, SkinButtonState state)
         {
             // All three buttons are reset first. A hit on the track therefore leaves every button
             // Normal.
             this.beforeButton.State = SkinButtonState.Normal;
             this.afterButton.State = SkinButtonState.Normal;
             this.middleButton.State = SkinButtonState.Normal;
-            switch (this.GetHitPart(a))
+            switch (this.GetHitPart(location))
             {
                 case ScrollHitPart.BeforeSideButton:
                     this.beforeButton.State = state;
@@ -1364,18 +1364,18 @@ namespace CCWin.SkinControl
         /// 绘制滚动条背景
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderBackground(Graphics a)
+        private void RenderBackground(Graphics g)
         {
-            BasicBlockPainter.RenderFlatBackground(a, this.Bounds, this.XTheme.BackColor, ButtonBorderType.Rectangle, this.XTheme.BackgroundRadius, RoundStyle.All);
+            BasicBlockPainter.RenderFlatBackground(g, this.Bounds, this.XTheme.BackColor, ButtonBorderType.Rectangle, this.XTheme.BackgroundRadius, RoundStyle.All);
         }
 
         /// <summary>
         /// 绘制滚动条边框
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void RenderBorder(Graphics a)
+        private void RenderBorder(Graphics g)
         {
-            BasicBlockPainter.RenderBorder(a, this.Bounds, this.XTheme.BorderColor, ButtonBorderType.Rectangle, this.XTheme.BackgroundRadius, RoundStyle.All);
+            BasicBlockPainter.RenderBorder(g, this.Bounds, this.XTheme.BorderColor, ButtonBorderType.Rectangle, this.XTheme.BackgroundRadius, RoundStyle.All);
         }
         #endregion
     }
