@@ -72,25 +72,23 @@ public class CaptureTests
         Assert.True(frm.IsDisposed);
     }
 
-    [Fact]
-    public void FrmOutSavesTheImageInTheFormatChosenInTheDialog()
+    // Drives the save dialog that save opens: picks the type, types a path and presses Save.
+    private static void AssertSaved(string namePrefix, string type, ImageFormat format, Size size, Action save)
     {
-        string path = Path.Combine(Path.GetTempPath(), "frmout_" + Guid.NewGuid().ToString("N") + ".bmp");
-        var frm = new FrmOut(new Bitmap(120, 80));
-        frm.Show();
+        string path = Path.Combine(Path.GetTempPath(), "saved_" + Guid.NewGuid().ToString("N") + "." + type.ToLowerInvariant());
         var timer = new Timer { Interval = 200 };
         int ticks = 0;
         timer.Tick += (s, e) =>
         {
-            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList())
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
             {
                 ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().ToArray();
-                ComboBox type = boxes.FirstOrDefault(b => b.Items.Contains("BMP"));
-                ComboBox name = boxes.FirstOrDefault(b => b.Text.StartsWith("FormOut_"));
-                if (type != null && name != null)
+                ComboBox typeBox = boxes.FirstOrDefault(b => b.Items.Contains(type));
+                ComboBox name = boxes.FirstOrDefault(b => b.Text.StartsWith(namePrefix));
+                if (typeBox != null && name != null)
                 {
                     timer.Stop();
-                    type.SelectedItem = "BMP";
+                    typeBox.SelectedItem = type;
                     name.Text = path;
                     dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
                 }
@@ -104,18 +102,43 @@ public class CaptureTests
         timer.Start();
         try
         {
-            typeof(FrmOut).GetMethod("SaveImage", Hidden).Invoke(frm, new object[] { true });
+            save();
         }
         finally
         {
             timer.Stop();
-            frm.Close();
         }
         using (Image saved = Image.FromFile(path))
         {
-            Assert.Equal(new Size(120, 80), saved.Size);
-            Assert.Equal(ImageFormat.Bmp, saved.RawFormat);
+            Assert.Equal(size, saved.Size);
+            Assert.Equal(format, saved.RawFormat);
         }
         File.Delete(path);
+    }
+
+    [Fact]
+    public void FrmOutAndFrmCaptureSaveInTheFormatChosenInTheDialog()
+    {
+        var frm = new FrmOut(new Bitmap(120, 80));
+        frm.Show();
+        try
+        {
+            AssertSaved("FormOut_", "BMP", ImageFormat.Bmp, new Size(120, 80), () => typeof(FrmOut).GetMethod("SaveImage", Hidden).Invoke(frm, new object[] { true }));
+        }
+        finally
+        {
+            frm.Close();
+        }
+        var capture = new FrmCapture();
+        capture.Show();
+        capture.BmpLayerCurrent = new Bitmap(60, 40);
+        try
+        {
+            AssertSaved("IMG_", "PNG", ImageFormat.Png, new Size(60, 40), () => typeof(FrmCapture).GetMethod("OnSaveClick", Hidden).Invoke(capture, new object[] { null, EventArgs.Empty }));
+        }
+        finally
+        {
+            if (!capture.IsDisposed) capture.Close();
+        }
     }
 }

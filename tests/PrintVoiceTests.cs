@@ -176,7 +176,7 @@ public class PrintVoiceTests
     }
 
     [Fact]
-    public void A_received_amount_is_spoken_through_espeak_ng()
+    public void A_received_amount_is_spoken_through_espeak_ng_or_played_from_wave_files()
     {
         // A wrapper first on PATH lets espeak-ng write what it says to a wave file.
         string dir = Path.Combine(Path.GetTempPath(), "voice-" + Guid.NewGuid().ToString("N"));
@@ -196,6 +196,13 @@ public class PrintVoiceTests
             new TeltaBex.SoundHelper().PlayReceiveMoney(12.5m);
             Assert.True(WaitFor(() => File.Exists(wav) && new FileInfo(wav).Length > 10000));
             Assert.Contains("12.5", File.ReadAllText(args));
+            // File mode plays the wave files beside the program, the one format its player reads.
+            GlobalStatic.Instance.SoundType = 0;
+            string sounds = Path.Combine(GlobalMemory.AppStartPath, "files", "soundfile");
+            Directory.CreateDirectory(sounds);
+            File.Copy(wav, Path.Combine(sounds, "voice-test.wav"), true);
+            Assert.True(new TeltaBex.SoundHelper().PlaySound("voice-test"));
+            File.Delete(Path.Combine(sounds, "voice-test.wav"));
         }
         finally
         {

@@ -302,7 +302,7 @@ namespace TeltaBex
             conSoundQueue = new ConcurrentQueue<string>();
             //语音播报声音文件夹
             SoundFilePathDir = Path.Combine(GlobalMemory.AppStartPath, "files\\soundfile");
-            suffix = ".mp3";
+            suffix = ".wav";
             iotSoundSpeech = new SoundSpeech();
         }
     }

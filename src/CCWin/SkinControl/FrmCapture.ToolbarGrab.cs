@@ -31,8 +31,6 @@ namespace CCWin.SkinControl
             //设置默认文件名
             objDlg.FileName = string.Format("IMG_{0}", BuildTimestampName());
 
-            // Only filter indexes 1 and 2 save anything; for index 3 the dialog closes with no
-            // file written and the form stays open.
             if (objDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //判断选择的文件名类型
@@ -49,6 +47,12 @@ namespace CCWin.SkinControl
                     //保存图片方式2
                     case 2:
                         CaptureImage.Save(objDlg.FileName, ImageFormat.Bmp);
+                        DialogResult = DialogResult.OK;
+                        Close();
+                        break;
+                    //保存图片方式3
+                    case 3:
+                        CaptureImage.Save(objDlg.FileName, ImageFormat.Png);
                         DialogResult = DialogResult.OK;
                         Close();
                         break;
