@@ -73,14 +73,14 @@ public class CaptureTests
     }
 
     // Drives the save dialog that save opens: picks the type, types a path and presses Save.
-    private static void AssertSaved(string namePrefix, string type, ImageFormat format, Size size, Action save)
+    private static void AssertSaved(Form owner, string namePrefix, string type, ImageFormat format, Size size, Action save)
     {
         string path = Path.Combine(Path.GetTempPath(), "saved_" + Guid.NewGuid().ToString("N") + "." + type.ToLowerInvariant());
         var timer = new Timer { Interval = 200 };
         int ticks = 0;
         timer.Tick += (s, e) =>
         {
-            foreach (Form dialog in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != owner).ToList())
             {
                 ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().ToArray();
                 ComboBox typeBox = boxes.FirstOrDefault(b => b.Items.Contains(type));
@@ -123,7 +123,7 @@ public class CaptureTests
         frm.Show();
         try
         {
-            AssertSaved("FormOut_", "BMP", ImageFormat.Bmp, new Size(120, 80), () => typeof(FrmOut).GetMethod("SaveImage", Hidden).Invoke(frm, new object[] { true }));
+            AssertSaved(frm, "FormOut_", "BMP", ImageFormat.Bmp, new Size(120, 80), () => typeof(FrmOut).GetMethod("SaveImage", Hidden).Invoke(frm, new object[] { true }));
         }
         finally
         {
@@ -134,7 +134,7 @@ public class CaptureTests
         capture.BmpLayerCurrent = new Bitmap(60, 40);
         try
         {
-            AssertSaved("IMG_", "PNG", ImageFormat.Png, new Size(60, 40), () => typeof(FrmCapture).GetMethod("OnSaveClick", Hidden).Invoke(capture, new object[] { null, EventArgs.Empty }));
+            AssertSaved(capture, "IMG_", "PNG", ImageFormat.Png, new Size(60, 40), () => typeof(FrmCapture).GetMethod("OnSaveClick", Hidden).Invoke(capture, new object[] { null, EventArgs.Empty }));
         }
         finally
         {
